@@ -513,7 +513,6 @@ namespace ResizeControl{
                     Handle_8 = new Region();
                     Handle_8.MakeEmpty();
                 }
-                ControlRegion.MakeEmpty();
                 this.Region = this.createControlRegion(e.Graphics);
             }
             catch (Exception ex)

@@ -454,10 +454,10 @@ namespace BeldaZa
             if (e.Button == MouseButtons.Left)
             {
                 // The offset is taken from the same reading as the move handler, so the offset
-                // cancels there too. Example: frame Left 90 and reading 150 give PrevX 52; a later
-                // reading of 170 puts the control at X 118, which is the frame's Left + 8 + 20.
-                PrevX = AbosulteX() - this.Left - 8;
-                PrevY = AbosulteY() - this.Top - 8;
+                // cancels there too. Example: frame Left 90 and reading 150 give PrevX 50; a later
+                // reading of 170 puts the control at X 120, which is the frame's Left + 10 + 20.
+                PrevX = AbosulteX() - this.Left - 10;
+                PrevY = AbosulteY() - this.Top - 10;
                 mousePress = true;
             }
         }
@@ -466,10 +466,10 @@ namespace BeldaZa
         {
             if (mousePress == true)
             {
-                // The frame is hidden while the control moves and is only shown again on MouseUp,
-                // so it is not painted at stale positions.
-                this.Visible = false;
+                // The frame follows the control. Hiding it here lost the mouse capture under Mono, so
+                // the move stopped after the first event.
                 MyCtr.Location = new Point(AbosulteX() - PrevX, AbosulteY() - PrevY);
+                this.Location = new Point(MyCtr.Left - 10, MyCtr.Top - 10);
                 Ridimensiona();
             }
         }

@@ -1,9 +1,5 @@
 using System.Drawing;
 using System.Windows.Forms;
-using Outsourcing;
-using Funzioni;
-using Localizer;
-using firebird.Enumerazioni;
 
 namespace Personal
 {

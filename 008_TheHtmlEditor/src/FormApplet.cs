@@ -429,7 +429,8 @@ namespace TheHtmlEditor
                 var fValue = new FormValue(ref nome, ref tipo, ref value);
                 fValue.ShowDialog();
                 listParm.Items[i].Text = fValue.nome;
-                listParm.Items[i].SubItems[1].Text = fValue.tipo;
+                // FormValue returns the code; the column shows the label, as in Add.
+                listParm.Items[i].SubItems[1].Text = fValue.tipo == "D" ? "Data" : fValue.tipo == "R" ? "Reference" : fValue.tipo == "O" ? "Object" : fValue.tipo;
                 listParm.Items[i].SubItems[2].Text = fValue.value;
             }
         }
