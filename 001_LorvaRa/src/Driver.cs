@@ -583,7 +583,6 @@ namespace LorvaRa
         public void Stop()
         {
             bContinua = false;
-            DoWorkthread.Abort();
             DoWorkthread.Join();
         }
 
@@ -1300,7 +1299,7 @@ namespace LorvaRa
                 }
 
                 //DayNight
-                if (S.DayNight == false)
+                if (S.DayNight)
                 {
                     IDCentrale = 80001;
                     SendMessage(gIDRete, IDCentraleLogica.ToString(), IDCentrale.ToString(), ((byte)Driver.CENTRALE_STATO_DAYNIGHT).ToString(), ((byte)Driver.CENTRALE_STATO_DAYNIGHT_VAL_ON).ToString());
@@ -1835,7 +1834,7 @@ namespace LorvaRa
 
             for (int i = 0; i < NetStruct.Length; i++)
             {
-                for (Byte j = 1; j < NetStruct[i].ZoneC.Length; j++)
+                for (Byte j = 1; j <= NetStruct[i].ZoneC.Length; j++)
                 {
                     if (NetStruct[i].ZoneC[j - 1] == true || NetStruct[i].ZoneIO[j - 1] == true)
                     {

@@ -381,6 +381,38 @@ namespace Driver_TalmenexSmartLoop
             }
 
         }
+
+        // Centrale principale della rete (driver SmartLine): la prima per indirizzo; null se non ce n'e'
+        public DataSet LeggiInfoCentralePrincipaleRete(int IDRete)
+        {
+            return Leggi("SELECT IDCentrale FROM CENTRALI WHERE IDRete=? ORDER BY Indirizzo", IDRete);
+        }
+
+        // IDTemplate degli oggetti della centrale (driver SmartLine); null se non ce ne sono
+        public DataSet LeggiIDTemplate(string IDCentrale)
+        {
+            return Leggi("SELECT DISTINCT IDTemplate FROM OGGETTI WHERE IDCentrale=?", int.Parse(IDCentrale));
+        }
+
+        private DataSet Leggi(string strSQL, int valore)
+        {
+            OleDbConnection oleDbConnection = new OleDbConnection();
+            DataSet dataSetMaster = new DataSet();
+
+            try
+            {
+                ApriConnessione(ref oleDbConnection, "", "");
+                OleDbCommand oleDbCommand = new OleDbCommand(strSQL, oleDbConnection);
+                oleDbCommand.Parameters.AddWithValue("?", valore);
+                new OleDbDataAdapter(oleDbCommand).Fill(dataSetMaster);
+                oleDbConnection.Close();
+                return dataSetMaster.Tables[0].Rows.Count > 0 ? dataSetMaster : null;
+            }
+            catch
+            {
+                return null;
+            }
+        }
         
     }
 }

@@ -500,7 +500,7 @@ namespace Driver_TalmenexSmartLoop
         }
 
         //Struttura per la gestione degli stati delle zone verso la console
-        public ActivationMaskZone[] gActivationMaskZ = new ActivationMaskZone[120];
+        public ActivationMaskZone[] gActivationMaskZ = new ActivationMaskZone[240];
 
         //Struttura per la gestione degli stati dei punti verso la console
         public Dictionary<string, string> StateMonitor = new Dictionary<string, string>();
@@ -666,6 +666,7 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                gbBusyChannel = false;
                 return false;
             }
         }
@@ -901,6 +902,7 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                gbBusyChannel = false;
                 return false;
             }
         }
@@ -939,6 +941,7 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                gbBusyChannel = false;
                 return false;
             }
         }
@@ -1004,6 +1007,7 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                gbBusyChannel = false;
                 return false;
             }
         }
@@ -1482,7 +1486,7 @@ namespace Driver_TalmenexSmartLoop
                     {
                         NetStruct[Cntrl].Punti[i].Punto[t] = false;
                         NetStruct[Cntrl].Punti[i].ID1[t] = -1;
-                        NetStruct[Cntrl].Punti[i].ID1[t] = -2;
+                        NetStruct[Cntrl].Punti[i].ID2[t] = -2;
                     }
                 }
 
@@ -2214,7 +2218,7 @@ namespace Driver_TalmenexSmartLoop
                     Szona.Disable = IsBitSet(SZone[i].ActivationMask_Low, 1);
                     Szona.Test = IsBitSet(SZone[i].ActivationMask_Low, 0);
 
-                    gActivationMaskZ[i] = Szona;
+                    gActivationMaskZ[i + ZonaPartenza - 1] = Szona;
 
                     if (isZONA_STATO_GUASTO_OFF(Szona))
                     {
@@ -3073,8 +3077,7 @@ namespace Driver_TalmenexSmartLoop
 
                 //------------------------TIMER - Stato - Tipo 0
 
-                int i;
-                for (i = 0; i < 32; i++)
+                for (int i = 0; i < 32; i++)
                 {
                     if (PanelValues.Timer[i] == false)
                     {
@@ -3091,7 +3094,7 @@ namespace Driver_TalmenexSmartLoop
                 }
 
                 //------------------------LOOP - Stato Guasto - Tipo 0
-                for (i = 0; i < 8; i++)
+                for (int i = 0; i < 8; i++)
                 {
                     if (IsBitSet(PanelValues.LoopsAperti,Convert.ToByte(i)) == false 
 						&& (IsBitSet(PanelValues.LoopsShortOUT,Convert.ToByte(i)) == false 
@@ -3242,6 +3245,7 @@ namespace Driver_TalmenexSmartLoop
 			
 			for (idxC = 0; idxC < NetStruct.Length; idxC++)
 			{
+				if (NetStruct[idxC].DevicePhiAddress < 0) continue;   // centrale senza oggetti sulla rete
 				byte[] SCentrale = new byte[30];
 				bOK = do_polling_centrale(NetStruct[idxC].DevicePhiAddress,
 					ref SCentrale,

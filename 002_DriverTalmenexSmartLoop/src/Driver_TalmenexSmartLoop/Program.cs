@@ -51,6 +51,7 @@ namespace Driver_TalmenexSmartLoop
 
                     eDriver.Connetti();
                     eDriver.Esegui();
+                    InitMenu();
 
                     // Application.Run without a form keeps the process alive with a message loop
                     // until Application.Exit.
@@ -72,6 +73,7 @@ namespace Driver_TalmenexSmartLoop
                     eDriver.Connetti();
 
                     eDriver.Esegui();
+                    InitMenu();
 
                     Application.Run();
 
