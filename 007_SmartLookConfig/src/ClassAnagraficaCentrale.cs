@@ -8,7 +8,7 @@ namespace SmartLookConfig
 	/// PINs already decrypted, and Salva encrypts the PIN again before writing, so the database
 	/// only ever receives the encrypted form from this class.
 	/// </summary>
-	internal class ClassAnagraficaCentrale
+	public class ClassAnagraficaCentrale
 	{
 		private System.Data.DataSet mvarAnagraficaCentrale;
 		private string mvarUdl;
@@ -445,6 +445,46 @@ namespace SmartLookConfig
 			{
 				return false;
 			}
+		}
+		
+		/// <summary>
+		/// Loads one panel with its network description (DescRete) and the PIN decrypted, for the
+		/// Monitor's commands. Returns false when the panel is not found.
+		/// </summary>
+		public bool Carica1(int IDCentrale)
+		{
+			System.Data.OleDb.OleDbConnection oleCnnLocal = new System.Data.OleDb.OleDbConnection();
+			System.Data.DataSet rshLocal = new System.Data.DataSet();
+			MyModule funzioni_moduli = new MyModule();
+
+			try
+			{
+				AzzeraErrore();
+				funzioni_moduli.ApriConnessione(ref oleCnnLocal, "", "");
+				System.Data.OleDb.OleDbCommand oleCmdLocal = new System.Data.OleDb.OleDbCommand("SELECT CENTRALI.*, RETI.Descrizione AS DescRete FROM (CENTRALI LEFT JOIN RETI ON CENTRALI.IDRete=RETI.IDRete) WHERE CENTRALI.IDCentrale=?", oleCnnLocal);
+				oleCmdLocal.Parameters.AddWithValue("?", IDCentrale);
+				new System.Data.OleDb.OleDbDataAdapter(oleCmdLocal).Fill(rshLocal);
+				oleCnnLocal.Close();
+				foreach (System.Data.DataRow Riga in rshLocal.Tables[0].Rows)
+				{
+					Riga["PIN"] = funzioni_moduli.DecryptString(Riga["PIN"].ToString());
+				}
+				AnagraficaCentrale = rshLocal;
+				return rshLocal.Tables[0].Rows.Count > 0;
+			}
+			catch
+			{
+				CaricaErrore();
+				return false;
+			}
+		}
+
+		/// <summary>
+		/// Description of the panel, "" when it is not found.
+		/// </summary>
+		public string CaricaDescrizione(string IDCentrale)
+		{
+			return Carica1(Convert.ToInt32(IDCentrale)) ? AnagraficaCentrale.Tables[0].Rows[0]["Descrizione"].ToString() : "";
 		}
 		
 		private void AzzeraErrore()

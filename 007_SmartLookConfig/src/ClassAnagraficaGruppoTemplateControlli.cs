@@ -321,6 +321,73 @@ namespace SmartLookConfig
             return RitornoVal;
         }
         /// <summary>
+        /// Returns the IDControllo of the control named Controllo within the given template and
+        /// control group, and puts its description in the chosen language into Descr. Returns 0
+        /// with Descr set to "" when no row matches.
+        /// </summary>
+        public int TrovaIdentificatoreControllo(int IDGruppoTemplate, int IDGruppoControllo, string Controllo, string IndiceLingua, ref string Descr)
+        {
+            System.Data.OleDb.OleDbConnection ConnObj;
+            System.Data.OleDb.OleDbCommand oCmd;
+            System.Data.OleDb.OleDbDataAdapter oAdapter;
+            System.Data.DataSet oDS;
+            string SQLStmt;
+            MyModule Mod;
+
+            try
+            {
+                ConnObj = new System.Data.OleDb.OleDbConnection();
+                SQLStmt = "";
+                Mod = new MyModule();
+                AzzeraErrore();
+                oDS = new System.Data.DataSet();
+                Mod.ApriConnessione(ref ConnObj, "", "");
+                SQLStmt = "";
+                // IndiceLingua is joined into a column name because identifiers cannot be
+                // parameters. With IndiceLingua "2" both DescrizioneBreve and DescrizioneLunga
+                // read column Descrizione2.
+                SQLStmt += " SELECT IDGruppoTemplate, IDGruppoControllo, IDControllo, Descrizione" + IndiceLingua + " AS DescrizioneBreve, Descrizione" + IndiceLingua;
+                SQLStmt += " AS DescrizioneLunga, Controllo, PathImg, Blinking, WarningPage, Page, Sound, Priorita FROM GruppoTemplateControlli WHERE";
+                SQLStmt += " IDGruppoTemplate=" + IDGruppoTemplate + "   AND";
+                SQLStmt += " IDGruppoControllo=" + IDGruppoControllo + "   AND";
+                // OLE DB binds "?" placeholders by position, so the "@Controllo" name is ignored
+                // and the order of Parameters.Add calls must follow the order of the "?" marks.
+                SQLStmt += " Controllo=?";
+                oCmd = new System.Data.OleDb.OleDbCommand(SQLStmt, ConnObj);
+                // A null Controllo is sent as an empty string, so it matches rows whose Controllo
+                // is '' and never rows where it is NULL.
+                oCmd.Parameters.AddWithValue("@Controllo", Controllo ?? "");
+                oAdapter = new System.Data.OleDb.OleDbDataAdapter(oCmd);
+                oAdapter.Fill(oDS);
+                oCmd = null;
+                oAdapter = null;
+                ConnObj.Close();
+                ConnObj = null;
+                // A 0 result means either no match or a caught failure. Only CodiceErrore can tell
+                // them apart, and only when Err is set. When several rows match, only the first
+                // one is used.
+                if ((oDS.Tables[0].Rows.Count == 0))
+                {
+                    Descr = "";
+                    return 0;
+                }
+                else
+                {
+                    // A DBNull description gives "" here, because DBNull.ToString returns an empty
+                    // string.
+                    Descr = oDS.Tables[0].Rows[0]["DescrizioneBreve"].ToString();
+                    // A DBNull IDControllo makes Convert.ToInt32 throw, which the catch turns into
+                    // 0.
+                    return Convert.ToInt32(oDS.Tables[0].Rows[0]["IDControllo"]);
+                }
+            }
+            catch
+            {
+                CaricaErrore();
+                return 0;
+            }
+        }
+        /// <summary>
         /// Creates an empty page file and points the row at it. The stored Page is relative
         /// ("\Pages\3_1_2.htm"), while the file itself goes under gPercorsoData().
         /// </summary>

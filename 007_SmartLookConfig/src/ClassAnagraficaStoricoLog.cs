@@ -289,7 +289,7 @@ namespace SmartLookConfig
                 else
                 {
                     strSql = "";
-                    strSql = strSql + "UPDATE LOG set";
+                    strSql = strSql + "UPDATE StoricoLog set";
                     strSql = strSql + " IDRete=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDRete.ToString());
                     strSql = strSql + ", IDCentrale=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDCentrale.ToString());
                     strSql = strSql + ", Identificatore=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.Identificatore);

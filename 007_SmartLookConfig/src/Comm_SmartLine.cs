@@ -3,7 +3,6 @@ using System.IO.Ports;
 using System.Windows.Forms;
 using Infragistics;
 using TalmenexNetLib;
-using PropertyGridEx;
 using BeldaZa;
 using CrystalDecisions.CrystalReports.Engine;
 using Infragistics.Win.UltraWinGrid;

@@ -1,8 +1,7 @@
 using System;
 using	System.Text;
 using	System.Net.Sockets;
-using	globaldatatype;
-using general_SmartLoop;
+using static SmartLookConfig.general_SmartLoop;
 
 namespace SmartLookConfig
 {

@@ -1,9 +1,5 @@
 using System;
 using System.Text;
-using globaldatatype;
-using _232_Generic_Port_Adapter;
-using _485_Generic_Port_Adapter;
-using _TCP_Generic_Port_Adapter;
 using Personal;
 
 namespace SmartLookConfig

@@ -3,8 +3,8 @@ using System.Text;
 using System.IO.Ports;
 using System.Data;
 using System.Windows.Forms;
-using globaldatatype;
-using general_SmartLoop;
+using static SmartLookConfig.globaldatatype;
+using static SmartLookConfig.general_SmartLoop;
 
 namespace SmartLookConfig
 {

@@ -157,7 +157,7 @@ namespace SmartLookConfig
                     {
                         // The last path segment is the folder name, so "...\2\14\Notte" yields
                         // "Notte".
-                        SlashSplit = ImmagineSet.Split('\\');
+                        SlashSplit = ImmagineSet.Split('\\', '/');
                         lstSetImmagini.Items.Add(SlashSplit[SlashSplit.Length - 1], gIMGIndex);
                         // The group id is stored on each item so that the selection and delete
                         // handlers can rebuild the set's path.

@@ -343,13 +343,9 @@ namespace SmartLookConfig
                             // Porta seriale
                             pnlCOM.Visible = true;
                             //COM
-                            int iCom =0;
                             // The serial parameter is the full port name as listed by
-                            // CaricaPorteSeriali. Skipping its first three characters leaves the
-                            // number: "0-COM3" gives 3, which is the value key of the matching
-                            // ucbCOM item.
-                            iCom = Convert.ToInt32(stringa[1].Trim().Substring(3).Trim());
-                            ucbCOM.Value = iCom;
+                            // CaricaPorteSeriali, which is the value key of the matching ucbCOM item.
+                            ucbCOM.Value = stringa[1].Trim();
                             break;
                         case ("1"):
                             // Standard LAN
@@ -645,9 +641,8 @@ namespace SmartLookConfig
             string[] names = System.IO.Ports.SerialPort.GetPortNames();
             foreach (string name in names)
             {
-                //names serve solo a tramutare la testa... COM... nei numeri di solo porta
-                iCom = Convert.ToInt32(name.Substring(3).Trim());
-                ucbCOM.Items.Add(iCom,name);
+                // il valore è il nome stesso ("COM3", "/dev/ttyS0"): sotto Linux il nome non finisce con un numero univoco
+                ucbCOM.Items.Add(name,name);
             }
         }
         #endregion

@@ -1594,7 +1594,7 @@ namespace SmartLookConfig
 				{
 					txtFileWav.Text = openFileDialog1.FileName;
 
-					string[] NomeFile = txtFileWav.Text.Split(new Char[] {'\\'});
+					string[] NomeFile = txtFileWav.Text.Split(new Char[] {'\\', '/'});
 				
 					if (NomeFile.Length > 0)
 					{
@@ -1603,7 +1603,7 @@ namespace SmartLookConfig
 						// A file chosen outside the Wav folder is copied in, overwriting any file
 						// with the same name. The database then stores only the path relative to
 						// the data folder.
-						if (txtFileWav.Text != MyModule.gPercorsoData() + "Wav\\" + strFileName)
+						if (txtFileWav.Text != MyModule.gPercorsoData() + "Wav" + System.IO.Path.DirectorySeparatorChar + strFileName)
 						{
 							System.IO.File.Copy(txtFileWav.Text, MyModule.gPercorsoData() + "Wav\\" +  strFileName,true);
 						}

@@ -9,7 +9,7 @@ namespace SmartLookConfig
 {
     public partial class frmDiagnostica : Form
     {
-        private global::globaldatatype _DatiGlobali;
+        private globaldatatype _DatiGlobali;
         /// <summary>
         /// Base port passed to TrovaPortaComunicazioneTCP1, together with the network id and "R" or
         /// "S".
@@ -17,7 +17,7 @@ namespace SmartLookConfig
         private int gPortaPartenza = 5020;
         //******************** Costruttore form ***************************
         //******************** Costruttore form ***************************
-        public frmDiagnostica(global::globaldatatype DatiGlobali)
+        public frmDiagnostica(globaldatatype DatiGlobali)
         {
             InitializeComponent();
             _DatiGlobali = DatiGlobali;
@@ -99,15 +99,15 @@ namespace SmartLookConfig
                 Process[] runningProcess;
                 // This kills every process with these names on the machine, not only those started
                 // by this form. An exception ends the sweep and is swallowed.
-                runningProcess = Process.GetProcessesByName("Driver_TalmenexSmartLoop");
+                runningProcess = ProcessiPerNome("Driver_TalmenexSmartLoop");
                 foreach (Process process in runningProcess)
                     process.Kill();
                 runningProcess = null;
-                runningProcess = Process.GetProcessesByName("Driver_TalmenexSmartLiving");
+                runningProcess = ProcessiPerNome("Driver_TalmenexSmartLiving");
                 foreach (Process process in runningProcess)
                     process.Kill();
                 runningProcess = null;
-                runningProcess = Process.GetProcessesByName("LorvaRa");
+                runningProcess = ProcessiPerNome("LorvaRa");
                 foreach (Process process in runningProcess)
                     process.Kill();
                 runningProcess = null;
@@ -115,6 +115,13 @@ namespace SmartLookConfig
             catch (Exception)
             {
             }
+        }
+
+        // Sotto Mono un driver gira come "mono-sgen <percorso>\Nome.exe" e GetProcessesByName non lo trova:
+        // lo si riconosce anche dal primo argomento della sua riga di comando (/proc/<id>/cmdline).
+        private static Process[] ProcessiPerNome(string Nome)
+        {
+            return Array.FindAll(Process.GetProcesses(), p => { try { return p.ProcessName == Nome || System.IO.Path.GetFileNameWithoutExtension(System.IO.File.ReadAllText("/proc/" + p.Id + "/cmdline").Split('\0')[1].Replace('\\', '/')) == Nome; } catch { return false; } });
         }
 
         //******************** EventoRicezioneDati driver **************************
@@ -195,7 +202,7 @@ namespace SmartLookConfig
                 // Any running driver is killed first, so the instance started below is the only
                 // one with these process names.
                 PulisciProcessiDriver();
-                Driver.StartInfo.FileName = mm.gPercorsoData() + PathDriver;
+                Driver.StartInfo.FileName = (mm.gPercorsoData() + PathDriver).Replace('\\', System.IO.Path.DirectorySeparatorChar); // sotto Mono '\' non separa: il driver non troverebbe le sue dll
                 // Spaces in the data path are replaced by '@' so it stays a single command-line
                 // argument. The driver gets three arguments: path, network id and TEST. Example:
                 // "C:\Program Files\App\" with id 4 gives "C:\Program@Files\App\ 4 TEST".
@@ -505,7 +512,7 @@ namespace SmartLookConfig
                 while (!gbRes && Tentativi < 3)
                 {
                     PulisciProcessiDriver();
-                    Driver.StartInfo.FileName = mm.gPercorsoData() + PathDriver;
+                    Driver.StartInfo.FileName = (mm.gPercorsoData() + PathDriver).Replace('\\', System.IO.Path.DirectorySeparatorChar);
                     Driver.StartInfo.Arguments = mm.gPercorsoData().Replace(' ', '@') + " " + IDRete.ToString() + " TEST";
                     Driver.Start();
                     Porta = mm.TrovaPortaComunicazioneTCP1(IDRete, gPortaPartenza, "R");

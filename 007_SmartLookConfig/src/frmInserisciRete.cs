@@ -10,7 +10,6 @@ using System.Security.Cryptography;
 #endregion
 
 // DIRETTIVE SMARTLOOK
-using SmartLookConfig.config;
 
 namespace SmartLookConfig
 {
@@ -104,11 +103,8 @@ namespace SmartLookConfig
 
             foreach (string port in ports)
             {
-                // Takes everything after the first three characters of the port name as the item
-                // value, so "COM3" is stored as 3 and shown as "COM3". A name whose tail is not a
-                // number makes Convert.ToInt32 throw.
-                totalePorte = Convert.ToInt32(port.Substring(3).Trim());
-                ucbCOM.Items.Add(totalePorte, port);
+                // The port name is both value and text ("COM3", "/dev/ttyS0").
+                ucbCOM.Items.Add(port, port);
             }
 
         }

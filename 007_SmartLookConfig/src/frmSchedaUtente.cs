@@ -491,8 +491,10 @@ namespace SmartLookConfig
       // Salvataggio delle info
       bool OK = SalvaSchedaUtente();
 
-      // Salvataggio delle mappe disponibili
-      this.SalvaMappeUtente ();
+      // Salvataggio delle mappe disponibili (solo se l'utente è stato salvato: un nuovo utente non
+      // ancora valido non ha logon)
+      if ( OK )
+        this.SalvaMappeUtente ();
 
       // The result is set only when the user record passed validation. Setting it on a modal form
       // closes the form.

@@ -106,7 +106,7 @@ namespace SmartLookConfig
 		{
 			MyModule mm = new MyModule();
 			Image imgtostore = 
-				Image.FromFile(mm.gPercorsoData()+@"\install\logostampe.bmp");
+				Image.FromFile(Path.Combine(mm.gPercorsoData(), "install", "logostampe.bmp"));
 			using (MemoryStream memStream = new MemoryStream())
 			{
 				((Bitmap)imgtostore).Save(memStream, 
