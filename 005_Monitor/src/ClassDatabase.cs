@@ -1353,11 +1353,11 @@ namespace Monitor
                         GC.Collect();
                         if (File.Exists(MyModulo.gPercorsoData() + mydataset.Tables[0].Rows[0]["PathImg"].ToString()))
                         {
-                            pbMonitor.ImageLocation = MyModulo.gPercorsoData() + mydataset.Tables[0].Rows[0]["PathImg"].ToString();
+                            pbMonitor.ImageLocation = (MyModulo.gPercorsoData() + mydataset.Tables[0].Rows[0]["PathImg"].ToString()).Replace('\\', Path.DirectorySeparatorChar);
                         }
                         else
                         {
-                            pbMonitor.ImageLocation = MyModulo.gPercorsoData() + "\\Maps\\NoIMG.jpg";
+                            pbMonitor.ImageLocation = (MyModulo.gPercorsoData() + "\\Maps\\NoIMG.jpg").Replace('\\', Path.DirectorySeparatorChar);
                         }
                         DataRow[] MyDataRow, MyDataRow1;
                         // Role 100 may send commands on every map. Other users need a UtentiMappe
@@ -1401,7 +1401,7 @@ namespace Monitor
                             // The image path is GroupObjects, then the template's Icon folder
                             // text, then the state image file, joined with no separator between
                             // Icon and the file name.
-                            MonitorPB.ImageLocation = MyModulo.gPercorsoData() + "\\GroupObjects\\" + dsOggettiTemplate.Tables[0].Rows[i]["Icon"] + ImgTrovata;
+                            MonitorPB.ImageLocation = (MyModulo.gPercorsoData() + "\\GroupObjects\\" + dsOggettiTemplate.Tables[0].Rows[i]["Icon"] + ImgTrovata).Replace('\\', Path.DirectorySeparatorChar);
                             // Position and size are stored as fractions of the map picture. For
                             // example DimW 0.1 on an 800-pixel-wide map gives an 80-pixel icon.
                             MonitorPB.Width = Convert.ToInt32(Convert.ToDouble(dsOggettiTemplate.Tables[0].Rows[i]["DimW"]) * Convert.ToDouble(pbMonitor.Width));
@@ -1527,7 +1527,7 @@ namespace Monitor
                                             // Images are loaded only when the file exists, so a
                                             // blank or wrong Attr1 or Attr3 just leaves the button
                                             // without that image.
-                                            Bottone.Image = System.Drawing.Image.FromFile(MyModulo.gPercorsoData() + "\\GroupObjects\\BTN\\" + Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr1"]), false); ;
+                                            Bottone.Image = System.Drawing.Image.FromFile((MyModulo.gPercorsoData() + "\\GroupObjects\\BTN\\" + Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr1"])).Replace('\\', Path.DirectorySeparatorChar), false); ;
                                         }
                                         if (Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr2"]).Trim() != "")
                                         {
@@ -1538,7 +1538,7 @@ namespace Monitor
                                         }
                                         if (File.Exists(MyModulo.gPercorsoData() + "\\GroupObjects\\BTN\\" + Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr3"])) == true)
                                         {
-                                            Bottone.BackgroundImage = System.Drawing.Image.FromFile(MyModulo.gPercorsoData() + "\\GroupObjects\\BTN\\" + Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr3"]), false); ;
+                                            Bottone.BackgroundImage = System.Drawing.Image.FromFile((MyModulo.gPercorsoData() + "\\GroupObjects\\BTN\\" + Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr3"])).Replace('\\', Path.DirectorySeparatorChar), false); ;
                                             Bottone.BackgroundImageLayout = ImageLayout.Stretch;
                                         }
                                         if (Convert.ToString(dsMapLinks.Tables[0].Rows[i]["Attr4"]).Trim() != "")
@@ -1611,7 +1611,7 @@ namespace Monitor
                         // its previous image.
                         if (File.Exists(MyModulo.gPercorsoData() + "\\GroupObjects\\" + MyDataRow[i]["Icon"].ToString() + ImgTrovata))
                         {
-                            PBObj.ImageLocation = MyModulo.gPercorsoData() + "\\GroupObjects\\" + MyDataRow[i]["Icon"].ToString() + ImgTrovata;
+                            PBObj.ImageLocation = (MyModulo.gPercorsoData() + "\\GroupObjects\\" + MyDataRow[i]["Icon"].ToString() + ImgTrovata).Replace('\\', Path.DirectorySeparatorChar);
                         }
                     }
                     PBObj = null;

@@ -1,0 +1,161 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TalmenexNetLib;
+using Xunit;
+
+namespace SmartLook.Tests
+{
+    // Il Monitor (005) nella finestra "SmartLook - Monitor", col login, sull'impianto di examples/MonitorHost/Demo.sql
+    // con la rete 1 spostata su porte proprie: il driver ascolterebbe su 5751, il Monitor ascolta su 5752.
+    public class MonitorTests : IDisposable
+    {
+        const int PortaDriver = 5751, PortaMonitor = 5752;
+        readonly string dati = TestData.NuovaCartellaDati();
+        readonly Form host = new Form { Text = "SmartLook - Monitor", ClientSize = new System.Drawing.Size(1000, 700) };
+        readonly Monitor.Monitor m;
+
+        public MonitorTests()
+        {
+            string radice = Radice();
+            TestData.Esegui(dati, File.ReadAllText(Path.Combine(radice, "examples", "MonitorHost", "Demo.sql")) +
+                "UPDATE RETI SET OffsetPortIPC = 731; DELETE FROM TEMPLATE WHERE IDTemplate <> 101001;");   // solo il punto dell'impianto: si carica prima
+            foreach (string d in new[] { "Maps", "Pages", "Wav", "GroupObjects" })
+                foreach (string f in Directory.GetFiles(Path.Combine(radice, "data", d), "*", SearchOption.AllDirectories))
+                {
+                    string copia = dati + f.Substring(Path.Combine(radice, "data").Length);
+                    Directory.CreateDirectory(Path.GetDirectoryName(copia));
+                    File.Copy(f, copia);
+                }
+            m = new Monitor.Monitor(true, new SmartLookConfig.globaldatatype { indice_lingua = "1" }) { Dock = DockStyle.Fill };
+            host.Controls.Add(m);
+            using (Rispondi("frmLogin", f => { Trova(f, "txtNomeUtente").Text = "ADMIN"; Trova(f, "txtPassword").Text = "admin"; Premi(f, "btnLogin"); }))
+                host.Show();   // il Load del Monitor apre il login
+        }
+
+        public void Dispose()
+        {
+            m.ShutDown();
+            if (m.player != null) m.player.Stop();
+            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f == host || f is Monitor.frmStatoControlliOggetto).ToList()) f.Dispose();
+        }
+
+        PictureBox Mappa => (PictureBox)Trova(m, "pbMonitor");
+
+        static Control Trova(Control c, string nome) => c.Controls.Find(nome, true)[0];
+
+        static void Premi(Form f, string nome) => ((Button)Trova(f, nome)).PerformClick();
+
+        static string Radice()
+        {
+            var d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
+            while (!File.Exists(Path.Combine(d.FullName, "examples", "MonitorHost", "Demo.sql"))) d = d.Parent;
+            return d.FullName;
+        }
+
+        // Risponde alla finestra modale che il Monitor apre (login, PIN) quando compare.
+        static IDisposable Rispondi(string finestra, Action<Form> azione)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == finestra && x.Visible);
+                if (f != null) { t.Stop(); azione(f); }
+            };
+            t.Start();
+            return t;
+        }
+
+        static bool Attendi(Func<bool> condizione)
+        {
+            for (int i = 0; i < 500 && !condizione(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+            return condizione();
+        }
+
+        // Come un driver: "rete#centrale#oggetto#gruppo*valore" sulla porta di ricezione del Monitor.
+        static void Invia(string messaggio)
+        {
+            string risposta = "";
+            Assert.True(new ClientClass().SendMessage("127.0.0.1", PortaMonitor, messaggio, ref risposta));
+        }
+
+        [Fact]
+        public void Login_ScriveLogonMEMostraLaMappa()
+        {
+            Assert.Equal("ADMIN", m.MyUserInfo.Logon);
+            Assert.Equal(100, m.MyUserInfo.Ruolo);
+            Assert.Equal("LOGON_M", TestData.Valore(dati, "SELECT Identificatore FROM LOG WHERE Field1 = 'ADMIN'"));
+            Assert.True(Mappa.Controls.ContainsKey("1"));
+        }
+
+        [Fact]
+        public void CambioDiStato_DaAllOggettoLImmagineDelloStato()
+        {
+            Invia("1#1#1001#1*1");   // punto escluso
+            var punto = (PictureBox)Mappa.Controls["1"];
+            Assert.True(Attendi(() => punto.ImageLocation.EndsWith("1_1.png") && punto.Image != null));
+        }
+
+        [Fact]
+        public void StatoConPaginaDiAllarme_ScriveIlLogMostraLaPaginaESuona()
+        {
+            Invia("1#1#1001#3*3");   // allarme
+            Assert.True(Attendi(() => Trova(m, "pnlAlarm").Visible));
+            Assert.Equal(1L, TestData.Valore(dati, "SELECT Count(*) FROM LOG WHERE Identificatore = '1001' AND CodiceControllo = '3'"));
+            Assert.Contains("Rivelatore ingresso", File.ReadAllText(Path.Combine(dati, "Pages", "DSP.htm")));
+            Assert.EndsWith("allarme.wav", m.player.SoundLocation);
+        }
+
+        [Fact]
+        public void ComandoDalMenuConPIN_ArrivaAlDriver()
+        {
+            string ricevuto = null;
+            var driver = new ServerClass(PortaDriver, true);
+            driver.IncomingMessage += a => ricevuto = a.message;
+            try
+            {
+                using (Rispondi("frmRichiestaPIN", f => { Trova(f, "txtPIN").Text = "1234"; Premi(f, "btnOK"); }))
+                    Mappa.Controls["1"].ContextMenuStrip.Items[0].PerformClick();   // Disabilita
+                Assert.True(Attendi(() => ricevuto != null));
+                // CMD#indirizzo della centrale#gruppo template#punto#gruppo comandi#comando#PIN cifrato
+                Assert.Equal("CMD#1#110#1001#0#0#zX7KO3pJ0rQ=", ricevuto);
+            }
+            finally
+            {
+                driver.StopServer();
+            }
+        }
+
+        [Fact]
+        public void PulsanteDiCollegamento_ApreLaMappaFiglia()
+        {
+            Mappa.Controls.OfType<Button>().Single().PerformClick();
+            Assert.Equal(2, m.CurrentMap);
+            Assert.True(Mappa.Controls.ContainsKey("2"));
+        }
+
+        [Fact]
+        public void RigaDelRegistro_MostraLaPaginaDelSuoEvento()
+        {
+            TestData.Esegui(dati, "INSERT INTO LOG (IDLog, Data, IDRete, IDCentrale, Identificatore, CodiceGruppo, CodiceControllo, Field1, Field2) VALUES " +
+                "(50, '2024-01-02 10:00:00', 1, 1, '1001', '3', '3', 'ADMIN', 'Rivelatore ingresso - Allarme (Allarme)'), " +
+                "(51, '2024-01-03 11:00:00', 1, 1, '1001', '3', '3', 'ADMIN', 'Rivelatore ingresso - Allarme (Allarme)')");
+            m.LoadLog();
+            var registro = (DataGridView)Trova(m, "DGVLog");
+            registro.ClearSelection();
+            registro.Rows[1].Selected = true;   // la riga 50: il registro va dal più recente
+            Assert.Contains("10:00:00", File.ReadAllText(Path.Combine(dati, "Pages", "DSP.htm")));
+        }
+
+        [Fact]
+        public void ClicSullOggetto_ApreLaFinestraDeiSuoiStati()
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Mappa.Controls["1"], new object[] { EventArgs.Empty });
+            Form stati = Application.OpenForms.Cast<Form>().Single(f => f is Monitor.frmStatoControlliOggetto);
+            Assert.True(Attendi(() => Trova(stati, "1").Text == "Abilitato"));   // gruppo 1 (Stato) a riposo
+        }
+    }
+}
