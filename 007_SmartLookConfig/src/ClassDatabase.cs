@@ -297,12 +297,12 @@ namespace SmartLookConfig
 
                 System.Windows.Forms.ToolStripItem MyObj = ((System.Windows.Forms.ToolStripItem)(sender));
 
-                System.Windows.Forms.Button MyImage = ((System.Windows.Forms.Button)(_pbMonitor.Controls[System.Convert.ToString(MyObj.Tag)]));
+                System.Windows.Forms.Button MyImage = ((System.Windows.Forms.Button)Array.Find(_pbMonitor.Controls.Find(System.Convert.ToString(MyObj.Tag), false), c => c is System.Windows.Forms.Button)); // oggetti e link possono avere lo stesso id
                 string strKeyEl = MyObj.Tag.ToString();
                 // Any failure is swallowed silently. If Elimina throws, the button stays on the
                 // map.
                 MyAnagLink.Elimina("", System.Convert.ToInt32(strKeyEl));
-                _pbMonitor.Controls.RemoveByKey(strKeyEl);
+                _pbMonitor.Controls.Remove(MyImage);
                 _resizeControl1.Visible = false;
             }
             catch
@@ -321,10 +321,10 @@ namespace SmartLookConfig
 
                 System.Windows.Forms.ToolStripItem MyObj = ((System.Windows.Forms.ToolStripItem)(sender));
 
-                System.Windows.Forms.PictureBox MyImage = ((System.Windows.Forms.PictureBox)(_pbMonitor.Controls[System.Convert.ToString(MyObj.Tag)]));
+                System.Windows.Forms.PictureBox MyImage = ((System.Windows.Forms.PictureBox)Array.Find(_pbMonitor.Controls.Find(System.Convert.ToString(MyObj.Tag), false), c => c is System.Windows.Forms.PictureBox));
                 string strKeyEl = MyObj.Tag.ToString();
                 MyAnaObj.Elimina("", System.Convert.ToInt32(strKeyEl));
-                _pbMonitor.Controls.RemoveByKey(strKeyEl);
+                _pbMonitor.Controls.Remove(MyImage);
                 _resizeControl1.Visible = false;
             }
             catch
@@ -686,7 +686,7 @@ namespace SmartLookConfig
 
             System.Windows.Forms.PictureBox pbNew = new System.Windows.Forms.PictureBox();
             pbNew.Name = IDOggetto;
-            pbNew.ImageLocation = MyFunct.gPercorsoData() + @"\GroupObjects\" + Icon + PathIMGOggetto;
+            pbNew.ImageLocation = (MyFunct.gPercorsoData() + @"\GroupObjects\" + Icon + PathIMGOggetto).Replace('\\', Path.DirectorySeparatorChar);
             pbNew.Width = pbWidth;
             pbNew.Height = pbHeigth;
             pbNew.Top = pbTop;
@@ -1013,11 +1013,11 @@ namespace SmartLookConfig
                         // shown instead.
                         if (File.Exists(MyFunct.gPercorsoData() + dsTempl.Tables[0].Rows[0]["PathImg"].ToString()))
                         {
-                            pbMonitor.ImageLocation = MyFunct.gPercorsoData() + dsTempl.Tables[0].Rows[0]["PathImg"].ToString();
+                            pbMonitor.ImageLocation = (MyFunct.gPercorsoData() + dsTempl.Tables[0].Rows[0]["PathImg"].ToString()).Replace('\\', Path.DirectorySeparatorChar);
                         }
                         else
                         {
-                            pbMonitor.ImageLocation = MyFunct.gPercorsoData() + @"Maps\NoIMG.jpg";
+                            pbMonitor.ImageLocation = (MyFunct.gPercorsoData() + @"Maps\NoIMG.jpg").Replace('\\', Path.DirectorySeparatorChar);
                         }
                         for (int i = 0; i < dsOgg.Tables[0].Rows.Count; i++)
                         {
@@ -1032,7 +1032,7 @@ namespace SmartLookConfig
                                 strImmagine = dsOgg.Tables[0].Rows[i]["PathImg"].ToString();
                             }
 
-                            pbNew.ImageLocation = MyFunct.gPercorsoData() + @"\GroupObjects\" + dsOgg.Tables[0].Rows[i]["Icon"] + strImmagine;
+                            pbNew.ImageLocation = (MyFunct.gPercorsoData() + @"\GroupObjects\" + dsOgg.Tables[0].Rows[i]["Icon"] + strImmagine).Replace('\\', Path.DirectorySeparatorChar);
                             // Stored values are fractions of the picture size. For example, DimW
                             // 0.25 on an 800 px picture gives a width of 200 px.
                             pbNew.Width = System.Convert.ToInt32(System.Convert.ToDouble(dsOgg.Tables[0].Rows[i]["DimW"]) * System.Convert.ToDouble(pbMonitor.Width));
@@ -1137,7 +1137,7 @@ namespace SmartLookConfig
                                     // if missing.
                                     if (File.Exists(MyFunct.gPercorsoData() + @"\GroupObjects\BTN\" + System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr1"])))
                                     {
-                                        btnLink.Image = System.Drawing.Image.FromFile(MyFunct.gPercorsoData() + @"\GroupObjects\BTN\" + System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr1"]), false);
+                                        btnLink.Image = System.Drawing.Image.FromFile((MyFunct.gPercorsoData() + @"\GroupObjects\BTN\" + System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr1"])).Replace('\\', Path.DirectorySeparatorChar), false);
                                     }
 
                                     if (System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr2"]).Trim() != "")
@@ -1147,7 +1147,7 @@ namespace SmartLookConfig
 
                                     if (File.Exists(MyFunct.gPercorsoData() + @"\GroupObjects\BTN\" + System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr3"])))
                                     {
-                                        btnLink.BackgroundImage = System.Drawing.Image.FromFile(MyFunct.gPercorsoData() + @"\GroupObjects\BTN\" + System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr3"]), false);
+                                        btnLink.BackgroundImage = System.Drawing.Image.FromFile((MyFunct.gPercorsoData() + @"\GroupObjects\BTN\" + System.Convert.ToString(dsLink.Tables[0].Rows[i]["Attr3"])).Replace('\\', Path.DirectorySeparatorChar), false);
                                         btnLink.BackgroundImageLayout = ImageLayout.Stretch;
                                     }
 
@@ -1242,7 +1242,7 @@ namespace SmartLookConfig
                     {
                         strImmagine = MyArray[i]["PathImg"].ToString();
                     }
-                    pbNew.ImageLocation = MyFunct.gPercorsoData() + @"\GroupObjects\" + MyArray[i]["Icon"].ToString() + strImmagine;
+                    pbNew.ImageLocation = (MyFunct.gPercorsoData() + @"\GroupObjects\" + MyArray[i]["Icon"].ToString() + strImmagine).Replace('\\', Path.DirectorySeparatorChar);
                 }
                 pbNew = null;
 

@@ -486,7 +486,7 @@ namespace SmartLookConfig
                     FirmaHardware.FW = FirmaHardware_FW;
                     general_SmartLoop.byteToStr(temp, 14, 8, ref FirmaHardware.PROT);
                     general_SmartLoop.byteToStr(temp, 26, 10, ref FirmaHardware.ID);
-                    general_SmartLoop.byteToStr(temp, 39, 6, ref FirmaHardware.BR);
+                    general_SmartLoop.byteToStr(temp, 39, 8, ref FirmaHardware.BR);
                     general_SmartLoop.byteToStr(temp, 47, 1, ref FirmaHardware.L);
                     // Returns -1 when the board type read from the panel differs from the
                     // configured one, which is the same code as a failed read; -4 means an

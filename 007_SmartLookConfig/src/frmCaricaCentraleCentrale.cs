@@ -1641,6 +1641,12 @@ namespace SmartLookConfig
                         cmd.close();
                         System.Windows.Forms.Application.DoEvents();
                     }
+                    else
+                    {
+                        // Mappa della rete non letta: niente import, che svuoterebbe la rete.
+                        cmd.close();
+                        return;
+                    }
                 }
 
                 progressBar2.Visible = false;

@@ -240,7 +240,8 @@ namespace SmartLookConfig
                         ImgPercorso = modUtilita.gPercorsoData() + "\\GroupObjects\\2\\" + IDGruppoTemplate.ToString() + "\\" + NomeSet + GruppoTemplateControlli.AnagraficaGruppoTemplateControlli.Tables[0].Rows[i]["IMG"];
                         if (System.IO.File.Exists(ImgPercorso))
                         {
-                            ImgControl.Load(ImgPercorso);
+                            // GDI+ under Mono does not read backslash paths (MONO_IOMAP covers System.IO only).
+                            ImgControl.Load(ImgPercorso.Replace('\\', System.IO.Path.DirectorySeparatorChar));
                         }
                         else
                         {

@@ -38,7 +38,10 @@ namespace SmartLookConfig
             AggiungiPagina(20011, 100, () => new frmGestioneUtenti(DatiGlobali));
             AggiungiPagina(20006, 100, () => new frmConfReti(DatiGlobali));
             AggiungiPagina(20005, 100, () => new frmConfImgStati(DatiGlobali));
+            AggiungiPagina(20007, 100, () => new frmConfWarning(DatiGlobali));
+            AggiungiPagina(20008, 100, () => new frmDiagnostica(DatiGlobali));
             AggiungiPagina(20015, 100, () => new frmLogEventi(DatiGlobali));
+            AggiungiPagina(20002, 100, () => new frmMappeGrafiche(DatiGlobali));
         }
 
         private void InitializeComponent()

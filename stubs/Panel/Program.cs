@@ -10,6 +10,13 @@
 //   (3 chars) and unit (5 chars); mem <address> = memory, e.g. `1 mem 0x200004 "2.00"` (version).
 //   SmartLine: mem 0xFED2 = type, release (0x20 = "2.0"), language, brand; statozona 0 = panel state
 //   (4 bytes), statozona n = zone n (bytes 0-1 zone C, 2-3 zone IO); commands are [type, dest, value].
+//   Config tool: SmartLoop and SmartLine memory is `mem` at the panel's absolute addresses (firmware block,
+//   network map, labels, loops, zones); SmartLiving RAM is `mem`, EEPROM `eeprom` (other devices `dev<n>`).
+//   SmartLoop commands [op, panel, args] of the config tool (release from mem 0x200004): 40/41 take the
+//   token (03 and token byte set while another connection holds it), 42 frees it (as does closing), 43/44
+//   programming in/out, 45 net address (then nodeinfo+2 and +1300 = 02), 46 logger range of [dt1, dt2]
+//   (reply 00 + first and last index, FFFFFFFF none); a release 1.00 loop request written to _LoopsRt is
+//   answered at once (byte back to 00).
 // Framing: one ASCII line per request and per reply, ending in \n; numbers decimal or 0x-hex.
 //   R <panel> <area> <index> <n>    -> OK <n bytes in hex>
 //   W <panel> <area> <index> <hex>  -> OK
@@ -38,6 +45,7 @@ namespace Panel
         readonly Dictionary<string, Dictionary<long, byte>> memoria = new Dictionary<string, Dictionary<long, byte>>();
         readonly List<int> pannelli = new List<int>();
         public readonly List<string> Comandi = new List<string>();
+        readonly Dictionary<int, object> token = new Dictionary<int, object>();
 
         public Pannello(int porta, string File)
         {
@@ -83,9 +91,10 @@ namespace Panel
                     StreamWriter wr = new StreamWriter(s, Encoding.ASCII) { NewLine = "\n", AutoFlush = true };
                     string riga;
                     while ((riga = rd.ReadLine()) != null)
-                        wr.WriteLine(Rispondi(riga.Trim()));
+                        wr.WriteLine(Rispondi(riga.Trim(), c));
                 }
                 catch (Exception) { }
+                lock (this) foreach (int k in token.Where(t => t.Value == c).Select(t => t.Key).ToList()) token.Remove(k);
             }
         }
 
@@ -129,7 +138,63 @@ namespace Panel
             }
         }
 
-        string Rispondi(string richiesta)
+        byte[] Memoria(int pannello, string area, long da, int n)
+        {
+            Dictionary<long, byte> m;
+            memoria.TryGetValue(pannello + " " + area, out m);
+            byte[] r = new byte[n];
+            for (int i = 0; i < n; i++) if (m != null) m.TryGetValue(da + i, out r[i]);
+            return r;
+        }
+
+        void Scrivi(int pannello, string area, long indice, string hex)
+        {
+            File.AppendAllText(file, pannello + " " + area + " " + indice + " " + hex + "\n");
+            Ricarica();
+        }
+
+        // SmartLoop (config tool): indirizzi della release del pannello ("1.00" o altra = "2.00").
+        bool Rel100(int pannello) { return Encoding.ASCII.GetString(Memoria(pannello, "mem", 0x200004, 4)) == "1.00"; }
+        long BloccoToken(int pannello) { return Rel100(pannello) ? 2567688 : 2601854; }
+
+        string Esegui(int pannello, byte[] c, object conn)
+        {
+            long nodeinfo = Rel100(pannello) ? 2489732 : 2523834;
+            object t;
+            switch (c.Length > 1 ? c[0] : 0)
+            {
+                case 0x40:
+                case 0x41:
+                    if (token.TryGetValue(pannello, out t) && t != conn) return "03";
+                    token[pannello] = conn;
+                    break;
+                case 0x42:
+                    if (token.TryGetValue(pannello, out t) && t == conn) token.Remove(pannello);
+                    break;
+                case 0x45:
+                    if (c.Length < 3) return "01";
+                    Scrivi(pannello, "mem", nodeinfo + 2, "01" + c[2].ToString("X2"));
+                    Scrivi(pannello, "mem", nodeinfo + 1300, "02");
+                    break;
+                case 0x46:
+                    if (c.Length < 10) return "01";
+                    uint dt1 = (uint)(c[2] << 24 | c[3] << 16 | c[4] << 8 | c[5]), dt2 = (uint)(c[6] << 24 | c[7] << 16 | c[8] << 8 | c[9]);
+                    long logger = Rel100(pannello) ? 2342728 : 2376830;
+                    int primo = -1, ultimo = -1;
+                    for (int i = 0; i < 2000; i++)
+                    {
+                        byte[] o = Memoria(pannello, "mem", logger + i * 70 + 60, 4);
+                        uint ora = (uint)(o[0] << 24 | o[1] << 16 | o[2] << 8 | o[3]);
+                        if (ora < dt1 || ora > dt2) continue;
+                        if (primo < 0) primo = i;
+                        ultimo = i;
+                    }
+                    return primo < 0 ? "00FFFFFFFF" : "00" + primo.ToString("X4") + ultimo.ToString("X4");
+            }
+            return "00";
+        }
+
+        string Rispondi(string richiesta, object conn = null)
         {
             lock (this)
             {
@@ -147,22 +212,27 @@ namespace Panel
                             memoria.TryGetValue(pannello + " " + p[2], out m);
                             long da = Numero(p[3]) * Dimensione(p[2]);
                             StringBuilder sb = new StringBuilder("OK ");
+                            object t;
+                            bool bloccato = p[2] == "mem" && token.TryGetValue(pannello, out t) && t != conn;
                             for (long i = 0, n = Numero(p[4]); i < n; i++)
                             {
                                 byte b = 0;
                                 if (m != null) m.TryGetValue(da + i, out b);
+                                if (bloccato && da + i == BloccoToken(pannello)) b = 1;
                                 sb.Append(b.ToString("X2"));
                             }
                             return sb.ToString();
                         case "W":
-                            File.AppendAllText(file, pannello + " " + p[2] + " " + p[3] + " " + p[4] + "\n");
-                            Ricarica();
+                            Scrivi(pannello, p[2], Numero(p[3]), p[4]);
+                            long rt = Numero(p[3]) - 2497956 - 8682;
+                            if (p[2] == "mem" && Rel100(pannello) && rt >= 0 && rt % 8716 == 0 && rt / 8716 < 8 && (p[4] == "02" || p[4] == "38"))
+                                Scrivi(pannello, "mem", Numero(p[3]), "00");
                             return "OK";
                         case "C":
                             string cmd = BitConverter.ToString(Byte(p[2])).Replace("-", " ");
                             Comandi.Add(pannello + ": " + cmd);
                             Console.WriteLine("comando al pannello " + pannello + ": " + cmd);
-                            return "OK 00";
+                            return "OK " + Esegui(pannello, Byte(p[2]), conn);
                     }
                     return "ERR richiesta sconosciuta";
                 }

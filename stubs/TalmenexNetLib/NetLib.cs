@@ -84,9 +84,16 @@ namespace TalmenexNetLib
             reply = "";
             try
             {
-                using (TcpClient c = new TcpClient())
+                DateTime limite = DateTime.Now.AddMilliseconds(timeout);
+                TcpClient c = new TcpClient();
+                // Come Windows, che su un rifiuto ritenta il collegamento per circa 2 s: un driver appena avviato fa in tempo ad ascoltare.
+                while (true)
                 {
-                    if (!c.ConnectAsync(ip, port).Wait(timeout)) return false;
+                    try { if (!c.ConnectAsync(ip, port).Wait(timeout)) return false; break; }
+                    catch (Exception) { c.Close(); if (DateTime.Now >= limite) return false; Thread.Sleep(50); c = new TcpClient(); }
+                }
+                using (c)
+                {
                     c.ReceiveTimeout = timeout;
                     NetworkStream s = c.GetStream();
                     byte[] b = Encoding.UTF8.GetBytes(msg);

@@ -1,0 +1,191 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Windows.Forms;
+using Infragistics.Win.UltraWinEditors;
+using SmartLookConfig;
+using Xunit;
+
+namespace SmartLook.Tests
+{
+    // Editor delle mappe (frmMappeGrafiche con ClassDatabase, frmInserisciMappa, frmInserisciComando, frmProprieta).
+    public class MapEditorTests
+    {
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+        static readonly IntPtr X = XOpenDisplay(IntPtr.Zero);
+
+        readonly string dati = TestData.NuovaCartellaDati();
+        readonly frmMain main = new frmMain();
+
+        public MapEditorTests()
+        {
+            main.CaricaFileLingua();
+            using (var img = new Bitmap(80, 60)) img.Save(Path.Combine(dati, "Maps", "NoIMG.jpg"));
+            Directory.CreateDirectory(Path.Combine(dati, "GroupObjects", "2", "110", "Standard"));
+            TestData.Esegui(dati, "INSERT INTO RETI (IDRete, Descrizione, OffsetPortIPC, Tipo) VALUES (1, 'Rete 1', 1, 1);" +
+                "INSERT INTO CENTRALI (IDCentrale, Descrizione, Indirizzo, IDRete, Tipo, Pin) VALUES (1, 'Centrale 1', 1, 1, 1, '');" +
+                "INSERT INTO RIGHECENTRALI VALUES (1, 1, 102001, 'Rivelatore ingresso');");
+        }
+
+        static void Pump() { for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(5); } }
+
+        static void Drag(Point from, int dx, int dy)
+        {
+            XTestFakeMotionEvent(X, -1, from.X, from.Y, 0); XFlush(X); Pump();
+            XTestFakeButtonEvent(X, 1, true, 0); XFlush(X); Pump();
+            for (int i = 1; i <= 5; i++) { XTestFakeMotionEvent(X, -1, from.X + dx * i / 5, from.Y + dy * i / 5, 0); XFlush(X); Pump(); }
+            XTestFakeButtonEvent(X, 1, false, 0); XFlush(X); Pump();
+        }
+
+        static void Evento(Control c, string metodo, EventArgs e) =>
+            typeof(Control).GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+
+        static ToolStripItem Voce(Form f, string nome) =>
+            f.Controls.OfType<ToolStrip>().Select(t => t.Items[nome]).First(v => v != null);
+
+        static PictureBox Mappa(Form f) => (PictureBox)f.Controls.Find("pbMonitor", true)[0];
+
+        static T Elemento<T>(Form f, object id) where T : Control =>
+            Mappa(f).Controls.OfType<T>().Single(c => c.Name == id.ToString());
+
+        // Clic sulla mappa dopo un pulsante "Inserisci ...".
+        static void Metti(Form f, string voce, int x, int y)
+        {
+            Voce(f, voce).PerformClick();
+            Evento(Mappa(f), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+
+        // Un dialogo modale aperto da 'azione' viene guidato da 'guida' appena compare.
+        static void ConDialogo(string nome, Action<Form> guida, Action azione)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 100 };
+            t.Tick += delegate
+            {
+                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => (x.Name == nome || x.GetType().Name == nome) && x.Visible);
+                if (d == null) return;
+                t.Stop();
+                guida(d);
+            };
+            t.Start();
+            azione();
+            t.Stop();
+        }
+
+        frmMappeGrafiche Apri()
+        {
+            var f = new frmMappeGrafiche(main.DatiGlobali) { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0) };
+            f.Show(); Pump();
+            return f;
+        }
+
+        object Valore(string sql) => TestData.Valore(dati, sql);
+
+        [Fact]
+        public void MappeOggettiCollegamentiEComandiSiSalvanoESiRitrovano()
+        {
+            frmMappeGrafiche ed = Apri();
+            foreach (string nome in new[] { "Piano terra", "Primo piano" })
+            {
+                ed.Controls.Find("txtDescrizioneMappa", true)[0].Text = nome;
+                ((Button)ed.Controls.Find("btnCreaMappa", true)[0]).PerformClick(); Pump();
+            }
+            Assert.Equal(@"\Maps\NoIMG.jpg", Valore("SELECT PathImg FROM MAPPE WHERE IDMappa=2"));
+            Assert.Equal(2, ed.CurrentMap);
+            ((UltraComboEditor)ed.Controls.Find("cmbMappe", true)[0]).Value = "1"; Pump();
+            Assert.Equal(1, ed.CurrentMap);
+
+            // oggetto della centrale e collegamento: stesso id 1 in tabelle diverse
+            Metti(ed, "tsbOggetto", 100, 100);
+            Metti(ed, "tsbLink", 300, 100); Pump();
+            Assert.Equal(@"2\110\Standard\", Valore("SELECT Icon FROM OGGETTI WHERE IDOggetto=1 AND IDMappa=1 AND IDTemplate=102001 AND IDCentrale=1"));
+            Assert.Equal("0_0.png", Valore("SELECT PathImg FROM OGGETTI WHERE IDOggetto=1"));
+            Assert.Equal(0, Valore("SELECT IDMappaF FROM LINKMAPPE WHERE IDLink=1 AND IDMappaP=1 AND Tipo=''"));
+
+            // riquadro: ridimensiona e sposta l'oggetto, salvato al rilascio come frazioni della mappa
+            PictureBox pb = Mappa(ed), ogg = Elemento<PictureBox>(ed, 1);
+            Evento(ogg, "OnClick", EventArgs.Empty); Pump();
+            Control frame = pb.Controls.OfType<BeldaZa.ResizeControl>().Single();
+            Size prima = ogg.Size;
+            Drag(frame.Controls["NodeBR"].PointToScreen(new Point(4, 4)), 30, 20);
+            Drag(frame.Controls["pnlLineU"].PointToScreen(new Point(20, 2)), 40, 30);
+            Assert.Equal(new Size(prima.Width + 30, prima.Height + 20), ogg.Size);
+            Rectangle atteso = ogg.Bounds;
+            Assert.Equal((double)atteso.Width / pb.Width, (double)Valore("SELECT DimW FROM OGGETTI WHERE IDOggetto=1"), 6);
+            Assert.Equal((double)atteso.Top / pb.Height, (double)Valore("SELECT PosY FROM OGGETTI WHERE IDOggetto=1"), 6);
+
+            // Ctrl+clic sul collegamento senza mappa: frmInserisciMappa sceglie la mappa 2; il secondo la apre
+            Button lnk = Elemento<Button>(ed, 1);
+            ConDialogo("frmInserisciMappa", d =>
+            {
+                var cmb = (UltraComboEditor)d.Controls["cmbMappe"];
+                Assert.Equal(1, cmb.Items.Count);
+                cmb.Value = "2";
+                ((Button)d.Controls["btnOK"]).PerformClick();
+            }, () => { ed.TastoCtr = true; lnk.PerformClick(); });
+            Assert.Equal(2, Valore("SELECT IDMappaF FROM LINKMAPPE WHERE IDLink=1"));
+            ed.TastoCtr = true; lnk.PerformClick(); Pump();
+            Assert.Equal(2, ed.CurrentMap);
+            Voce(ed, "tsbMappaSu").PerformClick(); Pump();
+            Assert.Equal(1, ed.CurrentMap);
+
+            // pulsante comando e wizard: Avanti, descrizione, Avanti, Fine (centrale, oggetto, gruppo e comando già scelti)
+            Metti(ed, "tsbBottone", 100, 300);
+            ConDialogo("frmInserisciComando", d =>
+            {
+                ((Button)d.Controls.Find("btnNext", true)[0]).PerformClick();
+                d.Controls.Find("txtDescrizione", true)[0].Text = "Tacita";
+                ((Button)d.Controls.Find("btnNext", true)[0]).PerformClick();
+                ((Button)d.Controls.Find("btnFine", true)[0]).PerformClick();
+            }, () => { ed.TastoCtr = true; Elemento<Button>(ed, 2).PerformClick(); });
+            Assert.Equal("Tacita", Valore("SELECT Descrizione FROM LINKMAPPE WHERE IDLink=2 AND Tipo='BTN' AND CMD_IDCentrale='1' AND CMD_IDTemplate='110' AND CMD_Address='2001'"));
+            Assert.NotEqual("", Valore("SELECT CMD_Comando FROM LINKMAPPE WHERE IDLink=2"));
+            Assert.Equal("Tacita", Elemento<Button>(ed, 2).Text);
+
+            // proprietà dell'oggetto selezionato
+            Evento(Elemento<PictureBox>(ed, 1), "OnClick", EventArgs.Empty);
+            Voce(ed, "tsbProprieta").PerformClick(); Pump();
+            Form prop = Application.OpenForms["frmProprieta"];
+            var griglia = (DataGridView)prop.Controls["dgvProprieta"];
+            griglia.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Descrizione").Cells[1].Value = "Rivelatore sala";
+            ((Button)prop.Controls["btnSalva"]).PerformClick(); Pump();
+            Assert.Equal("Rivelatore sala", Valore("SELECT Descrizione FROM OGGETTI WHERE IDOggetto=1"));
+            prop.Close();
+
+            // elimina il collegamento dal suo menu: resta l'oggetto con lo stesso id
+            Elemento<Button>(ed, 1).ContextMenuStrip.Items[0].PerformClick(); Pump();
+            Assert.Equal(0L, Valore("SELECT Count(*) FROM LINKMAPPE WHERE IDLink=1"));
+            Assert.Empty(Mappa(ed).Controls.OfType<Button>().Where(b => b.Name == "1"));
+            ed.Close();
+
+            // riaperto: la mappa 1 con l'oggetto spostato e il pulsante
+            ed = Apri();
+            Assert.Equal(1, ed.CurrentMap);
+            Assert.Equal(atteso, Elemento<PictureBox>(ed, 1).Bounds);
+            Assert.Equal("Tacita", Elemento<Button>(ed, 2).Text);
+            Assert.Empty(Mappa(ed).Controls.OfType<Button>().Where(b => b.Name == "1"));
+            ed.Close();
+        }
+
+        [Fact]
+        public void EliminaMappaConfermataTogliePureOggettiECollegamenti()
+        {
+            TestData.Esegui(dati, "INSERT INTO MAPPE VALUES (1, 'Piano terra', '', ''), (2, 'Primo piano', '', '');" +
+                "INSERT INTO OGGETTI (IDOggetto, IDMappa, DimW, DimH, PosX, PosY) VALUES (1, 2, 0.1, 0.1, 0.1, 0.1);" +
+                "INSERT INTO LINKMAPPE (IDLink, IDMappaP, IDMappaF, DimW, DimH, PosX, PosY, Tipo) VALUES (1, 1, 2, 0.1, 0.1, 0.5, 0.5, '');");
+            frmMappeGrafiche ed = Apri();
+            Assert.False(Voce(ed, "tsbEliminaMappa").Visible);
+            ((UltraComboEditor)ed.Controls.Find("cmbMappe", true)[0]).Value = "2"; Pump();
+            ConDialogo("MessageBoxForm", d => d.DialogResult = DialogResult.Yes, () => Voce(ed, "tsbEliminaMappa").PerformClick());
+            Assert.Equal(0L, Valore("SELECT (SELECT Count(*) FROM MAPPE WHERE IDMappa=2) + (SELECT Count(*) FROM OGGETTI) + (SELECT Count(*) FROM LINKMAPPE)"));
+            Assert.Equal(1, ed.CurrentMap);
+            ed.Close();
+        }
+    }
+}
