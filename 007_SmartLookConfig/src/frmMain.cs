@@ -49,6 +49,7 @@ namespace SmartLookConfig
             this.menuStrip1 = new MenuStrip();
             this.pnlPagina = new Panel();
             this.SuspendLayout();
+            this.menuStrip1.LayoutStyle = ToolStripLayoutStyle.Flow;
             this.pnlPagina.Dock = DockStyle.Fill;
             this.ClientSize = new System.Drawing.Size(1024, 700);
             this.Controls.Add(this.pnlPagina);
