@@ -9,3 +9,5 @@ for d in Maps GroupObjects Pages Wav Log Rpt install Drivers; do mkdir -p "$1/$d
 cp -r "$src"/Maps "$src"/GroupObjects "$src"/Pages "$src"/Wav "$src"/Rpt "$src"/install "$1"/ 2>/dev/null || true
 rm -f "$1/SmartLook.mdb"
 sqlite3 "$1/SmartLook.mdb" < "$src/SmartLook.sql"
+# i driver che il configuratore avvia da \Drivers (dopo la build)
+for p in 002_DriverTalmenexSmartLoop 001_LorvaRa; do cp "$src/../$p/bin/Debug/"*.exe* "$src/../$p/bin/Debug/"*.dll "$1/Drivers/" 2>/dev/null || true; done
