@@ -1,20 +1,16 @@
 using System;
-using System.IO;
 using System.IO.Ports;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace SmartLookConfig
 {
     /// <summary>
     /// Collegamento con la centrale SmartLoop su seriale (tipo 0, porta "COMn") o TCP (tipo 1, "host:porta"), nella
-    /// trama a righe ASCII del simulatore di centrale (stubs/Panel): "R panel mem indirizzo n" -> "OK hex",
+    /// trama a righe ASCII del simulatore di centrale (stubs/Panel) di PanelLink: "R panel mem indirizzo n" -> "OK hex",
     /// "W panel mem indirizzo hex" -> "OK", "C panel hex" -> "OK esito[dati]"; ogni altra risposta è un errore.
     /// Letture e scritture vanno a pacchetti di LenFrame byte; dopo ognuno avanza la progress bar e scatta RefreshEvent.
     /// </summary>
-    internal class Channel_SmartLoop
+    internal class Channel_SmartLoop : TalmenexNetLib.PanelLink
     {
         // Comandi (primo byte, poi il nodo): gli esiti 0 = eseguito, 2 e 3 tornano -2 e -3, gli altri -1.
         public const byte CMD_BLOCCO_TOKEN = 0x40;
@@ -29,17 +25,11 @@ namespace SmartLookConfig
 
         public event RefreshEventHandler RefreshEvent;
 
-        private SerialPort porta;
         private ProgressBar progress_bar;
-        private TcpClient tcp;
-        private StreamReader rd;
-        private StreamWriter wr;
-        private int tentativi = 1;
         private int lenFrame = 64;
 
-        public Channel_SmartLoop(SerialPort Porta, int Tipo, ProgressBar pb, general_SmartLoop.Tag_RAM_Globale Ram)
+        public Channel_SmartLoop(SerialPort Porta, int Tipo, ProgressBar pb, general_SmartLoop.Tag_RAM_Globale Ram) : base(Porta)
         {
-            porta = Porta;
             progress_bar = pb;
         }
 
@@ -48,66 +38,21 @@ namespace SmartLookConfig
         /// </summary>
         public int open(int type, string portOrIp, int tries, byte frameLen)
         {
-            tentativi = Math.Max(1, tries);
             if (frameLen > 0) lenFrame = frameLen;
-            for (int t = 0; t < tentativi; t++)
-            {
-                try
-                {
-                    Stream s;
-                    if (type == 0)
-                    {
-                        porta.PortName = portOrIp;
-                        porta.Open();
-                        s = porta.BaseStream;
-                    }
-                    else
-                    {
-                        int p = portOrIp.LastIndexOf(':');
-                        tcp = new TcpClient(portOrIp.Substring(0, p), int.Parse(portOrIp.Substring(p + 1)));
-                        s = tcp.GetStream();
-                    }
-                    rd = new StreamReader(s, Encoding.ASCII);
-                    wr = new StreamWriter(s, Encoding.ASCII) { NewLine = "\n", AutoFlush = true };
-                    return 0;
-                }
-                catch (Exception)
-                {
-                    close();
-                }
-            }
-            return -1;
+            return open(type, portOrIp, tries, attesa, ritardo) > 0 ? 0 : -1;
         }
 
-        public void close()
+        // pacchetto(fatti, n) per ogni pacchetto di al più lenFrame byte; len se riescono tutti, -1 altrimenti.
+        private int APacchetti(int len, Func<int, int, int> pacchetto)
         {
-            try { if (tcp != null) tcp.Close(); } catch (Exception) { }
-            try { if (porta != null && porta.IsOpen) porta.Close(); } catch (Exception) { }
-            tcp = null; rd = null; wr = null;
-        }
-
-        /// <summary>
-        /// Una richiesta e la sua riga di risposta, ritentata fino a tries volte; il testo dopo "OK", o null.
-        /// </summary>
-        private string Scambia(string richiesta, int timeout, int delay)
-        {
-            for (int t = 0; t < tentativi && wr != null; t++)
+            for (int fatti = 0; fatti < len; )
             {
-                if (t > 0) Thread.Sleep(delay);
-                try
-                {
-                    if (tcp != null) tcp.ReceiveTimeout = timeout; else porta.ReadTimeout = timeout;
-                    wr.WriteLine(richiesta);
-                    string r = rd.ReadLine();
-                    if (r == null) break;
-                    if (r == "OK" || r.StartsWith("OK ")) return r.Substring(2).Replace(" ", "");
-                    return null;
-                }
-                catch (Exception)
-                {
-                }
+                int n = Math.Min(lenFrame, len - fatti);
+                if (pacchetto(fatti, n) < 0) return -1;
+                fatti += n;
+                Avanza(n);
             }
-            return null;
+            return len;
         }
 
         private void Avanza(int n)
@@ -123,29 +68,14 @@ namespace SmartLookConfig
         /// </summary>
         public int read(ref byte[] buf, ref int len, uint addr, byte panel, int timeout, int delay, int mode = 0)
         {
-            for (int fatti = 0; fatti < len; )
-            {
-                int n = Math.Min(lenFrame, len - fatti);
-                string r = Scambia("R " + panel + " mem " + (addr + fatti) + " " + n, timeout, delay);
-                if (r == null || r.Length != 2 * n) return -1;
-                for (int i = 0; i < n; i++) buf[fatti + i] = Convert.ToByte(r.Substring(2 * i, 2), 16);
-                fatti += n;
-                Avanza(n);
-            }
-            return len;
+            byte[] b = buf;
+            return APacchetti(len, (fatti, n) => Leggi(panel, "mem", addr + fatti, b, fatti, n, timeout, delay));
         }
 
         public int write(ref byte[] buf, ref int len, uint addr, byte panel, int timeout, int delay, int mode = 0)
         {
-            for (int fatti = 0; fatti < len; )
-            {
-                int n = Math.Min(lenFrame, len - fatti);
-                if (Scambia("W " + panel + " mem " + (addr + fatti) + " " + BitConverter.ToString(buf, fatti, n).Replace("-", ""), timeout, delay) == null)
-                    return -1;
-                fatti += n;
-                Avanza(n);
-            }
-            return len;
+            byte[] b = buf;
+            return APacchetti(len, (fatti, n) => Scrivi(panel, "mem", addr + fatti, b, fatti, n, timeout, delay));
         }
 
         /// <summary>

@@ -5,13 +5,8 @@ using Xunit;
 namespace SmartLook.Tests
 {
     // Avvio del configuratore: file lingua, CercaStringa e le tre uscite di frmLogin.
-    public class ConfigStartTests
+    public class ConfigStartTests : ConfiguratoreTest
     {
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
-
-        public ConfigStartTests() { main.CaricaFileLingua(); }
-
         frmLogin Accedi(string logon, string password)
         {
             frmLogin login = new frmLogin(main, main.DatiGlobali);

@@ -1,9 +1,7 @@
-using System;
 using System.Drawing;
-using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static SmartLook.Tests.Puntatore;
 
 // The frame tests drive the real X pointer; no other test may show windows meanwhile.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -12,23 +10,6 @@ namespace SmartLook.Tests
 {
     public class LibrariesTests
     {
-        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
-        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
-        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
-        static readonly IntPtr X = XOpenDisplay(IntPtr.Zero);
-
-        static void Pump() { for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(5); } }
-
-        // Real X events: press at 'from', move in steps by (dx, dy), release.
-        static void Drag(Point from, int dx, int dy)
-        {
-            XTestFakeMotionEvent(X, -1, from.X, from.Y, 0); XFlush(X); Pump();
-            XTestFakeButtonEvent(X, 1, true, 0); XFlush(X); Pump();
-            for (int i = 1; i <= 5; i++) { XTestFakeMotionEvent(X, -1, from.X + dx * i / 5, from.Y + dy * i / 5, 0); XFlush(X); Pump(); }
-            XTestFakeButtonEvent(X, 1, false, 0); XFlush(X); Pump();
-        }
-
         static Form Host(Control bound, Control frame)
         {
             var f = new Form { StartPosition = FormStartPosition.Manual, Location = new Point(0, 0), ClientSize = new Size(500, 400) };

@@ -9,30 +9,10 @@ using Xunit;
 namespace SmartLook.Tests
 {
     // Reti e centrali: wizard nuova rete, pagina reti (rete, centrali, oggetti), eliminazione reti, importazione da file.
-    public class NetworksTests
+    public class NetworksTests : ConfiguratoreTest
     {
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
-
-        public NetworksTests() { main.CaricaFileLingua(); }
-
-        static T Trova<T>(Control f, string nome) where T : Control => (T)f.Controls.Find(nome, true)[0];
-        static void Premi(Control f, string nome) => Trova<Button>(f, nome).PerformClick();
         object Valore(string sql) => TestData.Valore(dati, sql);
         long Numero(string sql) => Convert.ToInt64(TestData.Valore(dati, sql));
-
-        // Lancia 'apri' (che apre una finestra modale) e agisce sulla prima finestra di tipo 'tipo' che compare.
-        static void ConModale(Action apri, string tipo, Action<Form> azione)
-        {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f.Visible && f.GetType().Name == tipo) { t.Stop(); azione(f); return; }
-            };
-            t.Start();
-            try { apri(); } finally { t.Dispose(); }
-        }
 
         // Una rete SmartLoop su TCP come la scrive il wizard, con la sua centrale (id 1).
         void Rete(int id, string descrizione)

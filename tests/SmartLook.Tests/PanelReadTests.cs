@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
@@ -12,23 +10,13 @@ namespace SmartLook.Tests
 {
     // Lettura della configurazione di una centrale (frmConfReti, Leggi -> frmCaricaCentraleCentrale) dal simulatore
     // stubs/Panel, per SmartLoop, SmartLine e SmartLiving; memoria delle centrali in PanelData/.
-    public class PanelReadTests
+    public class PanelReadTests : ConfiguratoreTest
     {
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
         readonly int porta;
         int Messaggi;
 
-        public PanelReadTests()
-        {
-            main.CaricaFileLingua();
-            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            porta = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-        }
+        public PanelReadTests() { porta = TestData.PortaLibera(); }
 
-        static T Trova<T>(Control f, string nome) where T : Control => (T)f.Controls.Find(nome, true)[0];
         object Valore(string sql) => TestData.Valore(dati, sql);
         long Numero(string sql) => Convert.ToInt64(TestData.Valore(dati, sql));
 
@@ -87,6 +75,16 @@ namespace SmartLook.Tests
             return esito;
         }
 
+        // Rete del tipo dato e simulatore della famiglia, letti dalla pagina reti; il testo della pagina 2.
+        string LeggiDalSimulatore(int tipoRete, int tipoCentrale, string famiglia, out UltraGrid oggetti)
+        {
+            Rete(tipoRete, tipoCentrale);
+            Panel.Pannello p = Simulatore(famiglia);
+            string esito = Leggi(out oggetti);
+            p.Ferma();
+            return esito;
+        }
+
         static bool InGriglia(UltraGrid g, string testo)
         {
             for (int i = 0; i < g.Rows.Count; i++)
@@ -97,11 +95,8 @@ namespace SmartLook.Tests
         [Fact]
         public void SmartLoopLettoEImportato()
         {
-            Rete(1, 1);
-            Panel.Pannello p = Simulatore("smartloop");
             UltraGrid oggetti;
-            string esito = Leggi(out oggetti);
-            p.Ferma();
+            string esito = LeggiDalSimulatore(1, 1, "smartloop", out oggetti);
 
             Assert.Contains("2.00", esito);
             Assert.Equal("Rivelatore atrio", Valore("SELECT Descrizione FROM RIGHECENTRALI WHERE IDCentrale=1 AND IDTemplate=101001").ToString().Trim());
@@ -115,11 +110,8 @@ namespace SmartLook.Tests
         [Fact]
         public void SmartLineLettaEImportata()
         {
-            Rete(3, 4);
-            Panel.Pannello p = Simulatore("smartline");
             UltraGrid oggetti;
-            string esito = Leggi(out oggetti);
-            p.Ferma();
+            string esito = LeggiDalSimulatore(3, 4, "smartline", out oggetti);
 
             Assert.Contains("2.0", esito);
             Assert.Equal("Zona ingresso (ingresso)", Valore("SELECT Descrizione FROM RIGHECENTRALI WHERE IDCentrale=1 AND IDTemplate=48580"));
@@ -131,11 +123,8 @@ namespace SmartLook.Tests
         [Fact]
         public void SmartLivingLettaEImportata()
         {
-            Rete(2, 5);
-            Panel.Pannello p = Simulatore("smartliving");
             UltraGrid oggetti;
-            string esito = Leggi(out oggetti);
-            p.Ferma();
+            string esito = LeggiDalSimulatore(2, 5, "smartliving", out oggetti);
 
             Assert.Contains("00515", esito);
             Assert.Equal(1L, Numero("SELECT Count(*) FROM RIGHECENTRALI WHERE IDCentrale=1 AND Descrizione LIKE 'Ingresso%'"));

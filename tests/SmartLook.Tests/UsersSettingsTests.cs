@@ -9,29 +9,9 @@ using Xunit;
 namespace SmartLook.Tests
 {
     // Pagine del configuratore: gestione utenti (frmGestioneUtenti, frmSchedaUtente) e impostazioni (lingua, startup delay).
-    public class UsersSettingsTests
+    public class UsersSettingsTests : ConfiguratoreTest
     {
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
-
-        public UsersSettingsTests() { main.CaricaFileLingua(); }
-
-        static T Trova<T>(Control f, string nome) where T : Control => (T)f.Controls.Find(nome, true)[0];
-        static void Premi(Control f, string nome) => Trova<Button>(f, nome).PerformClick();
         long Conta(string sql) => (long)TestData.Valore(dati, sql);
-
-        // Lancia 'apri' (che apre una finestra modale) e agisce sulla prima finestra di tipo 'tipo' che compare.
-        static void ConModale(Action apri, string tipo, Action<Form> azione)
-        {
-            Timer t = new Timer { Interval = 50 };
-            t.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f.Visible && f.GetType().Name == tipo) { t.Stop(); azione(f); return; }
-            };
-            t.Start();
-            try { apri(); } finally { t.Dispose(); }
-        }
 
         // Conferma il MessageBox e ne restituisce il testo.
         static string Conferma(Form box)
