@@ -99,7 +99,7 @@ namespace Personal
         // Porta TCP verso il driver della rete della centrale: vedi TrovaPortaComunicazioneTCP1.
         public int TrovaPortaComunicazioneTCP(int IDCentrale, int PortaPartenza, string Direzione)
         {
-            return Porta("SELECT Reti.OffsetPortIPC FROM (Centrali LEFT JOIN Reti ON Centrali.IDRete = Reti.IDRete) WHERE Centrali.IDCentrale=" + IDCentrale, PortaPartenza, Direzione);
+            return Porta("SELECT Reti.OffsetPortIPC FROM (Centrali LEFT JOIN Reti ON Centrali.IDRete = Reti.IDRete) WHERE Centrali.IDCentrale=?", IDCentrale, PortaPartenza, Direzione);
         }
 
         /// <summary>
@@ -108,10 +108,10 @@ namespace Personal
         /// </summary>
         public int TrovaPortaComunicazioneTCP1(int IDRete, int PortaPartenza, string Direzione)
         {
-            return Porta("SELECT Reti.OffsetPortIPC FROM Reti WHERE IDRete=" + IDRete, PortaPartenza, Direzione);
+            return Porta("SELECT Reti.OffsetPortIPC FROM Reti WHERE IDRete=?", IDRete, PortaPartenza, Direzione);
         }
 
-        private int Porta(string SQL, int PortaPartenza, string Direzione)
+        private int Porta(string SQL, int ID, int PortaPartenza, string Direzione)
         {
             OleDbConnection cn = new OleDbConnection();
             DataSet ds = new DataSet();
@@ -119,7 +119,9 @@ namespace Personal
             try
             {
                 ApriConnessione(ref cn, "", "");
-                new OleDbDataAdapter(new OleDbCommand(SQL, cn)).Fill(ds);
+                OleDbCommand cmd = new OleDbCommand(SQL, cn);
+                cmd.Parameters.AddWithValue("?", ID);
+                new OleDbDataAdapter(cmd).Fill(ds);
                 cn.Close();
                 if (ds.Tables[0].Rows.Count > 0)
                     offset = Convert.ToInt32(ds.Tables[0].Rows[0]["OffsetPortIPC"]);
