@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
@@ -14,16 +12,8 @@ using Xunit;
 namespace SmartLook.Tests
 {
     // Diagnostica (il driver SmartLoop avviato dal form, lo stand-in della centrale), log eventi e anteprima di stampa.
-    public class DiagnosticsLogTests
+    public class DiagnosticsLogTests : ConfiguratoreTest
     {
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
-
-        public DiagnosticsLogTests()
-        {
-            main.CaricaFileLingua();
-        }
-
         // Come l'installazione: i driver costruiti in Drivers, report e logo (segnaposto in data/) in Rpt e install.
         void Installa(string da, string a, params string[] nomi)
         {
@@ -55,20 +45,11 @@ namespace SmartLook.Tests
             return t;
         }
 
-        static int PortaLibera()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int p = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return p;
-        }
-
         [Fact]
         public void DiagnosticaPassaConLaCentraleEFallisceQuandoLaCentraleEFerma()
         {
             Installa(AppDomain.CurrentDomain.BaseDirectory, "Drivers", "Driver_TalmenexSmartLoop.exe", "Driver_TalmenexSmartLoop.exe.config", "TalmenexNetLib.dll");
-            int porta = PortaLibera(), offset = PortaLibera() - 5020;
+            int porta = TestData.PortaLibera(), offset = TestData.PortaLibera() - 5020;
             string memoria = Path.Combine(dati, "centrale.txt");
             File.WriteAllText(memoria, "1 mem 0x200004 \"2.00\"\n");
             var pannello = new Pannello(porta, memoria);

@@ -3,45 +3,24 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
-using System.Threading;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 using SmartLookConfig;
 using Xunit;
+using static SmartLook.Tests.Puntatore;
 
 namespace SmartLook.Tests
 {
     // Editor delle mappe (frmMappeGrafiche con ClassDatabase, frmInserisciMappa, frmInserisciComando, frmProprieta).
-    public class MapEditorTests
+    public class MapEditorTests : ConfiguratoreTest
     {
-        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
-        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
-        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
-        static readonly IntPtr X = XOpenDisplay(IntPtr.Zero);
-
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
-
         public MapEditorTests()
         {
-            main.CaricaFileLingua();
             using (var img = new Bitmap(80, 60)) img.Save(Path.Combine(dati, "Maps", "NoIMG.jpg"));
             Directory.CreateDirectory(Path.Combine(dati, "GroupObjects", "2", "110", "Standard"));
             TestData.Esegui(dati, "INSERT INTO RETI (IDRete, Descrizione, OffsetPortIPC, Tipo) VALUES (1, 'Rete 1', 1, 1);" +
                 "INSERT INTO CENTRALI (IDCentrale, Descrizione, Indirizzo, IDRete, Tipo, Pin) VALUES (1, 'Centrale 1', 1, 1, 1, '');" +
                 "INSERT INTO RIGHECENTRALI VALUES (1, 1, 102001, 'Rivelatore ingresso');");
-        }
-
-        static void Pump() { for (int i = 0; i < 10; i++) { Application.DoEvents(); Thread.Sleep(5); } }
-
-        static void Drag(Point from, int dx, int dy)
-        {
-            XTestFakeMotionEvent(X, -1, from.X, from.Y, 0); XFlush(X); Pump();
-            XTestFakeButtonEvent(X, 1, true, 0); XFlush(X); Pump();
-            for (int i = 1; i <= 5; i++) { XTestFakeMotionEvent(X, -1, from.X + dx * i / 5, from.Y + dy * i / 5, 0); XFlush(X); Pump(); }
-            XTestFakeButtonEvent(X, 1, false, 0); XFlush(X); Pump();
         }
 
         static void Evento(Control c, string metodo, EventArgs e) =>
@@ -50,7 +29,7 @@ namespace SmartLook.Tests
         static ToolStripItem Voce(Form f, string nome) =>
             f.Controls.OfType<ToolStrip>().Select(t => t.Items[nome]).First(v => v != null);
 
-        static PictureBox Mappa(Form f) => (PictureBox)f.Controls.Find("pbMonitor", true)[0];
+        static PictureBox Mappa(Form f) => Trova<PictureBox>(f, "pbMonitor");
 
         static T Elemento<T>(Form f, object id) where T : Control =>
             Mappa(f).Controls.OfType<T>().Single(c => c.Name == id.ToString());
@@ -60,22 +39,6 @@ namespace SmartLook.Tests
         {
             Voce(f, voce).PerformClick();
             Evento(Mappa(f), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
-        }
-
-        // Un dialogo modale aperto da 'azione' viene guidato da 'guida' appena compare.
-        static void ConDialogo(string nome, Action<Form> guida, Action azione)
-        {
-            var t = new System.Windows.Forms.Timer { Interval = 100 };
-            t.Tick += delegate
-            {
-                Form d = Application.OpenForms.Cast<Form>().FirstOrDefault(x => (x.Name == nome || x.GetType().Name == nome) && x.Visible);
-                if (d == null) return;
-                t.Stop();
-                guida(d);
-            };
-            t.Start();
-            azione();
-            t.Stop();
         }
 
         frmMappeGrafiche Apri()
@@ -122,13 +85,13 @@ namespace SmartLook.Tests
 
             // Ctrl+clic sul collegamento senza mappa: frmInserisciMappa sceglie la mappa 2; il secondo la apre
             Button lnk = Elemento<Button>(ed, 1);
-            ConDialogo("frmInserisciMappa", d =>
+            ConModale(() => { ed.TastoCtr = true; lnk.PerformClick(); }, "frmInserisciMappa", d =>
             {
                 var cmb = (UltraComboEditor)d.Controls["cmbMappe"];
                 Assert.Equal(1, cmb.Items.Count);
                 cmb.Value = "2";
                 ((Button)d.Controls["btnOK"]).PerformClick();
-            }, () => { ed.TastoCtr = true; lnk.PerformClick(); });
+            });
             Assert.Equal(2, Valore("SELECT IDMappaF FROM LINKMAPPE WHERE IDLink=1"));
             ed.TastoCtr = true; lnk.PerformClick(); Pump();
             Assert.Equal(2, ed.CurrentMap);
@@ -137,13 +100,13 @@ namespace SmartLook.Tests
 
             // pulsante comando e wizard: Avanti, descrizione, Avanti, Fine (centrale, oggetto, gruppo e comando già scelti)
             Metti(ed, "tsbBottone", 100, 300);
-            ConDialogo("frmInserisciComando", d =>
+            ConModale(() => { ed.TastoCtr = true; Elemento<Button>(ed, 2).PerformClick(); }, "frmInserisciComando", d =>
             {
                 ((Button)d.Controls.Find("btnNext", true)[0]).PerformClick();
                 d.Controls.Find("txtDescrizione", true)[0].Text = "Tacita";
                 ((Button)d.Controls.Find("btnNext", true)[0]).PerformClick();
                 ((Button)d.Controls.Find("btnFine", true)[0]).PerformClick();
-            }, () => { ed.TastoCtr = true; Elemento<Button>(ed, 2).PerformClick(); });
+            });
             Assert.Equal("Tacita", Valore("SELECT Descrizione FROM LINKMAPPE WHERE IDLink=2 AND Tipo='BTN' AND CMD_IDCentrale='1' AND CMD_IDTemplate='110' AND CMD_Address='2001'"));
             Assert.NotEqual("", Valore("SELECT CMD_Comando FROM LINKMAPPE WHERE IDLink=2"));
             Assert.Equal("Tacita", Elemento<Button>(ed, 2).Text);
@@ -182,7 +145,7 @@ namespace SmartLook.Tests
             frmMappeGrafiche ed = Apri();
             Assert.False(Voce(ed, "tsbEliminaMappa").Visible);
             ((UltraComboEditor)ed.Controls.Find("cmbMappe", true)[0]).Value = "2"; Pump();
-            ConDialogo("MessageBoxForm", d => d.DialogResult = DialogResult.Yes, () => Voce(ed, "tsbEliminaMappa").PerformClick());
+            ConModale(() => Voce(ed, "tsbEliminaMappa").PerformClick(), "MessageBoxForm", d => d.DialogResult = DialogResult.Yes);
             Assert.Equal(0L, Valore("SELECT (SELECT Count(*) FROM MAPPE WHERE IDMappa=2) + (SELECT Count(*) FROM OGGETTI) + (SELECT Count(*) FROM LINKMAPPE)"));
             Assert.Equal(1, ed.CurrentMap);
             ed.Close();
