@@ -24,10 +24,8 @@ namespace SmartLookConfig
             try
             {
                 myModule.ApriConnessione(ref cn, "", "");
-                // Icon è la cartella del set, salvata con il separatore finale (GroupObjects\ + Icon + immagine)
-                cmd = new OleDbCommand("SELECT IDOggetto FROM Oggetti WHERE Icon = ? OR Icon = ?", cn);
+                cmd = new OleDbCommand("SELECT IDOggetto FROM Oggetti WHERE Icon = ?", cn);
                 cmd.Parameters.AddWithValue("?", SetImmagini ?? "");
-                cmd.Parameters.AddWithValue("?", (SetImmagini ?? "") + "\\");
                 da = new OleDbDataAdapter(cmd);
                 da.Fill(ds);
                 cn.Close();

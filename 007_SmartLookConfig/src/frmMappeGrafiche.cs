@@ -339,7 +339,7 @@ namespace SmartLookConfig
             UDTOggetto.DimH = 0.05;
             UDTOggetto.PosX = (double)X / pbMonitor.Width;
             UDTOggetto.PosY = (double)Y / pbMonitor.Height;
-            UDTOggetto.Icon = cmbSet.SelectedIndex >= 0 ? @"2\" + GruppoOggetto + @"\" + cmbSet.Text + @"\" : "";
+            UDTOggetto.Icon = cmbSet.SelectedIndex >= 0 ? @"2\" + GruppoOggetto + @"\" + cmbSet.Text : "";
             UDTOggetto.PathImg = new ClassAnagraficaGruppoTemplateControlli().CaricaIMGDefault(Riga["IDTemplate"].ToString());
             MyOggetti.UDTAnagraficaOggetti = UDTOggetto;
             if (MyOggetti.Salva(""))

@@ -7,6 +7,6 @@ UPDATE GRUPPOTEMPLATECONTROLLI SET Blinking = 1, WarningPage = 1, Page = '\Pages
   WHERE IDGruppoTemplate = 110 AND IDGruppoControllo = 11003 AND IDControllo = 4;
 INSERT INTO MAPPE (IDMappa, Descrizione, PathImg, URL) VALUES (1, 'Piano terra', '\Maps\NoIMG.jpg', ''), (2, 'Primo piano', '\Maps\NoIMG.jpg', '');
 INSERT INTO OGGETTI (IDOggetto, IDMappa, IDTemplate, IDRete, IDCentrale, Descrizione, DimW, DimH, PosX, PosY, Icon, PathImg) VALUES
-  (1, 1, 101001, 1, 1, 'Rivelatore ingresso', 0.05, 0.05, 0.2, 0.3, 'Punto\', '3_0.png'),
-  (2, 2, 101001, 1, 1, 'Rivelatore ingresso', 0.05, 0.05, 0.5, 0.5, 'Punto\', '3_0.png');
+  (1, 1, 101001, 1, 1, 'Rivelatore ingresso', 0.05, 0.05, 0.2, 0.3, '2\110\Punto', '\Objects\110_11003_1.bmp'),
+  (2, 2, 101001, 1, 1, 'Rivelatore ingresso', 0.05, 0.05, 0.5, 0.5, '2\110\Punto', '\Objects\110_11003_1.bmp');
 INSERT INTO LINKMAPPE (IDLink, IDMappaP, IDMappaF, DimW, DimH, PosX, PosY, Tipo, Descrizione) VALUES (1, 1, 2, 0.15, 0.08, 0.6, 0.1, '', 'Primo piano');

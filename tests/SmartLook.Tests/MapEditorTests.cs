@@ -67,8 +67,8 @@ namespace SmartLook.Tests
             // oggetto della centrale e collegamento: stesso id 1 in tabelle diverse
             Metti(ed, "tsbOggetto", 100, 100);
             Metti(ed, "tsbLink", 300, 100); Pump();
-            Assert.Equal(@"2\110\Standard\", Valore("SELECT Icon FROM OGGETTI WHERE IDOggetto=1 AND IDMappa=1 AND IDTemplate=102001 AND IDCentrale=1"));
-            Assert.Equal("0_0.png", Valore("SELECT PathImg FROM OGGETTI WHERE IDOggetto=1"));
+            Assert.Equal(@"2\110\Standard", Valore("SELECT Icon FROM OGGETTI WHERE IDOggetto=1 AND IDMappa=1 AND IDTemplate=102001 AND IDCentrale=1"));
+            Assert.Equal(@"\Objects\110_11000_1.bmp", Valore("SELECT PathImg FROM OGGETTI WHERE IDOggetto=1"));
             Assert.Equal(0, Valore("SELECT IDMappaF FROM LINKMAPPE WHERE IDLink=1 AND IDMappaP=1 AND Tipo=''"));
 
             // riquadro: ridimensiona e sposta l'oggetto, salvato al rilascio come frazioni della mappa

@@ -96,7 +96,7 @@ namespace SmartLook.Tests
         {
             Invia("1#1#1001#1*1");   // punto escluso
             var punto = (PictureBox)Mappa.Controls["1"];
-            Assert.True(Attendi(() => punto.ImageLocation.EndsWith("1_1.png") && punto.Image != null));
+            Assert.True(Attendi(() => punto.ImageLocation.EndsWith("110_11001_2.bmp") && punto.Image != null));
         }
 
         [Fact]

@@ -9,20 +9,14 @@ using Xunit;
 namespace SmartLook.Tests
 {
     // Pagine di avviso, lampeggio e suoni degli stati (frmConfWarning, frmEditorHTML1) e set di immagini (frmConfImgStati).
-    public class WarningImagesTests
+    public class WarningImagesTests : ConfiguratoreTest
     {
-        readonly string dati = TestData.NuovaCartellaDati();
-        readonly frmMain main = new frmMain();
-
-        public WarningImagesTests() { main.CaricaFileLingua(); }
-
         static T Campo<T>(object o, string nome)
         {
             Type t = o.GetType();
             while (t.GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance) == null) t = t.BaseType;
             return (T)t.GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
-        static T Trova<T>(Control c, string nome) where T : Control => (T)c.Controls.Find(nome, true)[0];
         static void Alza(object o, string metodo, object args) =>
             o.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { args.GetType() }, null).Invoke(o, new[] { args });
         static void Clicca(LinkLabel l) => Alza(l, "OnLinkClicked", new LinkLabelLinkClickedEventArgs(l.Links[0]));
@@ -158,8 +152,7 @@ namespace SmartLook.Tests
             string immagine = Path.Combine(dati, "rosso.bmp");
             using (var b = new System.Drawing.Bitmap(8, 8)) b.Save(immagine, System.Drawing.Imaging.ImageFormat.Bmp);
             string set = Path.Combine(dati, "GroupObjects", "2", "100", "Notte");
-            // Immagini degli stati nel set: "\Objects\<KEY>.<estensione>", KEY = IDGruppoTemplate_IDGruppoControllo_IDControllo.
-            TestData.Esegui(dati, "UPDATE GRUPPOTEMPLATECONTROLLI SET PathImg = '\\Objects\\' || IDGruppoTemplate || '_' || IDGruppoControllo || '_' || IDControllo || '.bmp'");
+            // Immagini degli stati nel set (PathImg di data/SmartLook.sql): "\Objects\<KEY>.bmp", KEY = IDGruppoTemplate_IDGruppoControllo_IDControllo.
             var f = new frmConfImgStati(main.DatiGlobali);
             f.Show();
             // Centrale SmartLoop (tipo 1), gruppo di template 100 ("Gruppo").
