@@ -178,7 +178,7 @@ namespace SmartLookConfig
             {
                 serverPort = mm.TrovaPortaComunicazioneTCP1(IDRete, gPortaPartenza, "S");
                 msg = Cmd;
-                ClientClass1.SendMessage(serverIP, serverPort, msg, out Esito);
+                ClientClass1.SendMessage(serverIP, serverPort, msg, ref Esito);
             }
             catch (Exception Err)
             {

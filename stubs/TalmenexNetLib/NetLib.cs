@@ -73,14 +73,10 @@ namespace TalmenexNetLib
 
     public class ClientClass
     {
+        // Invia msg (false se non si collega entro 2 s); reply = conferma del ricevente, se arriva.
         public bool SendMessage(string ip, int port, string msg, ref string reply)
         {
-            return SendMessage(ip, port, msg, out reply, 2000);
-        }
-
-        // Invia msg (false se non si collega entro timeout ms); reply = conferma del ricevente, se arriva.
-        public bool SendMessage(string ip, int port, string msg, out string reply, int timeout = 2000)
-        {
+            const int timeout = 2000;
             reply = "";
             try
             {
