@@ -4,25 +4,25 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using TalmenexNetLib;
 using Xunit;
 
 namespace SmartLook.Tests
 {
     // Il Monitor (005) nella finestra "SmartLook - Monitor", col login, sull'impianto di examples/MonitorHost/Demo.sql
-    // con la rete 1 spostata su porte proprie: il driver ascolterebbe su 5751, il Monitor ascolta su 5752.
+    // con la rete 1 verso il pannello sostituto e su porte libere (BancoDriver); il driver SmartLoop parte nei test che lo usano.
     public class MonitorTests : IDisposable
     {
-        const int PortaDriver = 5751, PortaMonitor = 5752;
         readonly string dati = TestData.NuovaCartellaDati();
+        readonly BancoDriver banco;
+        Driver_TalmenexSmartLoop.Driver driver;
         readonly Form host = new Form { Text = "SmartLook - Monitor", ClientSize = new System.Drawing.Size(1000, 700) };
         readonly Monitor.Monitor m;
 
         public MonitorTests()
         {
             string radice = Radice();
-            TestData.Esegui(dati, File.ReadAllText(Path.Combine(radice, "examples", "MonitorHost", "Demo.sql")) +
-                "UPDATE RETI SET OffsetPortIPC = 731; DELETE FROM TEMPLATE WHERE IDTemplate <> 101001;");   // solo il punto dell'impianto: si carica prima
+            banco = new BancoDriver("1 punto 1001 00 00 00 00\n", dati, File.ReadAllText(Path.Combine(radice, "examples", "MonitorHost", "Demo.sql")) +
+                "DELETE FROM TEMPLATE WHERE IDTemplate <> 101001;");   // solo il punto dell'impianto: si carica prima
             foreach (string d in new[] { "Maps", "Pages", "Wav", "GroupObjects" })
                 foreach (string f in Directory.GetFiles(Path.Combine(radice, "data", d), "*", SearchOption.AllDirectories))
                 {
@@ -39,6 +39,8 @@ namespace SmartLook.Tests
         public void Dispose()
         {
             m.ShutDown();
+            if (driver != null) driver.Stop();
+            banco.Pannello.Ferma();
             if (m.player != null) m.player.Stop();
             foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f == host || f is Monitor.frmStatoControlliOggetto).ToList()) f.Dispose();
         }
@@ -75,11 +77,13 @@ namespace SmartLook.Tests
             return condizione();
         }
 
-        // Come un driver: "rete#centrale#oggetto#gruppo*valore" sulla porta di ricezione del Monitor.
-        static void Invia(string messaggio)
+        // Il driver SmartLoop come lo avvia Program.Main; 'stato' (se c'è) va poi nel file del pannello.
+        void AvviaDriver(string stato = null)
         {
-            string risposta = "";
-            Assert.True(new ClientClass().SendMessage("127.0.0.1", PortaMonitor, messaggio, ref risposta));
+            driver = new Driver_TalmenexSmartLoop.Driver(dati, "1", banco.Tipo, banco.Indirizzo, banco.Opzioni);
+            driver.Connetti();
+            driver.Esegui();
+            if (stato != null) File.WriteAllText(banco.FileStato, stato);
         }
 
         [Fact]
@@ -94,7 +98,7 @@ namespace SmartLook.Tests
         [Fact]
         public void CambioDiStato_DaAllOggettoLImmagineDelloStato()
         {
-            Invia("1#1#1001#1*1");   // punto escluso
+            AvviaDriver("1 punto 1001 00 02 00 00\n");   // punto escluso
             var punto = (PictureBox)Mappa.Controls["1"];
             Assert.True(Attendi(() => punto.ImageLocation.EndsWith("110_11001_2.bmp") && punto.Image != null));
         }
@@ -102,7 +106,7 @@ namespace SmartLook.Tests
         [Fact]
         public void StatoConPaginaDiAllarme_ScriveIlLogMostraLaPaginaESuona()
         {
-            Invia("1#1#1001#3*3");   // allarme
+            AvviaDriver("1 punto 1001 80 00 00 00\n");   // allarme
             Assert.True(Attendi(() => Trova(m, "pnlAlarm").Visible));
             Assert.Equal(1L, TestData.Valore(dati, "SELECT Count(*) FROM LOG WHERE Identificatore = '1001' AND CodiceControllo = '3'"));
             Assert.Contains("Rivelatore ingresso", File.ReadAllText(Path.Combine(dati, "Pages", "DSP.htm")));
@@ -110,23 +114,13 @@ namespace SmartLook.Tests
         }
 
         [Fact]
-        public void ComandoDalMenuConPIN_ArrivaAlDriver()
+        public void ComandoDalMenuConPIN_ArrivaAlPannelloAttraversoIlDriver()
         {
-            string ricevuto = null;
-            var driver = new ServerClass(PortaDriver, true);
-            driver.IncomingMessage += a => ricevuto = a.message;
-            try
-            {
-                using (Rispondi("frmRichiestaPIN", f => { Trova(f, "txtPIN").Text = "1234"; Premi(f, "btnOK"); }))
-                    Mappa.Controls["1"].ContextMenuStrip.Items[0].PerformClick();   // Disabilita
-                Assert.True(Attendi(() => ricevuto != null));
-                // CMD#indirizzo della centrale#gruppo template#punto#gruppo comandi#comando#PIN cifrato
-                Assert.Equal("CMD#1#110#1001#0#0#zX7KO3pJ0rQ=", ricevuto);
-            }
-            finally
-            {
-                driver.StopServer();
-            }
+            AvviaDriver();
+            using (Rispondi("frmRichiestaPIN", f => { Trova(f, "txtPIN").Text = "1234"; Premi(f, "btnOK"); }))
+                Mappa.Controls["1"].ContextMenuStrip.Items[0].PerformClick();   // Disabilita
+            Assert.True(Attendi(() => banco.Pannello.Comandi.Count > 0));
+            Assert.Equal("1: 17 01 00 00 01", banco.Pannello.Comandi[0]);   // disabilita (23), punto (0), loop 1 (indice 0), sensore 1
         }
 
         [Fact]

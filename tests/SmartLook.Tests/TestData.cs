@@ -123,6 +123,18 @@ namespace SmartLook.Tests
         public readonly string Indirizzo = "", Opzioni = "";
 
         public BancoDriver(string stato, int tipoRete, int tipoCentrale, int template1, int template2)
+            : this(stato, TestData.NuovaCartellaDati(),
+                "INSERT INTO RETI (IDRete, Descrizione, Tipo, Par2) VALUES (1, 'Rete', " + tipoRete + ", '2#100#2000');" +
+                "INSERT INTO CENTRALI (IDCentrale, Descrizione, Indirizzo, IDRete, Tipo) VALUES (7, 'Centrale', 1, 1, " + tipoCentrale + ");" +
+                "INSERT INTO OGGETTI (IDOggetto, IDMappa, IDTemplate, IDRete, IDCentrale) VALUES (1, 1, " + template1 + ", 1, 7), (2, 1, " + template2 + ", 1, 7);")
+        {
+            Ascolto = new ServerClass(5020 + Offset + 1, true);
+            Ascolto.IncomingMessage += a => monitor.Add(a.message);
+        }
+
+        // Network 1 of the data folder 'dir' (after running 'sql' there) pointed at the stand-in and at free ports, with no
+        // listener on the Monitor's port: for a real Monitor.
+        public BancoDriver(string stato, string dir, string sql)
         {
             int porta = TestData.PortaLibera();
             while (!TestData.Libera(5020 + (Offset = TestData.PortaLibera() - 5020) + 1)) { }
@@ -130,13 +142,8 @@ namespace SmartLook.Tests
             File.WriteAllText(FileStato, stato);
             Pannello = new Pannello(porta, FileStato);
             Pannello.Avvia();
-            Dir = TestData.NuovaCartellaDati();
-            TestData.Esegui(Dir,
-                "INSERT INTO RETI (IDRete, Descrizione, TipoConnessione, OffsetPortIPC, Tipo, Par2) VALUES (1, 'Rete', '1-127.0.0.1:" + porta + "', " + Offset + ", " + tipoRete + ", '2#100#2000');" +
-                "INSERT INTO CENTRALI (IDCentrale, Descrizione, Indirizzo, IDRete, Tipo) VALUES (7, 'Centrale', 1, 1, " + tipoCentrale + ");" +
-                "INSERT INTO OGGETTI (IDOggetto, IDMappa, IDTemplate, IDRete, IDCentrale) VALUES (1, 1, " + template1 + ", 1, 7), (2, 1, " + template2 + ", 1, 7);");
-            Ascolto = new ServerClass(5020 + Offset + 1, true);
-            Ascolto.IncomingMessage += a => monitor.Add(a.message);
+            Dir = dir;
+            TestData.Esegui(Dir, sql + "UPDATE RETI SET TipoConnessione = '1-127.0.0.1:" + porta + "', OffsetPortIPC = " + Offset + " WHERE IDRete = 1;");
             new ClassDataBase(Dir).TrovaOpzioniComunicazioni(1, ref Tipo, ref Indirizzo, ref Opzioni);
         }
 
