@@ -13,8 +13,7 @@ namespace CrystalDecisions.CrystalReports.Engine
 		private readonly DataDefinition _data = new DataDefinition();
 		private readonly SubreportsCollection _subreports = new SubreportsCollection();
 
-		/// <summary>Percorso del file .rpt caricato e nome del report (del file o del sottoreport).</summary>
-		public string FileName { get; private set; }
+		/// <summary>Nome del report (del file o del sottoreport).</summary>
 		public string Name { get; internal set; }
 		/// <summary>Dati dati al report con SetDataSource.</summary>
 		public DataSet DataSource { get; private set; }
@@ -23,12 +22,11 @@ namespace CrystalDecisions.CrystalReports.Engine
 		public DataDefinition DataDefinition { get { return _data; } }
 		public SubreportsCollection Subreports { get { return _subreports; } }
 
-		/// <summary>Il layout .rpt non si può leggere qui: se ne tiene il percorso; un file mancante è un errore come nel motore vero.</summary>
+		/// <summary>Il layout .rpt non si può leggere qui: se ne tiene il nome; un file mancante è un errore come nel motore vero.</summary>
 		public void Load(string filename)
 		{
 			if (!File.Exists(filename))
 				throw new FileNotFoundException("Report non trovato: " + filename, filename);
-			FileName = filename;
 			Name = Path.GetFileNameWithoutExtension(filename);
 		}
 

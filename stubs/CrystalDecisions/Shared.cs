@@ -4,7 +4,5 @@ namespace CrystalDecisions.Shared
 	/// <summary>Un parametro del report (vedi ParameterFieldDefinition).</summary>
 	public interface IParameterField
 	{
-		string Name { get; }
-		object Value { get; }
 	}
 }
