@@ -1,10 +1,12 @@
 using System;
+using Microsoft.VisualBasic;
 
 namespace SmartLookConfig
 {
     public class ClassAnagraficaReti
     {
         private System.Data.DataSet mvarAnagraficaReti;
+        private string mvarUdl;
         private UDT_AnagraficaReti mvarUDTAnagraficaReti;
 
         public struct UDT_AnagraficaReti
@@ -23,6 +25,20 @@ namespace SmartLookConfig
             public string Par3;
             public string Par4;
         }
+        private ErrObject Err;
+
+        public long CodiceErrore;
+        public string MessaggioErrore;
+
+        public string UDL
+        {
+            get { return mvarUdl; }
+            set
+            {
+                mvarUdl = value;
+            }
+        }
+
         public UDT_AnagraficaReti UDTAnagraficaReti
         {
             get { return mvarUDTAnagraficaReti; }
@@ -55,6 +71,7 @@ namespace SmartLookConfig
 
             try
             {
+                AzzeraErrore();
                 oDS = new System.Data.DataSet();
                 Mod.ApriConnessione(ref ConnObj, "", "");
                 SQLStmt = "";
@@ -81,6 +98,7 @@ namespace SmartLookConfig
             }
             catch
             {
+                CaricaErrore();
                 return false;
             }
         }
@@ -95,6 +113,7 @@ namespace SmartLookConfig
             MyModule Mod = new MyModule();
             try
             {
+                AzzeraErrore();
                 if (r.IDRete != 0 && Carica(r.IDRete) && AnagraficaReti.Tables[0].Rows.Count > 0)
                     return Esegui("UPDATE RETI SET Descrizione=?, TipoConnessione=?, UserName=?, [Password]=?, Par0=?, Par1=?, Par2=?, Par3=?, Par4=? WHERE IDRete=?",
                         r.Descrizione, r.TipoConnessione, r.UserName, r.Password, r.Par0, r.Par1, r.Par2, r.Par3, r.Par4, r.IDRete);
@@ -105,6 +124,7 @@ namespace SmartLookConfig
             }
             catch
             {
+                CaricaErrore();
                 return false;
             }
         }
@@ -114,6 +134,7 @@ namespace SmartLookConfig
         /// </summary>
         public bool Elimina(int IDRete)
         {
+            AzzeraErrore();
             return Esegui("DELETE FROM OGGETTI WHERE IDRete=?", IDRete) && Esegui("DELETE FROM RETI WHERE IDRete=?", IDRete);
         }
 
@@ -132,7 +153,27 @@ namespace SmartLookConfig
             }
             catch
             {
+                CaricaErrore();
                 return false;
+            }
+        }
+
+        void AzzeraErrore()
+        {
+            if (Err != null)
+            {
+                Err.Clear();
+            }
+            CodiceErrore = 0L;
+            MessaggioErrore = "";
+        }
+
+        void CaricaErrore()
+        {
+            if (Err != null)
+            {
+                CodiceErrore = Err.Number;
+                MessaggioErrore = Err.Description;
             }
         }
     }
