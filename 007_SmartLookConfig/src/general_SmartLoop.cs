@@ -52,23 +52,8 @@ namespace SmartLookConfig
         /// </summary>
         public static bool err_manager(int error, byte panel, ref globaldatatype _DatiGlobali, ref string Messaggio)
         {
-            switch (error)
-            {
-                case 0:
-                    return true;
-                case -4:
-                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 139);
-                    break;
-                case -5:
-                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 140);
-                    break;
-                case -6:
-                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 141);
-                    break;
-                default:
-                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 142);
-                    break;
-            }
+            if (general_SmartLine.err_manager(error, _DatiGlobali, ref Messaggio))
+                return true;
             if (panel != 0)
                 Messaggio = panel.ToString("00") + " - " + Messaggio;
             return false;
