@@ -48,6 +48,26 @@ namespace Personal
             miaConn.Open();
         }
 
+        // Esegue un comando con i valori come parametri posizionali (?): false se non riesce.
+        public bool EseguiSQL(string SQL, params object[] Valori)
+        {
+            OleDbConnection objCnn = new OleDbConnection();
+            try
+            {
+                ApriConnessione(ref objCnn);
+                OleDbCommand objCmd = new OleDbCommand(SQL, objCnn);
+                foreach (object v in Valori)
+                    objCmd.Parameters.AddWithValue("?", v ?? "");
+                objCmd.ExecuteNonQuery();
+                objCnn.Close();
+                return true;
+            }
+            catch
+            {
+                return false;
+            }
+        }
+
         // Testo come letterale SQL: 'O''Brien'; null diventa Null.
         public string SQLFormatTextVal(string Valore)
         {

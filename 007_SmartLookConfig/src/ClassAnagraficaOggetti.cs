@@ -87,37 +87,16 @@ namespace SmartLookConfig
         /// </summary>
         public bool Salva(string UDL)
         {
-            OleDbConnection cn = new OleDbConnection();
-            OleDbCommand cmd;
             MyModule myModule = new MyModule();
+            UDT_AnagraficaOggetti o = UDTAnagraficaOggetti;
             try
             {
-                bool nuovo = !Carica(UDTAnagraficaOggetti.IDOggetto);
-                myModule.ApriConnessione(ref cn, "", "");
-                if (nuovo)
-                {
-                    UDTAnagraficaOggetti.IDOggetto = myModule.GetMaxID("Oggetti", "IDOggetto");
-                    cmd = new OleDbCommand("INSERT INTO Oggetti (IDMappa, IDTemplate, IDRete, IDCentrale, Descrizione, DimW, DimH, PosX, PosY, Icon, PathImg, IDOggetto) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)", cn);
-                    cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.IDMappa);
-                    cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.IDTemplate);
-                    cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.IDRete);
-                    cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.IDCentrale);
-                }
-                else
-                {
-                    cmd = new OleDbCommand("UPDATE Oggetti SET Descrizione = ?, DimW = ?, DimH = ?, PosX = ?, PosY = ?, Icon = ?, PathImg = ? WHERE IDOggetto = ?", cn);
-                }
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.Descrizione ?? "");
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.DimW);
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.DimH);
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.PosX);
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.PosY);
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.Icon ?? "");
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.PathImg ?? "");
-                cmd.Parameters.AddWithValue("?", UDTAnagraficaOggetti.IDOggetto);
-                cmd.ExecuteNonQuery();
-                cn.Close();
-                return true;
+                if (Carica(o.IDOggetto))
+                    return myModule.EseguiSQL("UPDATE Oggetti SET Descrizione = ?, DimW = ?, DimH = ?, PosX = ?, PosY = ?, Icon = ?, PathImg = ? WHERE IDOggetto = ?",
+                        o.Descrizione, o.DimW, o.DimH, o.PosX, o.PosY, o.Icon, o.PathImg, o.IDOggetto);
+                UDTAnagraficaOggetti.IDOggetto = o.IDOggetto = myModule.GetMaxID("Oggetti", "IDOggetto");
+                return myModule.EseguiSQL("INSERT INTO Oggetti (IDMappa, IDTemplate, IDRete, IDCentrale, Descrizione, DimW, DimH, PosX, PosY, Icon, PathImg, IDOggetto) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
+                    o.IDMappa, o.IDTemplate, o.IDRete, o.IDCentrale, o.Descrizione, o.DimW, o.DimH, o.PosX, o.PosY, o.Icon, o.PathImg, o.IDOggetto);
             }
             catch
             {
@@ -127,22 +106,7 @@ namespace SmartLookConfig
 
         public bool Elimina(string UDL, int IDOggetto)
         {
-            OleDbConnection cn = new OleDbConnection();
-            OleDbCommand cmd;
-            MyModule myModule = new MyModule();
-            try
-            {
-                myModule.ApriConnessione(ref cn, "", "");
-                cmd = new OleDbCommand("DELETE FROM Oggetti WHERE IDOggetto = ?", cn);
-                cmd.Parameters.AddWithValue("?", IDOggetto);
-                cmd.ExecuteNonQuery();
-                cn.Close();
-                return true;
-            }
-            catch
-            {
-                return false;
-            }
+            return new MyModule().EseguiSQL("DELETE FROM Oggetti WHERE IDOggetto = ?", IDOggetto);
         }
     }
 }

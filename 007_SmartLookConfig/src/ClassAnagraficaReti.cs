@@ -140,22 +140,10 @@ namespace SmartLookConfig
 
         bool Esegui(string SQLStmt, params object[] Valori)
         {
-            System.Data.OleDb.OleDbConnection ConnObj = new System.Data.OleDb.OleDbConnection();
-            try
-            {
-                new MyModule().ApriConnessione(ref ConnObj, "", "");
-                System.Data.OleDb.OleDbCommand oCmd = new System.Data.OleDb.OleDbCommand(SQLStmt, ConnObj);
-                foreach (object v in Valori)
-                    oCmd.Parameters.AddWithValue("?", v ?? "");
-                oCmd.ExecuteNonQuery();
-                ConnObj.Close();
+            if (new MyModule().EseguiSQL(SQLStmt, Valori))
                 return true;
-            }
-            catch
-            {
-                CaricaErrore();
-                return false;
-            }
+            CaricaErrore();
+            return false;
         }
 
         void AzzeraErrore()

@@ -45,12 +45,12 @@ namespace SmartLookConfig
 
 		public bool Elimina(int IDCentrale)
 		{
-			return Esegui("DELETE FROM RIGHECENTRALI WHERE IDCentrale=?", IDCentrale);
+			return new MyModule().EseguiSQL("DELETE FROM RIGHECENTRALI WHERE IDCentrale=?", IDCentrale);
 		}
 
 		public bool EliminaRigheCentraliRete(int IDRete)
 		{
-			return Esegui("DELETE FROM RIGHECENTRALI WHERE IDCentrale IN (SELECT IDCentrale FROM CENTRALI WHERE IDRete=?)", IDRete);
+			return new MyModule().EseguiSQL("DELETE FROM RIGHECENTRALI WHERE IDCentrale IN (SELECT IDCentrale FROM CENTRALI WHERE IDRete=?)", IDRete);
 		}
 
 		/// <summary>
@@ -62,8 +62,8 @@ namespace SmartLookConfig
 			if (!CaricaRighe("SELECT * FROM RIGHECENTRALI WHERE IDCentrale=? AND IDRiga=?", r.IDCentrale, r.IDRiga))
 				return false;
 			if (AnagraficaRigheCentrali.Tables[0].Rows.Count > 0)
-				return Esegui("UPDATE RIGHECENTRALI SET IDTemplate=?, Descrizione=? WHERE IDCentrale=? AND IDRiga=?", r.IDTemplate, r.Descrizione, r.IDCentrale, r.IDRiga);
-			return Esegui("INSERT INTO RIGHECENTRALI (IDCentrale, IDRiga, IDTemplate, Descrizione) VALUES (?, ?, ?, ?)", r.IDCentrale, r.IDRiga, r.IDTemplate, r.Descrizione);
+				return new MyModule().EseguiSQL("UPDATE RIGHECENTRALI SET IDTemplate=?, Descrizione=? WHERE IDCentrale=? AND IDRiga=?", r.IDTemplate, r.Descrizione, r.IDCentrale, r.IDRiga);
+			return new MyModule().EseguiSQL("INSERT INTO RIGHECENTRALI (IDCentrale, IDRiga, IDTemplate, Descrizione) VALUES (?, ?, ?, ?)", r.IDCentrale, r.IDRiga, r.IDTemplate, r.Descrizione);
 		}
 
 		private bool CaricaRighe(string SQL, params object[] Valori)
@@ -79,25 +79,6 @@ namespace SmartLookConfig
 				new OleDbDataAdapter(objCmd).Fill(objDs);
 				objCnn.Close();
 				AnagraficaRigheCentrali = objDs;
-				return true;
-			}
-			catch
-			{
-				return false;
-			}
-		}
-
-		private bool Esegui(string SQL, params object[] Valori)
-		{
-			OleDbConnection objCnn = new OleDbConnection();
-			try
-			{
-				new MyModule().ApriConnessione(ref objCnn);
-				OleDbCommand objCmd = new OleDbCommand(SQL, objCnn);
-				foreach (object v in Valori)
-					objCmd.Parameters.AddWithValue("?", v ?? "");
-				objCmd.ExecuteNonQuery();
-				objCnn.Close();
 				return true;
 			}
 			catch

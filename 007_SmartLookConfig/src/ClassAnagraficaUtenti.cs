@@ -48,9 +48,9 @@ namespace SmartLookConfig
 		{
 			UDT_AnagraficaUtenti u = UDTAnagraficaUtenti;
 			if (CaricaUtenti("SELECT * FROM UTENTI WHERE Logon=?", u.Logon) > 0)
-				return Esegui("UPDATE UTENTI SET Nome=?, [Password]=?, Ruolo=?, Info1=?, Info2=?, Info3=?, Info4=?, Info5=? WHERE Logon=?",
+				return new MyModule().EseguiSQL("UPDATE UTENTI SET Nome=?, [Password]=?, Ruolo=?, Info1=?, Info2=?, Info3=?, Info4=?, Info5=? WHERE Logon=?",
 					u.Nome, u.Password, u.Ruolo, u.Info1, u.Info2, u.Info3, u.Info4, u.Info5, u.Logon);
-			return Esegui("INSERT INTO UTENTI (Logon, Nome, [Password], Ruolo, Info1, Info2, Info3, Info4, Info5) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
+			return new MyModule().EseguiSQL("INSERT INTO UTENTI (Logon, Nome, [Password], Ruolo, Info1, Info2, Info3, Info4, Info5) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?)",
 				u.Logon, u.Nome, u.Password, u.Ruolo, u.Info1, u.Info2, u.Info3, u.Info4, u.Info5);
 		}
 
@@ -59,7 +59,7 @@ namespace SmartLookConfig
 		/// </summary>
 		public bool Elimina(string Logon)
 		{
-			return Esegui("DELETE FROM UTENTIMAPPE WHERE Logon=?", Logon) && Esegui("DELETE FROM UTENTI WHERE Logon=?", Logon);
+			return new MyModule().EseguiSQL("DELETE FROM UTENTIMAPPE WHERE Logon=?", Logon) && new MyModule().EseguiSQL("DELETE FROM UTENTI WHERE Logon=?", Logon);
 		}
 
 		/// <summary>
@@ -102,12 +102,12 @@ namespace SmartLookConfig
 
 		public bool SetRem(string Logon)
 		{
-			return PulisciRem() && Esegui("UPDATE UTENTI SET Rem=? WHERE Logon=?", true, Logon);
+			return PulisciRem() && new MyModule().EseguiSQL("UPDATE UTENTI SET Rem=? WHERE Logon=?", true, Logon);
 		}
 
 		public bool PulisciRem()
 		{
-			return Esegui("UPDATE UTENTI SET Rem=?", false);
+			return new MyModule().EseguiSQL("UPDATE UTENTI SET Rem=?", false);
 		}
 
 		private int CaricaUtenti(string SQL, params object[] Valori)
@@ -129,26 +129,6 @@ namespace SmartLookConfig
 			catch
 			{
 				return 0;
-			}
-		}
-
-		private bool Esegui(string SQL, params object[] Valori)
-		{
-			OleDbConnection objCnn = new OleDbConnection();
-			MyModule m = new MyModule();
-			try
-			{
-				m.ApriConnessione(ref objCnn);
-				OleDbCommand objCmd = new OleDbCommand(SQL, objCnn);
-				foreach (object v in Valori)
-					objCmd.Parameters.AddWithValue("?", v ?? "");
-				objCmd.ExecuteNonQuery();
-				objCnn.Close();
-				return true;
-			}
-			catch
-			{
-				return false;
 			}
 		}
 
