@@ -48,12 +48,28 @@ namespace SmartLookConfig
         }
 
         /// <summary>
-        /// true solo per l'errore 0; altrimenti false con il testo in Messaggio, preceduto dal nodo se non è 0.
+        /// true solo per l'errore 0; altrimenti false con il testo in Messaggio, preceduto dal nodo se non è 0:
+        /// -2 accesso rifiutato dalla centrale, -3 centrale impegnata da un altro collegamento, -4 release non supportata.
         /// </summary>
         public static bool err_manager(int error, byte panel, ref globaldatatype _DatiGlobali, ref string Messaggio)
         {
-            if (general_SmartLine.err_manager(error, _DatiGlobali, ref Messaggio))
-                return true;
+            switch (error)
+            {
+                case 0:
+                    return true;
+                case -2:
+                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 162);
+                    break;
+                case -3:
+                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 141);
+                    break;
+                case -4:
+                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 161);
+                    break;
+                default:
+                    Messaggio = StringheFunct.CercaStringa(20003, _DatiGlobali.StringheGlobali, 142);
+                    break;
+            }
             if (panel != 0)
                 Messaggio = panel.ToString("00") + " - " + Messaggio;
             return false;

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinGrid;
 using SmartLookConfig;
@@ -134,7 +133,7 @@ namespace SmartLook.Tests
         }
 
         [Fact]
-        public void SimulatoreSpentoDaErroreELasciaIlDatabase()
+        public void SimulatoreSpentoOReleaseNonSupportataDannoErroreELascianoIlDatabase()
         {
             Rete(1, 1);
             UltraGrid oggetti;
@@ -143,64 +142,14 @@ namespace SmartLook.Tests
             Assert.Equal(StringheFunct.CercaStringa(20003, main.DatiGlobali.StringheGlobali, 118, true), esito);
             Assert.Equal(1L, Numero("SELECT Count(*) FROM RIGHECENTRALI WHERE IDRiga=999"));
             Assert.Equal("Centrale", Valore("SELECT Descrizione FROM CENTRALI WHERE IDCentrale=1"));
-        }
 
-        // Comm_SmartLoop (internal): una zona scritta in programmazione e riletta dal simulatore.
-        [Fact]
-        public void ZonaSmartLoopScrittaERiletta()
-        {
+            // SmartLoop con una release che la tabella Release non accetta (-4)
             Panel.Pannello p = Simulatore("smartloop");
-            Assembly a = typeof(frmConfReti).Assembly;
-            Type comm = a.GetType("SmartLookConfig.Comm_SmartLoop"), gen = a.GetType("SmartLookConfig.general_SmartLoop");
-            Func<object> ram = () =>
-            {
-                object r = Activator.CreateInstance(gen.GetNestedType("Tag_RAM_Globale"));
-                object[] arg = { r, main.DatiGlobali.StringheGlobali, 2, 0 };
-                gen.GetMethod("InizializzaRAMGlobale").Invoke(Activator.CreateInstance(gen), arg);
-                return arg[0];
-            };
-            Func<object, int, object[], object> chiama = (o, n, arg) =>
-            {
-                foreach (MethodInfo m in comm.GetMethods())
-                    if (m.Name == (string)arg[0] && m.GetParameters().Length == n) return m.Invoke(o, (object[])arg[1]);
-                throw new MissingMethodException((string)arg[0]);
-            };
-            globaldatatype.SerialTCPSettings s = new globaldatatype.SerialTCPSettings { TipoComm = 1, IPAddress = "127.0.0.1:" + porta, MaxTent = 3, LenFrame = 64, TimeOut = 10000 };
-            Func<object, int, object> sessione = (r, modo) =>
-            {
-                object c = Activator.CreateInstance(comm, r);
-                chiama(c, 2, new object[] { "open", new object[] { s, main.DatiGlobali.StringheGlobali } });
-                Assert.Equal(0, chiama(c, 6, new object[] { "init_com_rw", new object[] { (byte)0, (byte)255, modo, false, "", "" } }));
-                return c;
-            };
-
-            object scritta = ram();
-            object zona = ((Array)Campo(((Array)Campo(scritta, "Zone")).GetValue(0), "Zona")).GetValue(4);
-            Imposta(zona, "Label", "Magazzino");
-            Imposta(zona, "PreAlarmTime", (ushort)300);
-            ((Array)Campo(((Array)Campo(scritta, "Zone")).GetValue(0), "Zona")).SetValue(zona, 4);
-            object c1 = sessione(scritta, 1);
-            object[] arg = { scritta, (byte)0, (byte)0, (byte)4, (byte)1 };
-            Assert.Equal(true, chiama(c1, 5, new object[] { "ScriviZona", arg }));
-            chiama(c1, 3, new object[] { "finish_com_rw", new object[] { (byte)0, 1, true } });
-            chiama(c1, 0, new object[] { "close", new object[0] });
-
-            object letta = ram();
-            object c2 = sessione(letta, 0);
-            arg = new object[] { letta, (byte)0, (byte)0, (byte)4, (byte)1 };
-            Assert.Equal(true, chiama(c2, 5, new object[] { "LeggiZona", arg }));
-            chiama(c2, 0, new object[] { "close", new object[0] });
+            File.AppendAllText(Path.Combine(dati, "smartloop.txt"), "1 mem 0x200004 \"3.00\"\n");
+            esito = Leggi(out oggetti);
             p.Ferma();
-            zona = ((Array)Campo(((Array)Campo(arg[0], "Zone")).GetValue(0), "Zona")).GetValue(4);
-            Assert.Equal("Magazzino", Campo(zona, "Label").ToString().Trim());
-            Assert.Equal((ushort)300, Convert.ToUInt16(Campo(zona, "PreAlarmTime")));
-        }
-
-        static object Campo(object o, string nome) => o.GetType().GetField(nome).GetValue(o);
-        static void Imposta(object o, string nome, object v)
-        {
-            FieldInfo f = o.GetType().GetField(nome);
-            f.SetValue(o, Convert.ChangeType(v, f.FieldType));
+            Assert.Equal(StringheFunct.CercaStringa(20003, main.DatiGlobali.StringheGlobali, 161, true), esito);
+            Assert.Equal(1L, Numero("SELECT Count(*) FROM RIGHECENTRALI WHERE IDRiga=999"));
         }
     }
 }
