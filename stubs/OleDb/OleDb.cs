@@ -1,6 +1,7 @@
 // Stand-in for System.Data.OleDb with the Jet 4.0 provider, because Mono's OleDb throws NotImplementedException:
 // the members this code calls, handing on to Mono.Data.Sqlite ("Data Source" names a SQLite file) and turning the
-// Jet SQL forms the code uses (Top n, &, DISTINCTROW, positional ?, Table.Column names of repeated columns) into SQLite's.
+// Jet SQL forms the code uses (Top n, &, DISTINCTROW, positional ?, Table.Column names of repeated columns, date-time
+// text literals) into SQLite's.
 using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -82,7 +83,14 @@ namespace System.Data.OleDb
                     char fine = c == '[' ? ']' : c;
                     int j = sql.IndexOf(fine, i + 1);
                     if (j < 0) j = sql.Length - 1;
-                    sb.Append(sql, i, j - i + 1);
+                    DateTime data;
+                    // come Jet, una data scritta come testo (DateTime.ToString(), formato "G" della cultura) diventa una data:
+                    // in SQLite il testo ISO, nella stessa forma delle altre e ordinabile
+                    if (c == '\'' && DateTime.TryParseExact(sql.Substring(i + 1, j - i - 1), Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetAllDateTimePatterns('G'),
+                        Globalization.CultureInfo.CurrentCulture, Globalization.DateTimeStyles.None, out data))
+                        sb.Append(data.ToString("\\'yyyy-MM-dd HH:mm:ss\\'", Globalization.CultureInfo.InvariantCulture));
+                    else
+                        sb.Append(sql, i, j - i + 1);
                     i = j;
                 }
                 else if (c == '?') sb.Append("@p").Append(++n);

@@ -82,8 +82,8 @@ namespace SmartLook.Tests
         public void IlLogPassaAlloStoricoAFileXmlEInStampa()
         {
             TestData.Esegui(dati, "INSERT INTO LOG (IDLog, Data, Identificatore, Field1, Field2, Field3, IDRete, IDCentrale, IDGruppoTemplate, IDGruppoControllo, IDControllo, TipoCentrale) VALUES " +
-                "(1, '2024-05-01 10:00:00', 'LOGON_C', 'ADMIN', 'Accesso', 'Configuratore', 0, 0, 0, 0, 0, 0)," +
-                "(2, '2024-05-01 10:05:00', 'CMD', 'ADMIN', 'Inserimento', 'Rete', 1, 7, 0, 0, 0, 1)," +
+                "(1, '2023-12-31 10:00:00', 'LOGON_C', 'ADMIN', 'Accesso', 'Configuratore', 0, 0, 0, 0, 0, 0)," +
+                "(2, '2024-01-01 10:05:00', 'CMD', 'ADMIN', 'Inserimento', 'Rete', 1, 7, 0, 0, 0, 1)," +
                 "(3, '2024-05-01 10:10:00', 'ALLARME', 'ADMIN', 'Zona 1', 'Centrale', 1, 7, 0, 0, 0, 1)");
             Installa(Path.Combine(DatiRepo(), "Rpt"), "Rpt", "SmartLook_Log.rpt");
             Installa(Path.Combine(DatiRepo(), "install"), "install", "logostampe.bmp");
