@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace LorvaRa
 {
     // LorvaRa.exe <percorso dati, '@' al posto degli spazi> <IDRete> [TEST], come il driver SmartLoop:
-    // con TEST risponde solo a LOOPBACK e LOOPBACK1, senza polling.
+    // con TEST risponde solo a LOOPBACK e LOOPBACK1, senza polling né icona.
     static class Program
     {
         [STAThread]
@@ -20,7 +20,16 @@ namespace LorvaRa
 
             Driver eDriver = new Driver(gPercorsoData, args[1], tipoConnessione, indirizzoConn, optionCom);
             eDriver.Connetti();
-            if (args.Length == 2) eDriver.Esegui();
+            if (args.Length == 2)
+            {
+                eDriver.Esegui();
+                // come il driver SmartLoop: icona nella barra di sistema (la sua, Driver.ico) con "Chiudi"
+                NotifyIcon icona = new NotifyIcon();
+                icona.Icon = new System.Drawing.Icon(typeof(ClassDataBase).Assembly.GetManifestResourceStream("Driver_TalmenexSmartLoop.Driver.ico"));
+                icona.Text = "Driver SmartLine";
+                icona.ContextMenu = new ContextMenu(new[] { new MenuItem("Chiudi", delegate { eDriver.Stop(); icona.Visible = false; Application.Exit(); }) });
+                icona.Visible = true;
+            }
             Application.Run();
         }
     }
