@@ -66,14 +66,17 @@ namespace SmartLookConfig
         {
             ToolStripMenuItem voce = new ToolStripMenuItem();
             voce.Tag = new int[] { Sezione, Indice };
-            voce.Click += delegate { MostraPagina(CreaPagina()); };
+            voce.Click += delegate { MostraPagina(CreaPagina); };
             menuStrip1.Items.Add(voce);
         }
 
-        private void MostraPagina(Form Pagina)
+        private void MostraPagina(Func<Form> CreaPagina)
         {
+            // la pagina vecchia si chiude prima di creare la nuova: sotto Mono chiudere un WebBrowser spegne il motore
+            // comune a tutti, e uno già creato (quello dell'editor mappe) cadrebbe nel Refresh di ogni ShowDialog
             if (_Pagina != null)
                 _Pagina.Close();
+            Form Pagina = CreaPagina();
             _Pagina = Pagina;
             Pagina.TopLevel = false;
             Pagina.Dock = DockStyle.Fill;

@@ -142,13 +142,17 @@ namespace SmartLook.Tests
             TestData.Esegui(dati, "INSERT INTO MAPPE VALUES (1, 'Piano terra', '', ''), (2, 'Primo piano', '', '');" +
                 "INSERT INTO OGGETTI (IDOggetto, IDMappa, DimW, DimH, PosX, PosY) VALUES (1, 2, 0.1, 0.1, 0.1, 0.1);" +
                 "INSERT INTO LINKMAPPE (IDLink, IDMappaP, IDMappaF, DimW, DimH, PosX, PosY, Tipo) VALUES (1, 1, 2, 0.1, 0.1, 0.5, 0.5, '');");
-            frmMappeGrafiche ed = Apri();
+            // pagina mostrata due volte dal menu di frmMain (dopo il login), poi un dialogo
+            ConModale(main.Show, "frmLogin", d => { Trova<Control>(d, "txtNomeUtente").Text = "ADMIN"; Trova<Control>(d, "txtPassword").Text = "admin"; Premi(d, "btnLogin"); });
+            ToolStripItem pagina = main.MainMenuStrip.Items.Cast<ToolStripItem>().Single(v => ((int[])v.Tag)[0] == 20002);
+            pagina.PerformClick(); pagina.PerformClick(); Pump();
+            var ed = (frmMappeGrafiche)Application.OpenForms["frmMappeGrafiche"];
             Assert.False(Voce(ed, "tsbEliminaMappa").Visible);
             ((UltraComboEditor)ed.Controls.Find("cmbMappe", true)[0]).Value = "2"; Pump();
             ConModale(() => Voce(ed, "tsbEliminaMappa").PerformClick(), "MessageBoxForm", d => d.DialogResult = DialogResult.Yes);
             Assert.Equal(0L, Valore("SELECT (SELECT Count(*) FROM MAPPE WHERE IDMappa=2) + (SELECT Count(*) FROM OGGETTI) + (SELECT Count(*) FROM LINKMAPPE)"));
             Assert.Equal(1, ed.CurrentMap);
-            ed.Close();
+            main.Close();
         }
     }
 }
