@@ -135,10 +135,19 @@ namespace SmartLookConfig
                     UDTOggetto.Descrizione = Valore("Descrizione");
                     UDTOggetto.Icon = Valore("Icon");
                     UDTOggetto.PathImg = Valore("PathImg");
-                    UDTOggetto.DimW = Numero("DimW");
-                    UDTOggetto.DimH = Numero("DimH");
-                    UDTOggetto.PosX = Numero("PosX");
-                    UDTOggetto.PosY = Numero("PosY");
+                    try
+                    {
+                        UDTOggetto.DimW = Numero("DimW");
+                        UDTOggetto.DimH = Numero("DimH");
+                        UDTOggetto.PosX = Numero("PosX");
+                        UDTOggetto.PosY = Numero("PosY");
+                    }
+                    catch (FormatException)
+                    {
+                        // un valore non numerico: un messaggio e nulla di salvato
+                        MessageBox.Show(this, Stringa(108), Text);
+                        return;
+                    }
                     MyOggetti.UDTAnagraficaOggetti = UDTOggetto;
                     Salvato = MyOggetti.Salva("");
                     break;

@@ -111,12 +111,19 @@ namespace SmartLook.Tests
             Assert.NotEqual("", Valore("SELECT CMD_Comando FROM LINKMAPPE WHERE IDLink=2"));
             Assert.Equal("Tacita", Elemento<Button>(ed, 2).Text);
 
-            // proprietà dell'oggetto selezionato
+            // proprietà dell'oggetto selezionato: con DimH non numerico un messaggio e nulla di salvato
             Evento(Elemento<PictureBox>(ed, 1), "OnClick", EventArgs.Empty);
             Voce(ed, "tsbProprieta").PerformClick(); Pump();
-            Form prop = Application.OpenForms["frmProprieta"];
+            Form prop = Application.OpenForms["frmProprieta"], msg = null;
             var griglia = (DataGridView)prop.Controls["dgvProprieta"];
-            griglia.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "Descrizione").Cells[1].Value = "Rivelatore sala";
+            Func<string, DataGridViewCell> cella = n => griglia.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == n).Cells[1];
+            object dimH = cella("DimH").Value;
+            cella("Descrizione").Value = "Rivelatore sala";
+            cella("DimH").Value = "abc";
+            ConModale(() => ((Button)prop.Controls["btnSalva"]).PerformClick(), "MessageBoxForm", d => (msg = d).DialogResult = DialogResult.OK);
+            Assert.NotNull(msg);
+            Assert.Equal("Rivelatore ingresso", Valore("SELECT Descrizione FROM OGGETTI WHERE IDOggetto=1"));
+            cella("DimH").Value = dimH;
             ((Button)prop.Controls["btnSalva"]).PerformClick(); Pump();
             Assert.Equal("Rivelatore sala", Valore("SELECT Descrizione FROM OGGETTI WHERE IDOggetto=1"));
             prop.Close();
