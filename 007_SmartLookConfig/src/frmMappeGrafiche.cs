@@ -14,9 +14,14 @@ namespace SmartLookConfig
     /// </summary>
     public class frmMappeGrafiche : Form
     {
-        // letti e scritti da ClassDatabase.ResizeCtr
+        // letti e scritti da ClassDatabase.ResizeCtr; l'elenco delle mappe segue CurrentMap
         public bool TastoCtr = false;
-        public int CurrentMap = 0;
+        private int _CurrentMap = 0;
+        public int CurrentMap
+        {
+            get { return _CurrentMap; }
+            set { _CurrentMap = value; cmbMappe.Value = value.ToString(); }
+        }
 
         private globaldatatype _DatiGlobali;
         private ClassDatabase DB;
@@ -226,7 +231,8 @@ namespace SmartLookConfig
 
         private void cmbMappe_ValueChanged(object sender, EventArgs e)
         {
-            if (cmbMappe.Value != null)
+            // la mappa già mostrata (l'elenco che segue CurrentMap) non si riapre
+            if (cmbMappe.Value != null && Convert.ToInt32(cmbMappe.Value) != CurrentMap)
                 ApriMappa(Convert.ToInt32(cmbMappe.Value));
         }
 
@@ -239,11 +245,14 @@ namespace SmartLookConfig
         }
 
         /// <summary>
-        /// Ricarica la mappa corrente (dopo il salvataggio delle proprietà).
+        /// Ricarica l'elenco delle mappe (la descrizione può essere cambiata) e la mappa corrente (dopo il
+        /// salvataggio delle proprietà).
         /// </summary>
         public void RicaricaMappa()
         {
-            ApriMappa(CurrentMap);
+            int Mappa = CurrentMap;
+            DB.CaricaMappeSuList(cmbMappe, "0");
+            ApriMappa(Mappa);
         }
 
         private void btnCreaMappa_Click(object sender, EventArgs e)

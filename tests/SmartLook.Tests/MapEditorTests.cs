@@ -31,6 +31,8 @@ namespace SmartLook.Tests
 
         static PictureBox Mappa(Form f) => Trova<PictureBox>(f, "pbMonitor");
 
+        static UltraComboEditor Elenco(Form f) => Trova<UltraComboEditor>(f, "cmbMappe");
+
         static T Elemento<T>(Form f, object id) where T : Control =>
             Mappa(f).Controls.OfType<T>().Single(c => c.Name == id.ToString());
 
@@ -95,8 +97,10 @@ namespace SmartLook.Tests
             Assert.Equal(2, Valore("SELECT IDMappaF FROM LINKMAPPE WHERE IDLink=1"));
             ed.TastoCtr = true; lnk.PerformClick(); Pump();
             Assert.Equal(2, ed.CurrentMap);
+            Assert.Equal("Primo piano", Elenco(ed).Text);
             Voce(ed, "tsbMappaSu").PerformClick(); Pump();
             Assert.Equal(1, ed.CurrentMap);
+            Assert.Equal("Piano terra", Elenco(ed).Text);
 
             // pulsante comando e wizard: Avanti, descrizione, Avanti, Fine (centrale, oggetto, gruppo e comando già scelti)
             Metti(ed, "tsbBottone", 100, 300);
@@ -126,6 +130,11 @@ namespace SmartLook.Tests
             cella("DimH").Value = dimH;
             ((Button)prop.Controls["btnSalva"]).PerformClick(); Pump();
             Assert.Equal("Rivelatore sala", Valore("SELECT Descrizione FROM OGGETTI WHERE IDOggetto=1"));
+            // senza selezione la mappa: rinominata, l'elenco la nomina col nome nuovo
+            Voce(ed, "tsbMappaSu").PerformClick(); Voce(ed, "tsbProprieta").PerformClick(); Pump();
+            cella("Descrizione").Value = "Ingresso";
+            ((Button)prop.Controls["btnSalva"]).PerformClick(); Pump();
+            Assert.Equal("Ingresso", Elenco(ed).Text);
             prop.Close();
 
             // elimina il collegamento dal suo menu: resta l'oggetto con lo stesso id
