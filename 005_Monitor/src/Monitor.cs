@@ -557,7 +557,7 @@ namespace Monitor
                 DB2.CaricaMappa(ref pnlMappaFinale, ref pnlBrowseFinale, ref pbMonitorPF, toolTip3, CurrentMapAlarmPF, MyUserInfo.Logon);
                 string Str = DB.LoadPage(DateTime.Now.ToString(), DescrizioneOggetto, IDRete, IDCentrale, Identificatore, ctrID, ctrVal, Info1, Info2, dsOggettiTemplate);
                 Browser.DocumentText = Str;
-                player = null; player = new System.Media.SoundPlayer();
+                if (player != null) player.Stop(); player = new System.Media.SoundPlayer();
                 player.SoundLocation = MM.gPercorsoData() + "\\" + DB.LoadSound(Identificatore, ctrID, ctrVal);
                 player.PlayLooping();
                 DB = null;
@@ -585,7 +585,7 @@ namespace Monitor
                 pnlBrowser.Visible = false;
                 //Avvio il sound
                 ClassDatabase DB = new ClassDatabase();
-                player = null; player = new System.Media.SoundPlayer();
+                if (player != null) player.Stop(); player = new System.Media.SoundPlayer();
                 player.SoundLocation = MM.gPercorsoData() + "\\" + DB.LoadSound(Identificatore, ctrID, ctrVal);
                 // PlayLooping repeats the file until Stop is called on this instance.
                 player.PlayLooping();

@@ -1,4 +1,4 @@
-// Esempio del Monitor (005): la finestra "SmartLook - Monitor" che lo ospita, col login; i menu riportano alla mappa e al registro.
+// Esempio del Monitor (005): la finestra "SmartLook - Monitor" che lo ospita, col login; i menu riportano alla mappa e al registro, e tacitano l'allarme.
 using System;
 using System.Windows.Forms;
 
@@ -17,6 +17,7 @@ namespace MonitorHost
             var menu = new MenuStrip();
             menu.Items.Add("Mappa", null, (s, e) => m.LoadMappa());
             menu.Items.Add("Registro", null, (s, e) => m.LoadLog());
+            menu.Items.Add("Silenzia", null, (s, e) => m.player?.Stop());
             f.Controls.Add(m);
             f.Controls.Add(menu);
             f.Shown += (s, e) => { if (!m.isLogged) f.Close(); };

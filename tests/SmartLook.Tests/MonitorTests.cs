@@ -49,6 +49,9 @@ namespace SmartLook.Tests
 
         static Control Trova(Control c, string nome) => c.Controls.Find(nome, true)[0];
 
+        // Il ciclo di PlayLooping (Mono) gira finché il campo 'stopped' del SoundPlayer è false.
+        static bool Suona(System.Media.SoundPlayer p) => !(bool)p.GetType().GetField("stopped", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(p);
+
         static void Premi(Form f, string nome) => ((Button)Trova(f, nome)).PerformClick();
 
         static string Radice()
@@ -111,6 +114,15 @@ namespace SmartLook.Tests
             Assert.Equal(1L, TestData.Valore(dati, "SELECT Count(*) FROM LOG WHERE Identificatore = '1001' AND CodiceControllo = '3'"));
             Assert.Contains("Rivelatore ingresso", File.ReadAllText(Path.Combine(dati, "Pages", "DSP.htm")));
             Assert.EndsWith("allarme.wav", m.player.SoundLocation);
+            // un secondo allarme ferma il suono del primo; poi «Silenzia» come in examples/MonitorHost
+            var primo = m.player;
+            File.WriteAllText(banco.FileStato, "1 punto 1001 00 00 00 00\n");   // a riposo
+            Assert.True(Attendi(() => m.StateMonitor["1#3"] == "0"));
+            File.WriteAllText(banco.FileStato, "1 punto 1001 80 00 00 00\n");
+            Assert.True(Attendi(() => m.player != primo));
+            Assert.False(Suona(primo));
+            m.player?.Stop();
+            Assert.False(Suona(primo) || Suona(m.player));
         }
 
         [Fact]
