@@ -402,8 +402,8 @@ namespace Monitor
                             else
                             {
                                 // Before the first alarm, updates go to the main map unless the
-                                // alarm page is already in front. After it, updates always go to
-                                // the alarm maps.
+                                // alarm page is already in front. After it, until the host clears
+                                // isWorning, updates go to the alarm maps.
                                 if (!isWorning)
                                 {                                                                                                                       
                                     if ((pnlAlarm.Visible == true) && (pnlMonitoring.Visible == false))

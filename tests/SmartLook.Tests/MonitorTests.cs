@@ -114,7 +114,7 @@ namespace SmartLook.Tests
             Assert.Equal(1L, TestData.Valore(dati, "SELECT Count(*) FROM LOG WHERE Identificatore = '1001' AND CodiceControllo = '3'"));
             Assert.Contains("Rivelatore ingresso", File.ReadAllText(Path.Combine(dati, "Pages", "DSP.htm")));
             Assert.EndsWith("allarme.wav", m.player.SoundLocation);
-            // un secondo allarme ferma il suono del primo; poi «Silenzia» come in examples/MonitorHost
+            // un secondo allarme ferma il suono del primo; poi «Silenzia» e «Mappa» come in examples/MonitorHost
             var primo = m.player;
             File.WriteAllText(banco.FileStato, "1 punto 1001 00 00 00 00\n");   // a riposo
             Assert.True(Attendi(() => m.StateMonitor["1#3"] == "0"));
@@ -123,6 +123,9 @@ namespace SmartLook.Tests
             Assert.False(Suona(primo));
             m.player?.Stop();
             Assert.False(Suona(primo) || Suona(m.player));
+            m.isWorning = false; m.LoadMappa();
+            File.WriteAllText(banco.FileStato, "1 punto 1001 00 02 00 00\n");   // escluso: la mappa principale lo segue
+            Assert.True(Attendi(() => ((PictureBox)Mappa.Controls["1"]).ImageLocation.EndsWith("110_11001_2.bmp")));
         }
 
         [Fact]
