@@ -187,7 +187,7 @@ namespace Monitor
                 myUDTAnagraficaLog.CodiceGruppo = "";
                 myUDTAnagraficaLog.CodiceControllo = "";
                 myUDTAnagraficaLog.Field1 = _MyMonitor.MyUserInfo.Logon;
-                myUDTAnagraficaLog.Field2 = StringheFunct.CercaStringa(20016, _DatiGlobali.StringheGlobali, 108, true);
+                myUDTAnagraficaLog.Field2 = StringheFunct.CercaStringa(20016, _DatiGlobali.StringheGlobali, 110, true);
                 myUDTAnagraficaLog.Field3 = StringheFunct.CercaStringa(20016, _DatiGlobali.StringheGlobali, 109, true);
                 myAnagraficaLog.UDTAnagraficaLog = myUDTAnagraficaLog;
                 myAnagraficaLog.Salva("");

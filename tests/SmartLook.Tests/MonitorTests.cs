@@ -30,7 +30,9 @@ namespace SmartLook.Tests
                     Directory.CreateDirectory(Path.GetDirectoryName(copia));
                     File.Copy(f, copia);
                 }
-            m = new Monitor.Monitor(true, new SmartLookConfig.globaldatatype { indice_lingua = "1" }) { Dock = DockStyle.Fill };
+            var config = new SmartLookConfig.frmMain();   // lingua e stringhe come nell'host d'esempio
+            config.CaricaFileLingua();
+            m = new Monitor.Monitor(true, config.DatiGlobali) { Dock = DockStyle.Fill };
             host.Controls.Add(m);
             using (Rispondi("frmLogin", f => { Trova(f, "txtNomeUtente").Text = "ADMIN"; Trova(f, "txtPassword").Text = "admin"; Premi(f, "btnLogin"); }))
                 host.Show();   // il Load del Monitor apre il login
@@ -94,7 +96,8 @@ namespace SmartLook.Tests
         {
             Assert.Equal("ADMIN", m.MyUserInfo.Logon);
             Assert.Equal(100, m.MyUserInfo.Ruolo);
-            Assert.Equal("LOGON_M", TestData.Valore(dati, "SELECT Identificatore FROM LOG WHERE Field1 = 'ADMIN'"));
+            Assert.Equal("LOGON_M Accesso al monitor effettuato con successo",
+                TestData.Valore(dati, "SELECT Identificatore || ' ' || Field2 || ' ' || Field3 FROM LOG WHERE Field1 = 'ADMIN'"));
             Assert.True(Mappa.Controls.ContainsKey("1"));
         }
 
