@@ -1316,7 +1316,7 @@ namespace Monitor
             this.DGVLog.ReadOnly = true;
             dataGridViewCellStyle2.Font = new Font("Microsoft Sans Serif", 7F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
             this.DGVLog.RowsDefaultCellStyle = dataGridViewCellStyle2;
-            this.DGVLog.RowTemplate.Height = 15;
+            this.DGVLog.RowTemplate.Height = 18;
             this.DGVLog.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.DGVLog.Size = new Size(518, 250);
             this.DGVLog.TabIndex = 2;
