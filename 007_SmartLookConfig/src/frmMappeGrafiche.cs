@@ -283,7 +283,11 @@ namespace SmartLookConfig
             if (MessageBox.Show(this, Stringa(112), Text, MessageBoxButtons.YesNo) != DialogResult.Yes)
                 return;
             if (MyMappe.EliminaMappaEOggetti(CurrentMap))
+            {
+                // una finestra Proprietà aperta mostra la mappa eliminata, e il suo Salva la rimetterebbe in MAPPE
+                Application.OpenForms["frmProprieta"]?.Close();
                 DB.CaricaMappeSuList(cmbMappe, "0");
+            }
         }
 
         private void cmbCentrale_SelectedIndexChanged(object sender, EventArgs e)

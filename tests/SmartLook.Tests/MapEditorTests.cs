@@ -165,7 +165,10 @@ namespace SmartLook.Tests
             var ed = (frmMappeGrafiche)Application.OpenForms["frmMappeGrafiche"];
             Assert.False(Voce(ed, "tsbEliminaMappa").Visible);
             ((UltraComboEditor)ed.Controls.Find("cmbMappe", true)[0]).Value = "2"; Pump();
+            Voce(ed, "tsbProprieta").PerformClick(); Pump();
             ConModale(() => Voce(ed, "tsbEliminaMappa").PerformClick(), "MessageBoxForm", d => d.DialogResult = DialogResult.Yes);
+            // le proprietà aperte sulla mappa eliminata si chiudono: il loro Salva la rimetterebbe in MAPPE
+            Assert.Null(Application.OpenForms["frmProprieta"]);
             Assert.Equal(0L, Valore("SELECT (SELECT Count(*) FROM MAPPE WHERE IDMappa=2) + (SELECT Count(*) FROM OGGETTI) + (SELECT Count(*) FROM LINKMAPPE)"));
             Assert.Equal(1, ed.CurrentMap);
             main.Close();
