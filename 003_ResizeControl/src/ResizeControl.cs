@@ -513,6 +513,7 @@ namespace ResizeControl{
                     Handle_8 = new Region();
                     Handle_8.MakeEmpty();
                 }
+                ControlRegion.MakeEmpty();
                 this.Region = this.createControlRegion(e.Graphics);
             }
             catch (Exception ex)
@@ -601,7 +602,7 @@ namespace ResizeControl{
             return rg;
         }
 
-        private Region ControlRegion;
+        private Region ControlRegion = new Region();
 
         private Region Handle_1;
         private Region Handle_2;

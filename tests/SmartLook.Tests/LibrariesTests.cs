@@ -28,6 +28,8 @@ namespace SmartLook.Tests
             using (var f = Host(b, r))
             {
                 r.BindControl(b); f.Show(); Pump();
+                // la cornice dipinta è solo bordo e maniglie: il controllo legato resta cliccabile
+                Assert.False(r.Region.IsVisible(r.Width / 2, r.Height / 2));
                 Drag(r.PointToScreen(new Point(r.Width - 5, r.Height - 5)), 30, 20);
                 Assert.Equal(new Rectangle(100, 100, 130, 50), b.Bounds);
                 Drag(r.PointToScreen(new Point(40, 11)), 20, 30);
