@@ -189,8 +189,13 @@ namespace Monitor
                 return true;
             }
 
-            catch
+            catch (Exception ex)
             {
+                if (Adattatore != null) Adattatore.Dispose();
+                if (Command != null) Command.Dispose();
+                if (Conn != null) Conn.Close();
+                Err = Information.Err();
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
