@@ -1113,8 +1113,9 @@ namespace Monitor
         // PARTICOLARITA':	SCARICA IMMAGINI DALLA MEMORIA
         {
             // DEALLOCA RISORSE
-            foreach (Control PB in pbMonitor.Controls)
+            for (int i = pbMonitor.Controls.Count - 1; i >= 0; i--)
             {
+                Control PB = pbMonitor.Controls[i];
                 // The map's icons and buttons are disposed before Clear, so their images are
                 // released and not just detached.
                 PB.Dispose();
@@ -1144,6 +1145,7 @@ namespace Monitor
             myAdapter.Fill(dsSQL);
             myCommand = null;
             myAdapter = null;
+            myConnection.Close();
             // Returns true whenever the query finds at least one map row.
             if (dsSQL.Tables[0].Rows.Count == 0)
             {
@@ -1599,7 +1601,8 @@ namespace Monitor
                 {
                     // This runs only when a map is loaded, and it looks the icon up by its object
                     // id name. Only direct children of the map picture are searched.
-                    PictureBox PBObj = (PictureBox)_pbMonitor.Controls.Find(IDOggetto, false)[0];
+                    Control[] MyFound = _pbMonitor.Controls.Find(IDOggetto, false);
+                    PictureBox PBObj = MyFound.Length > 0 ? (PictureBox)MyFound[0] : null;
                     if (PBObj != null)
                     {
                         ImgTrovata = TrovaImmagineOggettoTiny(PBObj.Name, _dsGrpCtr);
