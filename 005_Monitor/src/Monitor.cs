@@ -85,6 +85,8 @@ namespace Monitor
         /// is found empty it is set to null, so both sides check for null.
         /// </summary>
         public Queue<string> CodaMessaggi = new Queue<string>();
+        private readonly object codaLock = new object();
+        private readonly object blinkLock = new object();
         /// <summary>
         /// There is one slot per network row, in the order the networks are loaded. A 1001st
         /// network throws an index error that StartTCP swallows, and that network and any after it
@@ -274,15 +276,19 @@ namespace Monitor
                     // the call sets isval reach the queue.
                     bool isval = false;
                     //Modifico lo stato
+                    lock (blinkLock)
                     DB.SearchBlinkKey_Oggetto_Link(dsLinkMappe, dsGruppoTemplateControlliTemplate, dsOggettiTemplate,
                                                    dsLink, c[0], c[1], c[2], IDOggetto, Val, ref BlinkSet, ref BlinkSetApp, ref LinkBlink, ref isval);
                     //Analizzo se il messaggio ha generato una segnalazione
                     if (isval)
                     {
                         // timer2 may have set the queue to null after emptying it.
-                        if (CodaMessaggi == null)
-                        { CodaMessaggi = new Queue<string>(); }
-                        CodaMessaggi.Enqueue(Args.message);
+                        lock (codaLock)
+                        {
+                            if (CodaMessaggi == null)
+                            { CodaMessaggi = new Queue<string>(); }
+                            CodaMessaggi.Enqueue(Args.message);
+                        }
                     }
 
                 }
@@ -319,7 +325,8 @@ namespace Monitor
 
                         // The message is removed before it is checked, so a message that fails
                         // parsing or lookup is lost, not retried.
-                        string Messaggio = CodaMessaggi.Dequeue();
+                        string Messaggio;
+                        lock (codaLock) { Messaggio = CodaMessaggi.Dequeue(); }
                         string[] arr = Messaggio.Split('*');
                         string a = arr[0];
                         string[] c = a.Split('#');
@@ -433,7 +440,7 @@ namespace Monitor
                     {
                         // The empty queue is released. OnIncomingMessage creates a new one for the
                         // next message that qualifies.
-                        CodaMessaggi = null;
+                        lock (codaLock) { if (CodaMessaggi.Count == 0) CodaMessaggi = null; }
                     }
                 }
             }
@@ -803,6 +810,7 @@ namespace Monitor
                 // timer1 calls this every 500 ms and each call flips the state, so an alarmed
                 // object is shown for 500 ms and hidden for 500 ms. Controls are matched by Name
                 // against BlinkSet for pictures and LinkBlink for buttons.
+                lock (blinkLock)
                 foreach (Control item in MyPicture.Controls)
                 { 
                     //Verifico se un oggetto è un picturebox
@@ -1092,15 +1100,15 @@ namespace Monitor
             // their tooltips, so the next CaricaMappa starts on empty picture boxes.
             if (!pnlAlarm.Visible)
             {
-                foreach (Control item in pbMonitorPI.Controls)
+                for (int i = pbMonitorPI.Controls.Count - 1; i >= 0; i--)
                 {
-                    item.Dispose();
+                    pbMonitorPI.Controls[i].Dispose();
                 }
                 pbMonitorPI.Controls.Clear();
                 toolTip2.RemoveAll();
-                foreach (Control item in pbMonitorPF.Controls)
+                for (int i = pbMonitorPF.Controls.Count - 1; i >= 0; i--)
                 {
-                    item.Dispose();
+                    pbMonitorPF.Controls[i].Dispose();
                 }
                 pbMonitorPF.Controls.Clear();
                 toolTip3.RemoveAll();
