@@ -263,14 +263,14 @@ namespace Monitor
                     SQLStmt = "";
                     SQLStmt += "UPDATE LOG set IDRete=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.IDRete.ToString());
                     SQLStmt += ", IDCentrale=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.IDCentrale.ToString());
-                    SQLStmt += ", Identificatore=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.Identificatore);
+                    SQLStmt += ", Identificatore=" + Mod.SQLFormatTextVal(UDTAnagraficaLog.Identificatore);
                     SQLStmt += ", IDGruppoTemplate=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.IDGruppoTemplate.ToString());
                     SQLStmt += ", IDGruppoControllo=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.IDGruppoControllo.ToString());
                     // ToString on a null CodiceGruppo or CodiceControllo throws. The catch then
                     // makes Salva return false and no UPDATE runs.
-                    SQLStmt += ", CodiceGruppo=" + Mod.SQLFormatTextVal(UDTAnagraficaLog.CodiceGruppo.ToString());
+                    SQLStmt += ", CodiceGruppo=" + Mod.SQLFormatTextVal(UDTAnagraficaLog.CodiceGruppo);
                     SQLStmt += ", IDControllo=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.IDControllo.ToString());
-                    SQLStmt += ", CodiceControllo=" + Mod.SQLFormatTextVal(UDTAnagraficaLog.CodiceControllo.ToString());
+                    SQLStmt += ", CodiceControllo=" + Mod.SQLFormatTextVal(UDTAnagraficaLog.CodiceControllo);
                     SQLStmt += ", TipoCentrale=" + Mod.SQLFormatIntVal(UDTAnagraficaLog.TipoCentrale.ToString());
                     if ((UDTAnagraficaLog.Field1 != null))
                     {
