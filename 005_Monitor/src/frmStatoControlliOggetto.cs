@@ -95,7 +95,13 @@ namespace Monitor
             }
             catch (Exception ex)
             {
+                bool TimerAttivo = timer1.Enabled;
+                timer1.Stop();
                 MessageBox.Show(ex.Message);
+                if (TimerAttivo && !this.IsDisposed)
+                {
+                    timer1.Start();
+                }
             }
         }
 
