@@ -108,7 +108,7 @@ namespace SmartLookConfig
 		/// <summary>
 		/// Keeps only letters, digits and '_', so "E N-1" becomes "EN1". Null gives "".
 		/// </summary>
-		private static string PulisciIndiceLingua(string valore)
+		public static string PulisciIndiceLingua(string valore)
 		{
 			if (valore == null)
 			{

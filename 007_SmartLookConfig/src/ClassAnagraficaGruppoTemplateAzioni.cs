@@ -81,7 +81,7 @@ namespace SmartLookConfig
                 strSql = "";
 
 
-                strSql = strSql + " SELECT IDGruppoTemplate, IDGruppoComandi, IDAzione, Descrizione" + IndiceLingua + " AS DescrizioneBreve, Comando FROM GRUPPOTEMPLATEAZIONI WHERE";
+                strSql = strSql + " SELECT IDGruppoTemplate, IDGruppoComandi, IDAzione, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " AS DescrizioneBreve, Comando FROM GRUPPOTEMPLATEAZIONI WHERE";
                 if (IDGruppoTemplate != 0)
                 {
                     strSql = strSql + " IDGruppoTemplate=" + IDGruppoTemplate + "   AND";
@@ -133,7 +133,7 @@ namespace SmartLookConfig
                 strSql = "";
 
 
-                strSql = strSql + " SELECT IDGruppoTemplate, IDGruppoComandi, IDAzione, Descrizione" + IndiceLingua + " AS DescrizioneBreve, Comando FROM GRUPPOTEMPLATEAZIONI WHERE";
+                strSql = strSql + " SELECT IDGruppoTemplate, IDGruppoComandi, IDAzione, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " AS DescrizioneBreve, Comando FROM GRUPPOTEMPLATEAZIONI WHERE";
                 if (IDGruppoTemplate != "")
                 {
                     strSql = strSql + " IDGruppoTemplate=?   AND";
