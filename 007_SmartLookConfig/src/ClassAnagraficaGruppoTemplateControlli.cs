@@ -1,4 +1,5 @@
 using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
 using System;
 using System.Data;
 using System.Data.OleDb;
@@ -115,8 +116,9 @@ namespace SmartLookConfig
                 RitornoVal = true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = false;
             }
@@ -166,8 +168,9 @@ namespace SmartLookConfig
                 RitornoVal = true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = false;
             }
@@ -211,8 +214,9 @@ namespace SmartLookConfig
                 RitornoVal = true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = false;
             }
@@ -255,8 +259,9 @@ namespace SmartLookConfig
                 return ds.Tables[0].Rows[0]["PathIMG"].ToString();
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 return "";
             }
@@ -312,8 +317,9 @@ namespace SmartLookConfig
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = 0;
             }
@@ -381,8 +387,9 @@ namespace SmartLookConfig
                     return Convert.ToInt32(oDS.Tables[0].Rows[0]["IDControllo"]);
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return 0;
             }
@@ -432,8 +439,9 @@ namespace SmartLookConfig
                 con.Close();
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
         }
@@ -470,8 +478,9 @@ namespace SmartLookConfig
                 con.Close();
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
         }
@@ -516,8 +525,9 @@ namespace SmartLookConfig
                 con.Close();
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
         }
@@ -657,8 +667,9 @@ namespace SmartLookConfig
                 con.Close();
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
         }
@@ -750,8 +761,9 @@ namespace SmartLookConfig
                 con = null;
 
             }
-            catch
+            catch (Exception ex)
             {
+                ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
         }
@@ -766,6 +778,7 @@ namespace SmartLookConfig
         }
         void CaricaErrore()
         {
+            Err = Information.Err();
             if (Err != null)
             {
                 CodiceErrore = Err.Number;
