@@ -274,12 +274,12 @@ namespace SmartLookConfig
                     SQL = "";
                     SQL += "UPDATE LOG set IDRete=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.IDRete.ToString());
                     SQL += ", IDCentrale=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.IDCentrale.ToString());
-                    SQL += ", Identificatore=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.Identificatore);
+                    SQL += ", Identificatore=" + myModule.SQLFormatTextVal(UDTAnagraficaLog.Identificatore);
                     SQL += ", IDGruppoTemplate=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.IDGruppoTemplate.ToString());
                     SQL += ", IDGruppoControllo=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.IDGruppoControllo.ToString());
-                    SQL += ", CodiceGruppo=" + myModule.SQLFormatTextVal(UDTAnagraficaLog.CodiceGruppo.ToString());
+                    SQL += ", CodiceGruppo=" + myModule.SQLFormatTextVal(UDTAnagraficaLog.CodiceGruppo);
                     SQL += ", IDControllo=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.IDControllo.ToString());
-                    SQL += ", CodiceControllo=" + myModule.SQLFormatTextVal(UDTAnagraficaLog.CodiceControllo.ToString());
+                    SQL += ", CodiceControllo=" + myModule.SQLFormatTextVal(UDTAnagraficaLog.CodiceControllo);
                     SQL += ", TipoCentrale=" + myModule.SQLFormatIntVal(UDTAnagraficaLog.TipoCentrale.ToString());
                     if (UDTAnagraficaLog.Field1 != null)
                     {
