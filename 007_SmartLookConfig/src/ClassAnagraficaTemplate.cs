@@ -111,8 +111,9 @@ namespace SmartLookConfig
                 return true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -190,7 +191,7 @@ namespace SmartLookConfig
                 strSql = "";
                 strSql += " SELECT top 1 Template.* ";
                 strSql += " FROM (template left join gruppotemplateazioni on  template.idgruppo=gruppotemplateazioni.idgruppotemplate) ";
-                strSql += " WHERE Template.tipo = ? and gruppotemplateazioni.idgruppotemplate <> null   ";
+                strSql += " WHERE Template.tipo = ? and gruppotemplateazioni.idgruppotemplate is not null   ";
 
                 DBCommand = new OleDbCommand(strSql, Conn);
                 DBCommand.Parameters.AddWithValue("@Tipo", (object)Tipo ?? DBNull.Value);
@@ -214,9 +215,10 @@ namespace SmartLookConfig
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
 
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -336,6 +338,7 @@ namespace SmartLookConfig
 
         private void CaricaErrore()
         {
+            Err = Information.Err();
 
             if ((Err != null))
             {
