@@ -101,8 +101,9 @@ namespace SmartLookConfig
                 return true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -124,6 +125,7 @@ namespace SmartLookConfig
 
         private void CaricaErrore()
         {
+            Err = Information.Err();
 
             if ((Err != null))
             {
