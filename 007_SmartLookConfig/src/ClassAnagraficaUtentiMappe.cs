@@ -168,9 +168,10 @@ namespace SmartLookConfig
 				}
 				
 			}
-			catch
+			catch (System.Exception ex)
 			{
 				
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -292,9 +293,10 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (System.Exception ex)
 			{
 				
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -433,6 +435,7 @@ namespace SmartLookConfig
 		{
 			
 			//Err
+			Err = Information.Err();
 			if (!(Err == null))
 			{
 				CodiceErrore = Err.Number;
