@@ -87,6 +87,7 @@ namespace SmartLookConfig
             }
             catch (System.Exception e)
             {
+                if (cn != null) cn.Close();
                 CaricaErrore();
                 return false;
             }
@@ -134,6 +135,7 @@ namespace SmartLookConfig
             }
             catch (System.Exception e)
             {
+                if (cn != null) cn.Close();
                 CaricaErrore();
                 return false;
             }
