@@ -617,11 +617,11 @@ namespace SmartLookConfig
         public void PulisciPannello(ref System.Windows.Forms.PictureBox pbMonitor, ref System.Windows.Forms.ToolTip toolTip1)
         {
             // rimuovi i controlli dalla picture box;
-            foreach (System.Windows.Forms.Control AreaCtr in pbMonitor.Controls)
+            for (int i = pbMonitor.Controls.Count - 1; i >= 0; i--)
             {
                 // The children are disposed before Clear because removing a control does not
                 // release its window or images.
-                AreaCtr.Dispose();
+                pbMonitor.Controls[i].Dispose();
             }
             pbMonitor.Controls.Clear();
             _resizeControl1 = null;
@@ -659,6 +659,7 @@ namespace SmartLookConfig
             MyOleDbDataAdapter.Fill(dsTmp);
             MyAccessCmd = null;
             MyOleDbDataAdapter = null;
+            MyAccessConn.Close();
 
             if (dsTmp.Tables[0].Rows.Count == 0)
             {
@@ -1233,7 +1234,8 @@ namespace SmartLookConfig
             {
                 strIDOggetto = MyArray[i]["IDOggetto"].ToString();
 
-                System.Windows.Forms.PictureBox pbNew = (System.Windows.Forms.PictureBox)_pbMonitor.Controls.Find(strIDOggetto, false)[0];
+                System.Windows.Forms.Control[] MyFound = _pbMonitor.Controls.Find(strIDOggetto, false);
+                System.Windows.Forms.PictureBox pbNew = MyFound.Length > 0 ? (System.Windows.Forms.PictureBox)MyFound[0] : null;
                 if (pbNew != null)
                 {
 
@@ -1908,6 +1910,7 @@ namespace SmartLookConfig
             MyOleDbDataAdapter.Fill(dsTmp);
             MyAccessCmd = null;
             MyOleDbDataAdapter = null;
+            MyAccessConn.Close();
 
             MyCombo.Items.Clear();
             for (int i = 0; i < dsTmp.Tables[0].Rows.Count; i++)
