@@ -437,8 +437,9 @@ namespace SmartLookConfig
                 temp[20 + 21] = ((byte)_SP_RAM.Nacs[_NumCentrale].Nac[i].Group2);
                 temp[20 + 22] = ((byte)_SP_RAM.Nacs[_NumCentrale].Nac[i].Group3);
                 // Any group that is not 255 sets a bit in the follow-signal byte: bit 2 for
-                // Group1, bit 1 for Group2 and bit 0 for Group3. These bits are added to the
-                // stored FollowSignal value and are never cleared here.
+                // Group1, bit 1 for Group2 and bit 0 for Group3. These bits are cleared from the
+                // stored FollowSignal value first, then set again from the groups.
+                temp[20 + 16] &= (byte)0xF8;
                 if (temp[20 + 20] != 255)
                     temp[20 + 16] |= (byte)(1 << 2);
                 if (temp[20 + 21] != 255)
