@@ -117,9 +117,9 @@ namespace SmartLookConfig
 
 		int LeggiLoopParziale_200(ref byte[] temp, byte panel,byte quale,byte FromDevice,byte HowManyDevice)
 		{
-			int singleSize = 62;
+			int singleSize = 70;
 			int iBytesToRead = singleSize*HowManyDevice;
-			int toRead = 15210*quale + 20 + (singleSize)*FromDevice;
+			int toRead = 17138*quale + 20 + (singleSize)*FromDevice;
 
 			int dato = a.read(ref temp, ref iBytesToRead, MappaRam._LoopsPrg + (uint)(toRead), panel, _DatiSeriale.TimeOut, rewr_delay);	
 			return dato;
@@ -128,12 +128,12 @@ namespace SmartLookConfig
 
 		/// <summary>
 		/// Reads one emergency byte per device, starting at the byte for FromDevice. The address is
-		/// computed from fixed values and FromDevice only.
+		/// computed from the loop number and FromDevice.
 		/// </summary>
 		int LeggiLoopEmergParz_100(ref byte[] temp, byte panel,byte quale,byte FromDevice,byte HowManyDevice)
 		{
 			int iBytesToRead, toRead;
-			toRead = 15210 * 241 + 20 + 3 + (FromDevice - 1);
+			toRead = 15210 * quale + 241 * 62 + 20 + 3 + FromDevice;
 			iBytesToRead = HowManyDevice;
 
 			int dato = a.read(ref temp, ref iBytesToRead, MappaRam._LoopsPrg + (uint)toRead, panel, _DatiSeriale.TimeOut, rewr_delay);	
@@ -143,7 +143,7 @@ namespace SmartLookConfig
 		int LeggiLoopEmergParz_200(ref byte[] temp, byte panel,byte quale,byte FromDevice,byte HowManyDevice)
 		{
 			int iBytesToRead, toRead;
-			toRead = 15210 * 241 + 20 + 3 + (FromDevice - 1);
+			toRead = 17138 * quale + 241 * 70 + 20 + 3 + FromDevice;
 			iBytesToRead = HowManyDevice;
 
 			int dato = a.read(ref temp, ref iBytesToRead, MappaRam._LoopsPrg + (uint)toRead, panel, _DatiSeriale.TimeOut, rewr_delay);	
