@@ -109,6 +109,10 @@ namespace SmartLookConfig
 					_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].Status.Enrolled = ((array[num2] & 128) == 128);
 					_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].Type = array[num2 + 1];
 					_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].BoardOptions = (byte)(array[num2 + 2] & 1);
+					for (int j = 0; j < 241; j++)
+					{
+						_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].EmergencyConfig[j] = array[num2 + 3 + j];
+					}
 					// Firmware and limits sit after a further 241 + 3 bytes: 16890 + 244 = 17134,
 					// so the last byte read is 17136, inside the 17138-byte buffer.
 					num2 = 241 * num + 20 + 241 + 3;
@@ -158,8 +162,8 @@ namespace SmartLookConfig
 						_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].Device[i].Group3 = array[num2 + 38];
 						_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].Device[i].PointTrigger = array[num2 + 39];
 						_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].Device[i].LoopTrigger = array[num2 + 40];
-						// Only the partial path fills EmergencyConfig; a full read leaves it as it
-						// was.
+						// The partial path takes EmergencyConfig from array2; a full read takes it
+						// from the bytes after the loop trailer.
 						_SP_RAM.Loops[(int)_NumCentrale].Loop[(int)_NumLoop].EmergencyConfig[i] = array2[num3];
 						num3++;
 						num2 += num - 20;
