@@ -126,9 +126,9 @@ namespace SmartLookConfig
 
             // l is reset because read takes it by ref and may change it.
             l = 128;
-            // This read overwrites the previous result, so the method returns the outcome of the
-            // second read only, and the second block is read even when the first read failed.
-            result = (a.read(ref temp, ref l, MappaRam._CallEmergencyAlarm, panel, _DatiSeriale.TimeOut, rewr_delay) > 0);
+            // The second block is read only when the first read succeeded, so the method returns
+            // true only when both blocks were read.
+            result = result && (a.read(ref temp, ref l, MappaRam._CallEmergencyAlarm, panel, _DatiSeriale.TimeOut, rewr_delay) > 0);
             if (result)
                 for (byte i = 0; i < 4; i++)
                 {
