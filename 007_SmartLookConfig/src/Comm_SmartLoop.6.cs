@@ -488,7 +488,7 @@ private bool SD_Card_ispresent()
 			ip=IP.Split('.');
 			string net =_SP_RAM.SchedeEthernet[panel].NetMask;
 			mask = net.Split('.');
-			for(int i = 0 ; i < 4 ; i++ )
+			for(int i = 0 ; i < 4 && ip.Length >= 4 && mask.Length >= 4 ; i++ )
 			{
 				if(mask[i]=="0")
 				{
@@ -499,10 +499,13 @@ private bool SD_Card_ispresent()
 				}
 				else
 				{
+					int ipb, maskb;
+					int.TryParse(ip[i], out ipb);
+					int.TryParse(mask[i], out maskb);
 					if (ibrd=="")
-						ibrd=ip[i];
+						ibrd=(ipb | (~maskb & 255)).ToString();
 					else
-						ibrd=ibrd+"."+ip[i];
+						ibrd=ibrd+"."+(ipb | (~maskb & 255)).ToString();
 				}
 			}
 
