@@ -464,9 +464,12 @@ namespace SmartLookConfig
 						if (result > 0)
 						{
 							DecodificaLogger(ref Logger, l + 1, buffer, 0);
-							// Logger must have at least l+2 elements here, because the end mark is
-							// written past the last entry.
-							Logger[l + 1].TipoEvento = (byte)255;  // Faccio in modo che il programma percepisca che da qui in poi non ci sono eventi
+							// The end mark is written past the last entry when Logger has room
+							// for it.
+							if (l + 1 < Logger.Length)
+							{
+								Logger[l + 1].TipoEvento = (byte)255;  // Faccio in modo che il programma percepisca che da qui in poi non ci sono eventi
+							}
 							ritorno = true;
 						}
 					}
@@ -575,7 +578,7 @@ namespace SmartLookConfig
 			int result=0;
 
 			result = a.write(ref buffer, ref lung, MappaRam._Language, panel, _DatiSeriale.TimeOut, rewr_delay);
-			if(result==0) return false;
+			if(result<=0) return false;
 			return true;
 		}
 
