@@ -648,8 +648,9 @@ namespace SmartLookConfig
 
                 return true;
             }
-            catch
+            catch (Exception exc)
             {
+                System.Windows.Forms.MessageBox.Show(exc.Message);
                 return false;
             }
         }
@@ -964,8 +965,9 @@ namespace SmartLookConfig
 
                 return true;
             }
-            catch
+            catch (Exception exc)
             {
+                System.Windows.Forms.MessageBox.Show(exc.Message);
                 return false;
             }
         }
@@ -1285,6 +1287,7 @@ namespace SmartLookConfig
                         // Maximum is the slot count of this panel's line array, but Value only
                         // moves for lines that were saved.
                         progressBar2.Maximum = StrutturaAppoggio[i].FAppoggio.Length;
+                        progressBar2.Value = 0;
 
                         // Within a panel, the first null line ends its list, even if later slots
                         // are filled.
@@ -1336,8 +1339,9 @@ namespace SmartLookConfig
 
                 return true;
             }
-            catch
+            catch (Exception exc)
             {
+                System.Windows.Forms.MessageBox.Show(exc.Message);
                 return false;
             }
         }
@@ -1777,6 +1781,7 @@ namespace SmartLookConfig
                         btnAnnulla.Enabled = true;
                         btnFine.Visible = false;
 
+                        cmd2.close();
                         return;
                     }
                 }
@@ -1866,6 +1871,7 @@ namespace SmartLookConfig
                         TCPSocketApp = new System.Net.Sockets.TcpClient();
                         TCPSocketApp = new System.Net.Sockets.TcpClient(IP, PortaTCP);
                         blnAnswer = true;
+                        TCPSocketApp.Close();
 
                         break;
                     default:
