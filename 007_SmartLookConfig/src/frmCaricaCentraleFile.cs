@@ -221,13 +221,14 @@ namespace SmartLookConfig
 				lblMsg_3_2.Visible = false;
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
 				// Any exception hides the progress controls and reports failure. Rows deleted or
 				// saved before the exception stay as they are.
 				progressBar1.Visible = false;
 				lblMsg_3_1.Visible = false;
 				lblMsg_3_2.Visible = false;
+				MessageBox.Show(ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return false;
 			}
 		}
