@@ -231,7 +231,7 @@ namespace SmartLookConfig
                 bKo = GruppoTemplateControlli.CaricaControlliTemplate(IDGruppoTemplate, _DatiGlobali.indice_lingua);
                 if (bKo)
                 {
-                    for (byte i = 0; i < GruppoTemplateControlli.AnagraficaGruppoTemplateControlli.Tables[0].Rows.Count; i++)
+                    for (int i = 0; i < GruppoTemplateControlli.AnagraficaGruppoTemplateControlli.Tables[0].Rows.Count; i++)
                     {
                         ImgControl = new PictureBox();
                         // No separator is added between NomeSet and the IMG value, so each IMG
@@ -294,7 +294,7 @@ namespace SmartLookConfig
             MyModule modUtilita = new MyModule();
             Infragistics.Win.UltraWinGrid.UltraGrid myGrid =(Infragistics.Win.UltraWinGrid.UltraGrid)sender;
             // Column 2 is "immagine", so only a double-click on the picture opens the file dialog.
-            if (myGrid.ActiveCell.Column.Index == 2)
+            if (myGrid.ActiveCell != null && myGrid.ActiveCell.Column.Index == 2)
             {
                 try
                 {
