@@ -311,7 +311,7 @@ namespace SmartLookConfig
                     stringa = TipoConnessione.Split('-');
 
                     // Carica il tipo di connessione
-                    CaricaCombo("CONNE", ref cmbTipoConnessione, Convert.ToInt32(stringa[0].Trim())+1, Par0Connessione);
+                    CaricaCombo("CONNE", ref cmbTipoConnessione, stringa[0].Trim() == "" ? 0 : Convert.ToInt32(stringa[0].Trim())+1, Par0Connessione);
 
                     // pulizia maschera
                     mtbSLanIP.Text = "";
@@ -335,8 +335,8 @@ namespace SmartLookConfig
                     
                     // The code must be a number, or the conversion above throws and the outer
                     // catch only shows the message. An empty string, which CodificaTipoConnessione
-                    // returns when no connection is chosen, fails this way, and the rest of the
-                    // mask is not refilled.
+                    // returns when no connection is chosen, selects no connection and matches no
+                    // case below.
                     switch(stringa[0].Trim())
                     {
                         case ("0"):

@@ -63,6 +63,20 @@ namespace SmartLook.Tests
             Assert.Equal("\\Drivers\\Driver_TalmenexSmartLoop.exe", Valore("SELECT PathDriver FROM RETI WHERE IDRete=1"));
             Assert.Equal(2L, Numero("SELECT OffsetPortIPC FROM RETI WHERE IDRete=1"));
             Assert.Equal(1L, Numero("SELECT Tipo FROM RETI WHERE IDRete=1"));
+
+            // Una rete salvata senza connessione si riapre con i suoi dati e si salva su se stessa.
+            Rete(2, "Edificio C");
+            TestData.Esegui(dati, "UPDATE RETI SET TipoConnessione='' WHERE IDRete=2");
+            pagina.Dispose();
+            pagina = new frmConfReti(main.DatiGlobali);
+            pagina.Show();
+            ListView reti = Trova<ListView>(pagina, "ulbListaReti");
+            reti.Items[0].Selected = true;
+            ConModale(() => { reti.Items[0].Selected = false; reti.Items[1].Selected = true; }, "MessageBoxForm", box => box.Close());
+            Assert.Equal("Edificio C", Trova<TextBox>(pagina, "txtDescrizione").Text);
+            Premi(pagina, "btnSalvaRete");
+            Assert.Equal("Edificio B", Valore("SELECT Descrizione FROM RETI WHERE IDRete=1"));
+            Assert.Equal("", Valore("SELECT TipoConnessione FROM RETI WHERE IDRete=2"));
             pagina.Dispose();
         }
 
