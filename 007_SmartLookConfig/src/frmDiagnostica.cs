@@ -297,10 +297,12 @@ namespace SmartLookConfig
                     case "1":
                         {
                             System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
+                            tcpClient.Close();
                             // The constructor connects. If the connection fails it throws, and the
                             // catch returns false.
                             tcpClient = new System.Net.Sockets.TcpClient(ip, IpPort);
                             Esito = true;
+                            tcpClient.Close();
                             break;
                         }
                     default:
@@ -407,6 +409,7 @@ namespace SmartLookConfig
                             System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
                             tcpClient = new System.Net.Sockets.TcpClient(ip, IpPort);
                             Esito = true;
+                            tcpClient.Close();
                             break;
                         }
                     default:
