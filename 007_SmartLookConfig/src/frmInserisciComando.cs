@@ -1275,11 +1275,13 @@ namespace SmartLookConfig
                 }
                 else
                 {
+                    this.chkModIns.Checked = false;
                     this.chkModIns.Visible = false;
                 }
             }
             else
             {
+                this.chkModIns.Checked = false;
                 this.chkModIns.Visible = false;
             }
         }
