@@ -494,19 +494,27 @@ namespace SmartLookConfig
             openFileDialog1.InitialDirectory =  MyModule.gPercorsoData() + "\\Log\\";
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
-                MyDsArchivioFile = null;
-                MyDsArchivioFile = new DataSet();
+                DataSet dsLetto = new DataSet();
                 XmlReaderSettings settings = new XmlReaderSettings();
                 // DTDs are rejected and no external resources are resolved while reading a
                 // user-chosen file.
                 settings.DtdProcessing = DtdProcessing.Prohibit;
                 settings.XmlResolver = null;
-                using (XmlReader reader = XmlReader.Create(openFileDialog1.FileName, settings))
+                try
                 {
-                    // ReadXml infers the schema from the file. CaricaStoricoLogDaFile expects
-                    // table 0 to hold the columns written by the history save.
-                    MyDsArchivioFile.ReadXml(reader);
+                    using (XmlReader reader = XmlReader.Create(openFileDialog1.FileName, settings))
+                    {
+                        // ReadXml infers the schema from the file. CaricaStoricoLogDaFile expects
+                        // table 0 to hold the columns written by the history save.
+                        dsLetto.ReadXml(reader);
+                    }
                 }
+                catch (Exception Err)
+                {
+                    MessageBox.Show(Err.Message);
+                    return;
+                }
+                MyDsArchivioFile = dsLetto;
                 // The mode switches only after the file was read. A read that throws leaves the
                 // previous mode and data in place.
                 SEventi = "F";

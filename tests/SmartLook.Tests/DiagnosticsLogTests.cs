@@ -115,6 +115,11 @@ namespace SmartLook.Tests
             Campo<OpenFileDialog>(frm, "openFileDialog1").FileName = xml;
             tasto("toolStripButton6").PerformClick(); // carica da file (Apri)
             Assert.Equal(attese, righe());
+            // un file rovinato dà un messaggio e lascia i dati già caricati
+            File.WriteAllText(xml, "<NewDataSet><Table>");
+            frm.GetType().GetField("openFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(frm, new OpenFileDialog { FileName = xml });
+            tasto("toolStripButton6").PerformClick();
+            Assert.Equal(attese, righe());
             tasto("toolStripButton7").PerformClick(); // stampa
             Assert.Equal(3, stampa.Rows.Count);
             Assert.Equal(Testo(20015, 115), stampa.Rows[0].Cells["Tipo"].Value);
