@@ -21,6 +21,7 @@ namespace SmartLookConfig
 		private byte _RPT_TYPE;
 		private byte _RPT_SUBTYPE;
 		protected globaldatatype _DatiGlobali;
+		private ReportDocument _Report;
 		#endregion
 		
 		#region "Frame iniziale"
@@ -134,6 +135,7 @@ namespace SmartLookConfig
 		{
 			CrystalDecisions.CrystalReports.Engine.ReportDocument MyRep;
 			MyRep = new ReportDocument();
+			_Report = MyRep;
 			MyModule mm = new MyModule();
 			DataSet ds,dsls;
 			string PathStampe;
@@ -216,6 +218,12 @@ namespace SmartLookConfig
 				if (components != null) 
 				{
 					components.Dispose();
+				}
+				if (_Report != null)
+				{
+					_Report.Close();
+					_Report.Dispose();
+					_Report = null;
 				}
 			}
 			base.Dispose( disposing );

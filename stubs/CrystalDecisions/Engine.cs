@@ -47,6 +47,17 @@ namespace CrystalDecisions.CrystalReports.Engine
 			if (subreport != "")
 				_subreports[subreport].SetParameterValue(name, val);
 		}
+
+		/// <summary>Chiude il report: lascia i dati che teneva.</summary>
+		public void Close()
+		{
+			DataSource = null;
+		}
+
+		public void Dispose()
+		{
+			Close();
+		}
 	}
 
 	public class ReportClass : ReportDocument
