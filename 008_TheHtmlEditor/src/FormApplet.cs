@@ -364,9 +364,18 @@ namespace TheHtmlEditor
                 applet = applet + " >";
                 // Only the name and value columns are written. The type column is not part of the
                 // tag.
+                param.Clear();
                 for (var i = 0; i < listParm.Items.Count; i++)
+                {
                     applet += "<param name=\"" + listParm.Items[i].SubItems[0].Text + "\" value=\"" +
                               listParm.Items[i].SubItems[2].Text + "\">";
+                    param.Add(new[]
+                    {
+                        listParm.Items[i].SubItems[0].Text,
+                        listParm.Items[i].SubItems[1].Text,
+                        listParm.Items[i].SubItems[2].Text
+                    });
+                }
                 applet = applet + "</APPLET>";
                 App[0] = txtWidth.Text;
                 App[1] = txtHeight.Text;
