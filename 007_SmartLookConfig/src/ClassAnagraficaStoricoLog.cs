@@ -292,12 +292,12 @@ namespace SmartLookConfig
                     strSql = strSql + "UPDATE StoricoLog set";
                     strSql = strSql + " IDRete=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDRete.ToString());
                     strSql = strSql + ", IDCentrale=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDCentrale.ToString());
-                    strSql = strSql + ", Identificatore=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.Identificatore);
+                    strSql = strSql + ", Identificatore=" + MYM.SQLFormatTextVal(UDTAnagraficaStoricoLog.Identificatore);
                     strSql = strSql + ", IDGruppoTemplate=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDGruppoTemplate.ToString());
                     strSql = strSql + ", IDGruppoControllo=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDGruppoControllo.ToString());
-                    strSql = strSql + ", CodiceGruppo=" + MYM.SQLFormatTextVal(UDTAnagraficaStoricoLog.CodiceGruppo.ToString());
+                    strSql = strSql + ", CodiceGruppo=" + MYM.SQLFormatTextVal(UDTAnagraficaStoricoLog.CodiceGruppo);
                     strSql = strSql + ", IDControllo=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.IDControllo.ToString());
-                    strSql = strSql + ", CodiceControllo=" + MYM.SQLFormatTextVal(UDTAnagraficaStoricoLog.CodiceControllo.ToString());
+                    strSql = strSql + ", CodiceControllo=" + MYM.SQLFormatTextVal(UDTAnagraficaStoricoLog.CodiceControllo);
                     strSql = strSql + ", TipoCentrale=" + MYM.SQLFormatIntVal(UDTAnagraficaStoricoLog.TipoCentrale.ToString());
                     if (UDTAnagraficaStoricoLog.Field1 != null)
                     {
