@@ -130,7 +130,7 @@ namespace SmartLookConfig
 				Query = "";
 				// IndiceLingua is appended to the column name. For example, "1" selects
 				// Descrizione1, which is returned as DescrizioneBreve.
-				Query = Query + " SELECT distinctrow GruppiAzioni.IDGruppo, GruppiAzioni.Descrizione" + IndiceLingua + " as DescrizioneBreve ";
+				Query = Query + " SELECT distinctrow GruppiAzioni.IDGruppo, GruppiAzioni.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DescrizioneBreve ";
 				// The LEFT JOIN keeps template rows with no matching group. Those rows come back
 				// with null IDGruppo and description.
 				Query = Query + " FROM (GruppoTemplateAzioni LEFT JOIN GruppiAzioni on GruppoTemplateAzioni.IDGruppoComandi=GruppiAzioni.IDGruppo) ";
@@ -177,7 +177,7 @@ namespace SmartLookConfig
 				MyModule.ApriConnessione(ref Conn, "", "");
 				
 				Query = "";
-				Query = Query + " SELECT distinctrow GruppiAzioni.IDGruppo, GruppiAzioni.Descrizione" + IndiceLingua + " as DescrizioneBreve ";
+				Query = Query + " SELECT distinctrow GruppiAzioni.IDGruppo, GruppiAzioni.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DescrizioneBreve ";
 				Query = Query + " FROM (GruppoTemplateAzioni LEFT JOIN GruppiAzioni on GruppoTemplateAzioni.IDGruppoComandi=GruppiAzioni.IDGruppo) ";
 				Query = Query + " WHERE IDGruppotemplate = ? AND  GruppiAzioni.CodiceGruppo=?";
 				Query = Query + " ORDER BY IDGruppotemplate ";
@@ -235,7 +235,7 @@ namespace SmartLookConfig
 				MyModule.ApriConnessione(ref Conn, "", "");
 				
 				Query = "";
-				Query = Query + " SELECT distinctrow GruppiAzioni.IDGruppo, GruppiAzioni.Descrizione" + IndiceLingua + " as DescrizioneBreve ";
+				Query = Query + " SELECT distinctrow GruppiAzioni.IDGruppo, GruppiAzioni.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DescrizioneBreve ";
 				Query = Query + " FROM (GruppoTemplateAzioni LEFT JOIN GruppiAzioni on GruppoTemplateAzioni.IDGruppoComandi=GruppiAzioni.IDGruppo) ";
 				Query = Query + " WHERE IDGruppotemplate = ? AND  GruppiAzioni.CodiceGruppo=?";
 				Query = Query + " ORDER BY IDGruppotemplate ";

@@ -149,7 +149,7 @@ namespace SmartLookConfig
 
 
 
-                SQL = SQL + " SELECT GruppoTemplateControlli.IDGruppoTemplate &  '_' & GruppoTemplateControlli.IDGruppoControllo & '_' & GruppoTemplateControlli.IDControllo as [KEY], GruppoControlli.Descrizione" + IndiceLingua + " as DESCSTATO, GruppoTemplateControlli.Descrizione" + IndiceLingua + " as DESCVALORE, GruppoTemplateControlli.PathImg AS IMG";
+                SQL = SQL + " SELECT GruppoTemplateControlli.IDGruppoTemplate &  '_' & GruppoTemplateControlli.IDGruppoControllo & '_' & GruppoTemplateControlli.IDControllo as [KEY], GruppoControlli.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DESCSTATO, GruppoTemplateControlli.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DESCVALORE, GruppoTemplateControlli.PathImg AS IMG";
                 SQL = SQL + " FROM  (GruppoTemplateControlli left join GruppoControlli on GruppoTemplateControlli.IDGruppoTemplate=GruppoControlli.IDGruppoTemplate and GruppoTemplateControlli.IDGruppoControllo=GruppoControlli.IDGruppo) ";
                 // Filtering on a GruppoControlli column drops template controls that have no
                 // matching group row, even though the join is a left join.
@@ -197,7 +197,7 @@ namespace SmartLookConfig
 
                 SQL = "";
 
-                SQL = SQL + " SELECT  GruppoControlli.CodiceGruppo &  '_' & GruppoTemplateControlli.Controllo as  [KEY], GruppoControlli.Descrizione" + IndiceLingua + " as DESCSTATO, GruppoTemplateControlli.Descrizione" + IndiceLingua + " as DESCVALORE, GruppoTemplateControlli.PathImg AS IMG, GruppoTemplateControlli.WarningPage, GruppoTemplateControlli.IDGruppoTemplate &  '_' & GruppoTemplateControlli.IDGruppoControllo & '_' & GruppoTemplateControlli.IDControllo as [KEY1], GruppoTemplateControlli.Blinking, GruppoTemplateControlli.Sound";
+                SQL = SQL + " SELECT  GruppoControlli.CodiceGruppo &  '_' & GruppoTemplateControlli.Controllo as  [KEY], GruppoControlli.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DESCSTATO, GruppoTemplateControlli.Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as DESCVALORE, GruppoTemplateControlli.PathImg AS IMG, GruppoTemplateControlli.WarningPage, GruppoTemplateControlli.IDGruppoTemplate &  '_' & GruppoTemplateControlli.IDGruppoControllo & '_' & GruppoTemplateControlli.IDControllo as [KEY1], GruppoTemplateControlli.Blinking, GruppoTemplateControlli.Sound";
                 SQL = SQL + " FROM  (GruppoTemplateControlli left join GruppoControlli on GruppoTemplateControlli.IDGruppoTemplate=GruppoControlli.IDGruppoTemplate and GruppoTemplateControlli.IDGruppoControllo=GruppoControlli.IDGruppo) ";
                 SQL = SQL + " WHERE GruppoControlli.IDGruppoTemplate = " + IDGruppoTemplate;
                 SQL = SQL + " ORDER BY GruppoTemplateControlli.IDGruppoControllo, GruppoTemplateControlli.IDControllo ";
@@ -352,7 +352,7 @@ namespace SmartLookConfig
                 // IndiceLingua is joined into a column name because identifiers cannot be
                 // parameters. With IndiceLingua "2" both DescrizioneBreve and DescrizioneLunga
                 // read column Descrizione2.
-                SQLStmt += " SELECT IDGruppoTemplate, IDGruppoControllo, IDControllo, Descrizione" + IndiceLingua + " AS DescrizioneBreve, Descrizione" + IndiceLingua;
+                SQLStmt += " SELECT IDGruppoTemplate, IDGruppoControllo, IDControllo, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " AS DescrizioneBreve, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua);
                 SQLStmt += " AS DescrizioneLunga, Controllo, PathImg, Blinking, WarningPage, Page, Sound, Priorita FROM GruppoTemplateControlli WHERE";
                 SQLStmt += " IDGruppoTemplate=" + IDGruppoTemplate + "   AND";
                 SQLStmt += " IDGruppoControllo=" + IDGruppoControllo + "   AND";

@@ -136,7 +136,7 @@ namespace SmartLookConfig
 
 			MYM.ApriConnessione(ref Conn, "", "");
 			strSql = "" ; 
-			strSql +=" SELECT IDTemplate, Descrizione" + IndiceLingua + " AS DescrizioneBreve, IDGruppo, Tipo, Identificatore, Indirizzo FROM TEMPLATE WHERE"; 
+			strSql +=" SELECT IDTemplate, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " AS DescrizioneBreve, IDGruppo, Tipo, Identificatore, Indirizzo FROM TEMPLATE WHERE"; 
 			strSql = strSql +  " IDGruppo=?   AND";
 			strSql = strSql + " Tipo=?"  ;
 			strSql += " Order by IDTemplate";
@@ -240,7 +240,7 @@ namespace SmartLookConfig
 
 			MYM.ApriConnessione(ref Conn, "", "");
 			strSql = "" ; 
-			strSql = strSql + " SELECT IDTemplate, Descrizione" + IndiceLingua + " AS DescrizioneBreve, IDGruppo, Tipo, Identificatore, Indirizzo  FROM TEMPLATE ";
+			strSql = strSql + " SELECT IDTemplate, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " AS DescrizioneBreve, IDGruppo, Tipo, Identificatore, Indirizzo  FROM TEMPLATE ";
 			if(Tipo != 0) 
 			{
 				strSql = strSql + " WHERE Tipo = " + Tipo;

@@ -33,7 +33,7 @@ namespace SmartLookConfig
             {
                 ds = new DataSet();
                 myModule.ApriConnessione(ref cn, "", "");
-                SQl = " SELECT IDTipo, Descrizione" + IndiceLingua + " as Descrizione FROM TestateTemplate ORDER BY IDTipo";
+                SQl = " SELECT IDTipo, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as Descrizione FROM TestateTemplate ORDER BY IDTipo";
                 cmd = new OleDbCommand(SQl, cn);
                 da = new OleDbDataAdapter(cmd);
                 da.Fill(ds);

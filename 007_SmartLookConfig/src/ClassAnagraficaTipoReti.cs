@@ -82,7 +82,7 @@ namespace SmartLookConfig
                 MYM.ApriConnessione(ref Conn, "", "");
 
                 strSql = "";
-                strSql += " SELECT IDTipoRete, Descrizione" + IndiceLingua + " as Descrizione FROM TipoReti ";
+                strSql += " SELECT IDTipoRete, Descrizione" + ClassAnagraficaGruppoTemplate.PulisciIndiceLingua(IndiceLingua) + " as Descrizione FROM TipoReti ";
 
                 if (IDTipo != 0)
                 {
