@@ -110,8 +110,9 @@ namespace SmartLookConfig
 
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -162,8 +163,9 @@ namespace SmartLookConfig
 
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -216,8 +218,9 @@ namespace SmartLookConfig
 
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -310,8 +313,9 @@ namespace SmartLookConfig
 
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -472,8 +476,9 @@ namespace SmartLookConfig
 				AnagraficaCentrale = rshLocal;
 				return rshLocal.Tables[0].Rows.Count > 0;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -503,6 +508,7 @@ namespace SmartLookConfig
 		/// </summary>
 		private void CaricaErrore()
 		{
+			Err = Information.Err();
 			if ((Err != null))
 			{
 				CodiceErrore = Err.Number;

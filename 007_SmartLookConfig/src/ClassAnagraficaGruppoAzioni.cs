@@ -104,8 +104,9 @@ namespace SmartLookConfig
 				AnagraficaGruppoAzioni = Ds;
 				return true;		
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -149,8 +150,9 @@ namespace SmartLookConfig
 				AnagraficaGruppoAzioni = Ds;
 				return true;				
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -207,8 +209,9 @@ namespace SmartLookConfig
 				return Risultato;
 				
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return "";
 			}
@@ -262,8 +265,9 @@ namespace SmartLookConfig
 				return Risultato;
 				
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return "";
 			}
@@ -289,6 +293,7 @@ namespace SmartLookConfig
 		/// </summary>
 		private void CaricaErrore()
 		{
+			Err = Information.Err();
 			if (Err != null)
 			{
 				CodiceErrore = Err.Number;

@@ -97,8 +97,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false; 
 			}
@@ -139,6 +140,7 @@ namespace SmartLookConfig
 		
 		private void CaricaErrore()
 		{
+			Err = Information.Err();
 			if (Err != null)
 			{
 				CodiceErrore = Err.Number;

@@ -107,8 +107,9 @@ namespace SmartLookConfig
 
                 return true;
             }
-            catch 
+            catch (System.Exception ex) 
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -180,8 +181,9 @@ namespace SmartLookConfig
                     return false;
                 }
             }
-            catch
+            catch (System.Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -200,6 +202,7 @@ namespace SmartLookConfig
         }
         private void CaricaErrore()
         {
+            Err = Microsoft.VisualBasic.Information.Err();
             if ((Err) != null)
             {
                 CodiceErrore = Err.Number;

@@ -116,8 +116,9 @@ namespace SmartLookConfig
                 }
 
             }
-            catch
+            catch (System.Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 return false;
             }
@@ -178,6 +179,7 @@ namespace SmartLookConfig
         /// </summary>
         void CaricaErrore()
         {
+            Err = Information.Err();
             if (Err != null)
             {
                 CodiceErrore = Err.Number;

@@ -144,8 +144,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -198,8 +199,9 @@ namespace SmartLookConfig
 				// the same "0" for a missing link as for a failed query.
 				return DsTmp.Tables[0].Rows[0]["IDMappaF"].ToString();
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return "0";
 			}
@@ -362,8 +364,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -408,8 +411,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -456,8 +460,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -498,8 +503,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -538,8 +544,9 @@ namespace SmartLookConfig
 				
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -653,6 +660,7 @@ namespace SmartLookConfig
 		/// </summary>
 		private void CaricaErrore()
 		{
+			Err = Information.Err();
 			if (Err != null)
 			{
 				CodiceErrore = Err.Number;

@@ -134,8 +134,9 @@ namespace SmartLookConfig
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();                
                 return false;
             }
@@ -180,8 +181,9 @@ namespace SmartLookConfig
 
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -317,8 +319,9 @@ namespace SmartLookConfig
                 cn = null;
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -451,8 +454,9 @@ namespace SmartLookConfig
                 cn = null;
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -476,6 +480,7 @@ namespace SmartLookConfig
         /// </summary>
         private void CaricaErrore()
         {
+            Err = Microsoft.VisualBasic.Information.Err();
             if (Err!=null)
             {
                 CodiceErrore = Err.Number;

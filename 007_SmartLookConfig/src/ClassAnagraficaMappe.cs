@@ -103,7 +103,8 @@ namespace SmartLookConfig
                     return false;
                 }
             }
-            catch {
+            catch (Exception ex) {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -168,7 +169,8 @@ namespace SmartLookConfig
                 return true;
 
             }
-            catch {
+            catch (Exception ex) {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -246,6 +248,7 @@ namespace SmartLookConfig
         }
         private void CaricaErrore()
         {
+            Err = Microsoft.VisualBasic.Information.Err();
             if ((Err) != null)
             {
                 CodiceErrore = Err.Number;

@@ -96,8 +96,9 @@ namespace SmartLookConfig
                 AnagraficaReti = oDS;
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -122,8 +123,9 @@ namespace SmartLookConfig
                 return Esegui("INSERT INTO RETI (IDRete, Descrizione, TipoConnessione, PathDriver, OffsetPortIPC, UserName, [Password], Tipo, Par0, Par1, Par2, Par3, Par4) VALUES (?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?)",
                     r.IDRete, r.Descrizione, r.TipoConnessione, r.PathDriver, r.OffsetPortPC, r.UserName, r.Password, r.Tipo, r.Par0, r.Par1, r.Par2, r.Par3, r.Par4);
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -158,6 +160,7 @@ namespace SmartLookConfig
 
         void CaricaErrore()
         {
+            Err = Information.Err();
             if (Err != null)
             {
                 CodiceErrore = Err.Number;

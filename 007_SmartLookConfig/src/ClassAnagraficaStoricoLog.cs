@@ -128,8 +128,9 @@ namespace SmartLookConfig
                 return true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -174,8 +175,9 @@ namespace SmartLookConfig
                 return true;
 
             }
-            catch
+            catch (Exception ex)
             {
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -359,9 +361,10 @@ namespace SmartLookConfig
 
             }
 
-            catch
+            catch (Exception ex)
             {
 
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
             }
@@ -447,6 +450,7 @@ namespace SmartLookConfig
 
         private void CaricaErrore()
         {
+            Err = Information.Err();
 
             if ((Err != null))
             {

@@ -88,6 +88,7 @@ namespace SmartLookConfig
             catch (System.Exception e)
             {
                 if (cn != null) cn.Close();
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(e);
                 CaricaErrore();
                 return false;
             }
@@ -136,6 +137,7 @@ namespace SmartLookConfig
             catch (System.Exception e)
             {
                 if (cn != null) cn.Close();
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(e);
                 CaricaErrore();
                 return false;
             }
@@ -155,6 +157,7 @@ namespace SmartLookConfig
         /// </summary>
         private void CaricaErrore()
         {
+            Err = Information.Err();
             if (Err != null)
             {
                 CodiceErrore = Err.Number;

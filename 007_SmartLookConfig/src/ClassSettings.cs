@@ -62,8 +62,9 @@ namespace SmartLookConfig
 					return false;
 				}
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
 			}
@@ -110,8 +111,9 @@ namespace SmartLookConfig
 					return "ITA";
 				}
 			}
-			catch
+			catch (System.Exception ex)
 			{
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				IndiceLingua = "1";
 				return "ITA";
@@ -166,6 +168,7 @@ namespace SmartLookConfig
 
 		private void CaricaErrore()
 		{
+			Err = Microsoft.VisualBasic.Information.Err();
 			if( !( ( Microsoft.VisualBasic.ErrObject )Err == null ) )
 			{
 				CodiceErrore = Err.Number;
