@@ -112,6 +112,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (oleCnnLocal != null) oleCnnLocal.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -165,6 +166,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (oleCnnLocal != null) oleCnnLocal.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -220,6 +222,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (oleCnnLocal != null) oleCnnLocal.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -315,6 +318,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (oleCnnLocal != null) oleCnnLocal.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -478,6 +482,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (oleCnnLocal != null) oleCnnLocal.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;

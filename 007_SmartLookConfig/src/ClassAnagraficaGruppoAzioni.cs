@@ -106,6 +106,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (Conn != null) Conn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -152,6 +153,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (Conn != null) Conn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -211,6 +213,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (Conn != null) Conn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return "";
@@ -267,6 +270,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (Conn != null) Conn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return "";

@@ -99,6 +99,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (conn != null) conn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false; 

@@ -109,6 +109,7 @@ namespace SmartLookConfig
             }
             catch (System.Exception ex) 
             {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -183,6 +184,7 @@ namespace SmartLookConfig
             }
             catch (System.Exception ex)
             {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

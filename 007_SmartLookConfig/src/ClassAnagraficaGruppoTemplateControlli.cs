@@ -118,6 +118,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = false;
@@ -170,6 +171,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = false;
@@ -216,6 +218,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 RitornoVal = false;
@@ -261,6 +264,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 return "";
@@ -441,6 +445,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
@@ -480,6 +485,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
@@ -527,6 +533,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
@@ -669,6 +676,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }
@@ -763,6 +771,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (con != null) con.Close();
                 ProjectData.SetProjectError(ex);
                 CaricaErrore();
             }

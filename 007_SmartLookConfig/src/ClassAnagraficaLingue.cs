@@ -118,6 +118,7 @@ namespace SmartLookConfig
             }
             catch (System.Exception ex)
             {
+                if (con != null) con.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 this.CaricaErrore();
                 return false;

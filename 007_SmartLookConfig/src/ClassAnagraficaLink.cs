@@ -146,6 +146,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -201,6 +202,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return "0";
@@ -366,6 +368,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -413,6 +416,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -462,6 +466,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -505,6 +510,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -546,6 +552,7 @@ namespace SmartLookConfig
 			}
 			catch (Exception ex)
 			{
+				if (Connessione != null) Connessione.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;

@@ -136,6 +136,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (cn != null) cn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();                
                 return false;
@@ -183,6 +184,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (cn != null) cn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -321,6 +323,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (cn != null) cn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -456,6 +459,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (cn != null) cn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

@@ -104,6 +104,7 @@ namespace SmartLookConfig
                 }
             }
             catch (Exception ex) {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -170,6 +171,7 @@ namespace SmartLookConfig
 
             }
             catch (Exception ex) {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

@@ -98,6 +98,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (ConnObj != null) ConnObj.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

@@ -130,6 +130,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -177,6 +178,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -364,6 +366,7 @@ namespace SmartLookConfig
             catch (Exception ex)
             {
 
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

@@ -113,6 +113,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;
@@ -218,6 +219,7 @@ namespace SmartLookConfig
             catch (Exception ex)
             {
 
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

@@ -103,6 +103,7 @@ namespace SmartLookConfig
             }
             catch (Exception ex)
             {
+                if (Conn != null) Conn.Close();
                 Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
                 CaricaErrore();
                 return false;

@@ -171,6 +171,7 @@ namespace SmartLookConfig
 			catch (System.Exception ex)
 			{
 				
+				if (objCnn != null) objCnn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -296,6 +297,7 @@ namespace SmartLookConfig
 			catch (System.Exception ex)
 			{
 				
+				if (objCnn != null) objCnn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;

@@ -64,6 +64,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (cn != null) cn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				return false;
@@ -113,6 +114,7 @@ namespace SmartLookConfig
 			}
 			catch (System.Exception ex)
 			{
+				if (cn != null) cn.Close();
 				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
 				CaricaErrore();
 				IndiceLingua = "1";
