@@ -17,115 +17,115 @@ namespace SmartLookConfig
 		/// </summary>
 		public bool ScriviSchedaIO(ref general_SmartLoop.Tag_RAM_Globale _SP_RAM, byte _NumCentrale, byte panel)
 		{
-			// The array size must stay 312 and match num below, or the last line record will not
-			// fit. Line 5 starts at 24 + 5*48 = 264 and its tipology byte is at 264 + 46 = 310.
-			byte[] array = new byte[312];
-			int num = 312;
-			int num2 = 48;
+			// The array size must stay 312 and match dimDati below, or the last line record will
+			// not fit. Line 5 starts at 24 + 5*48 = 264 and its tipology byte is at 264 + 46 = 310.
+			byte[] datiIO = new byte[312];
+			int dimDati = 312;
+			int dimLinea = 48;
 			this.init_pb(312, 0, 0);
 			// Fills the 20-byte description field with spaces first, so a shorter description ends
 			// up space-padded rather than zero-padded.
 			for (int i = 0; i < 20; i++)
 			{
-				array[i] = 32; // Spazi in descrizione
+				datiIO[i] = 32; // Spazi in descrizione
 			}
 
 				System.Text.ASCIIEncoding asciiEncoding = new System.Text.ASCIIEncoding();
 				// The description is copied from offset 0 and has to fit in the 20 bytes. A longer
 				// one would run into bytes 20 and up of the header.
-				asciiEncoding.GetBytes(_SP_RAM.ExpansionIO[(int) _NumCentrale].Descrizione, 0, _SP_RAM.ExpansionIO[(int) _NumCentrale].Descrizione.Length, array, 0);//Copia il primo parametro nel secondo 
+				asciiEncoding.GetBytes(_SP_RAM.ExpansionIO[_NumCentrale].Descrizione, 0, _SP_RAM.ExpansionIO[_NumCentrale].Descrizione.Length, datiIO, 0);//Copia il primo parametro nel secondo 
 
 			//Copia la descrizione sul buffer
-		array[22] = 128; //shorted
-			// Line records start right after the header. The offset grows by num2 (48) per line,
-			// so line j starts at 24 + j*48. For example, line 2 starts at 120.
-			int num3 = 24;
+		datiIO[22] = 128; //shorted
+			// Line records start right after the header. The offset grows by dimLinea (48) per
+			// line, so line j starts at 24 + j*48. For example, line 2 starts at 120.
+			int pos = 24;
 			for (int j = 0; j < 6; j++)
 			{
 				// tipology 0 means the line is laid out as an output (ByNac) record. Any other
 				// value uses the input (ByInput) layout. Both layouts share the description in
 				// bytes 0-19 and the tipology byte at offset 46.
-				if (_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].tipology == 0)
+				if (_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].tipology == 0)
 				{
 					for (int k = 0; k < 20; k++)
 					{
-						array[num3 + k] = 32;
+						datiIO[pos + k] = 32;
 					}
-					asciiEncoding.GetBytes(_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Descrizione, 0, _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Descrizione.Length, array, num3);//Copia il primo parametro nel secondo 
+					asciiEncoding.GetBytes(_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Descrizione, 0, _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Descrizione.Length, datiIO, pos);//Copia il primo parametro nel secondo 
 					//Copia la descrizione sul buffer
-					array[num3 + 20] =  (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.MaskPattern >> 24) & 0xFF));
+					datiIO[pos + 20] =  (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.MaskPattern >> 24) & 0xFF));
 					// MaskPattern is 32 bits and goes out most significant byte first, in bytes
 					// 20-23. For example, 0x01020304 is stored as 01 02 03 04.
-					array[num3 + 21] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.MaskPattern >> 16) & 0xFF));
-					array[num3 + 22] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.MaskPattern >> 8) & 0xFF));
-					array[num3 + 23] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.MaskPattern >> 0) & 0xFF));
+					datiIO[pos + 21] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.MaskPattern >> 16) & 0xFF));
+					datiIO[pos + 22] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.MaskPattern >> 8) & 0xFF));
+					datiIO[pos + 23] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.MaskPattern >> 0) & 0xFF));
 
 					// The 16-bit masks are also stored high byte first, two bytes each.
-					array[num3 + 24] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutMaskPanel >> 8) & 0xFF));
-					array[num3 + 25] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutMaskPanel >> 0) & 0xFF));
-					array[num3 + 26] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutMaskZona_A >> 8) & 0xFF));
-					array[num3 + 27] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutMaskZona_A >> 0) & 0xFF));
-					array[num3 + 28] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutMaskZona_B >> 8) & 0xFF));
-					array[num3 + 29] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutMaskZona_B >> 0) & 0xFF));
+					datiIO[pos + 24] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutMaskPanel >> 8) & 0xFF));
+					datiIO[pos + 25] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutMaskPanel >> 0) & 0xFF));
+					datiIO[pos + 26] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutMaskZona_A >> 8) & 0xFF));
+					datiIO[pos + 27] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutMaskZona_A >> 0) & 0xFF));
+					datiIO[pos + 28] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutMaskZona_B >> 8) & 0xFF));
+					datiIO[pos + 29] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutMaskZona_B >> 0) & 0xFF));
 
-					array[num3 + 30] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.PointMask >> 8) & 0xFF));
-					array[num3 + 31] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.PointMask >> 0) & 0xFF));
-					array[num3 + 32] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Endurance >> 8) & 0xFF));
-					array[num3 + 33] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Endurance >> 0) & 0xFF));
-					array[num3 + 34] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.GroupPattern;
-					array[num3 + 35] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.OutputOption;
-					array[num3 + 36] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.FollowSignal;
-					array[num3 + 37] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Zona_A;
-					array[num3 + 38] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Zona_B;
-					array[num3 + 39] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Zona_C;
-					array[num3 + 40] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Group1;
-					array[num3 + 41] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Group2;
-					array[num3 + 42] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.Group3;
-					array[num3 + 43] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.PointTrigger;
-					array[num3 + 44] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByNac.LoopTrigger;
+					datiIO[pos + 30] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.PointMask >> 8) & 0xFF));
+					datiIO[pos + 31] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.PointMask >> 0) & 0xFF));
+					datiIO[pos + 32] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Endurance >> 8) & 0xFF));
+					datiIO[pos + 33] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Endurance >> 0) & 0xFF));
+					datiIO[pos + 34] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.GroupPattern;
+					datiIO[pos + 35] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.OutputOption;
+					datiIO[pos + 36] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.FollowSignal;
+					datiIO[pos + 37] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Zona_A;
+					datiIO[pos + 38] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Zona_B;
+					datiIO[pos + 39] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Zona_C;
+					datiIO[pos + 40] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Group1;
+					datiIO[pos + 41] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Group2;
+					datiIO[pos + 42] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.Group3;
+					datiIO[pos + 43] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.PointTrigger;
+					datiIO[pos + 44] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByNac.LoopTrigger;
 				}
 				else
 				{
 					for (int l = 0; l < 20; l++)
 					{
-						array[num3 + l] = 32;
+						datiIO[pos + l] = 32;
 					}
-					asciiEncoding.GetBytes(_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Descrizione, 0, _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Descrizione.Length, array, num3);//Copia il primo parametro nel secondo 
+					asciiEncoding.GetBytes(_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Descrizione, 0, _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Descrizione.Length, datiIO, pos);//Copia il primo parametro nel secondo 
 					//Copia la descrizione sul buffer
-					array[num3 + 20] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskPanel >> 8) & 0xFF));
+					datiIO[pos + 20] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskPanel >> 8) & 0xFF));
 					// The 16-bit input masks use the same high-byte-first order, in bytes 20-33 of
 					// the line record.
-					array[num3 + 21] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskPanel >> 0) & 0xFF));
-					array[num3 + 22] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskZona_A >> 8) & 0xFF));
-					array[num3 + 23] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskZona_A >> 0) & 0xFF));
-					array[num3 + 24] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskZona_B >> 8) & 0xFF));
-					array[num3 + 25] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskZona_B >> 0) & 0xFF));
-					array[num3 + 26] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.AllZones >> 8) & 0xFF));
-					array[num3 + 27] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.AllZones >> 0) & 0xFF));
-					array[num3 + 28] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskGroup1 >> 8) & 0xFF));
-					array[num3 + 29] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskGroup1 >> 0) & 0xFF));
-					array[num3 + 30] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskGroup2 >> 8) & 0xFF));
-					array[num3 + 31] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskGroup2 >> 0) & 0xFF));
-					array[num3 + 32] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskGroup3 >> 8) & 0xFF));
-					array[num3 + 33] = (byte)(((_SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.MaskGroup3 >> 0) & 0xFF));
-					array[num3 + 34] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.InputOption;
-					array[num3 + 35] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.SpecialAction;
-				    array[num3 + 36] = _SP_RAM.ExpansionIO[(int)_NumCentrale].LinePrg[j].ByInput.Tipology;
-				    array[num3 + 37] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Zona_A;
-					array[num3 + 38] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Zona_B;
-					array[num3 + 39] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Zona_C;
-					array[num3 + 40] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Group1;
-					array[num3 + 41] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Group2;
-					array[num3 + 42] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].ByInput.Group3;
+					datiIO[pos + 21] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskPanel >> 0) & 0xFF));
+					datiIO[pos + 22] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskZona_A >> 8) & 0xFF));
+					datiIO[pos + 23] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskZona_A >> 0) & 0xFF));
+					datiIO[pos + 24] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskZona_B >> 8) & 0xFF));
+					datiIO[pos + 25] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskZona_B >> 0) & 0xFF));
+					datiIO[pos + 26] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.AllZones >> 8) & 0xFF));
+					datiIO[pos + 27] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.AllZones >> 0) & 0xFF));
+					datiIO[pos + 28] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskGroup1 >> 8) & 0xFF));
+					datiIO[pos + 29] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskGroup1 >> 0) & 0xFF));
+					datiIO[pos + 30] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskGroup2 >> 8) & 0xFF));
+					datiIO[pos + 31] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskGroup2 >> 0) & 0xFF));
+					datiIO[pos + 32] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskGroup3 >> 8) & 0xFF));
+					datiIO[pos + 33] = (byte)(((_SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.MaskGroup3 >> 0) & 0xFF));
+					datiIO[pos + 34] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.InputOption;
+					datiIO[pos + 35] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.SpecialAction;
+				    datiIO[pos + 36] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Tipology;
+				    datiIO[pos + 37] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Zona_A;
+					datiIO[pos + 38] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Zona_B;
+					datiIO[pos + 39] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Zona_C;
+					datiIO[pos + 40] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Group1;
+					datiIO[pos + 41] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Group2;
+					datiIO[pos + 42] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].ByInput.Group3;
 				}
 				// Written for both layouts, so the panel can tell which record layout the line
 				// uses.
-				array[num3 + 46] = _SP_RAM.ExpansionIO[(int) _NumCentrale].LinePrg[j].tipology;
+				datiIO[pos + 46] = _SP_RAM.ExpansionIO[_NumCentrale].LinePrg[j].tipology;
 			
-				num3 +=num2;
+				pos +=dimLinea;
 			}
 			 //Scrivo il buffer
-			int i_Result=this.a.write(ref array, ref num, this.MappaRam._ExpansionIOPrg, panel, _DatiSeriale.TimeOut, this.rewr_delay);
+			int i_Result=this.a.write(ref datiIO, ref dimDati, this.MappaRam._ExpansionIOPrg, panel, _DatiSeriale.TimeOut, this.rewr_delay);
 			// If the program image fails to write, the method stops before the follow-up byte is
 			// written.
 			if (i_Result <= 0)
@@ -133,10 +133,10 @@ namespace SmartLookConfig
 				return false;
 			}
 			// Only after the whole image has been stored, the value 5 is written as one byte to
-			// _ExpansionIORt. num is set to 1 so only array[0] is sent.
-			array[0] = 5;
-			num = 1;
-			i_Result = this.a.write(ref array, ref num, this.MappaRam._ExpansionIORt, panel, _DatiSeriale.TimeOut, this.rewr_delay);
+			// _ExpansionIORt. dimDati is set to 1 so only datiIO[0] is sent.
+			datiIO[0] = 5;
+			dimDati = 1;
+			i_Result = this.a.write(ref datiIO, ref dimDati, this.MappaRam._ExpansionIORt, panel, _DatiSeriale.TimeOut, this.rewr_delay);
 			if (i_Result <= 0)
 			{
 				return false;
@@ -151,15 +151,15 @@ namespace SmartLookConfig
 		/// </summary>
 		public bool LeggiCentraliInConfigurazione(byte panel, ref uint PanelViewed, ref uint PanelNetfault, ref general_SmartLoop.T_SoftData _SwData, byte struttura, bool strutturasw)
 		{
-			byte[] array = new byte[25600];
-			int num = 8;
-			int num2 = this.a.read(ref array, ref num, this.MappaRam._nodeinfo + 1323u, panel, _DatiSeriale.TimeOut, this.rewr_delay, 0);
-			if (num2 > 0)
+			byte[] dati = new byte[25600];
+			int byteDaLeggere = 8;
+			int letti = this.a.read(ref dati, ref byteDaLeggere, this.MappaRam._nodeinfo + 1323u, panel, _DatiSeriale.TimeOut, this.rewr_delay, 0);
+			if (letti > 0)
 			{
 				// The bytes are little-endian, least significant first. For example, bytes 05 00
 				// 00 00 give PanelViewed = 5.
-				PanelViewed = ((uint) array[3] * 256u * 256u * 256u + (uint) array[2] * 256u * 256u + (uint) array[1] * 256u + (uint) array[0]);
-				PanelNetfault = ((uint) array[7] * 256u * 256u * 256u + (uint) array[6] * 256u * 256u + (uint) array[5] * 256u + (uint) array[4]);
+				PanelViewed = (dati[3] * 256u * 256u * 256u + dati[2] * 256u * 256u + dati[1] * 256u + dati[0]);
+				PanelNetfault = (dati[7] * 256u * 256u * 256u + dati[6] * 256u * 256u + dati[5] * 256u + dati[4]);
 				// When strutturasw is set, the result depends on the tree read. When it is not
 				// set, a successful bitmap read is enough.
 				if (strutturasw)
@@ -665,7 +665,7 @@ private bool SD_Card_ispresent()
 		public int ScriviDataOra(ref general_SmartLoop.Tag_RAM_Globale _SP_RAM, byte i)
 		{
 			byte[] buffer = new byte[256];
-			int num = 1;
+			int dimDati = 1;
 			int i_Result;
 			// Node address 0 skips the time-keeper flag. The remaining writes still target
 			// LoggerFilters[i].nodeinfo_address.
@@ -677,8 +677,8 @@ private bool SD_Card_ispresent()
 					buffer[0] = 85;
 				else
 					buffer[0] = 0;
-				num = 1;
-				i_Result = this.a.write(ref buffer, ref num, this.MappaRam._time_keeper, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
+				dimDati = 1;
+				i_Result = this.a.write(ref buffer, ref dimDati, this.MappaRam._time_keeper, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
 				// Result -2 closes the link and returns the negated node address, so the caller
 				// can tell which node failed. For example, node 3 returns -3.
 				if (i_Result == -2)
@@ -687,37 +687,37 @@ private bool SD_Card_ispresent()
 					return -_SP_RAM.LoggerFilters[i].nodeinfo_address;
 				}
 			}
-			num = 1;
+			dimDati = 1;
 			buffer[0] = _SP_RAM.Sistema.DataOra.Panel_time_mode;
-			i_Result = this.a.write(ref buffer, ref num, this.MappaRam._Panel_Time_Mode, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
-			num = 4;
+			i_Result = this.a.write(ref buffer, ref dimDati, this.MappaRam._Panel_Time_Mode, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
+			dimDati = 4;
 			// Seconds since 2000 are sent as 4 bytes, most significant first.
 			buffer[0] = (byte)(((ulong)_SP_RAM.Sistema.DataOra.Secondidal2000 >> 24) & 255UL);
 			buffer[1] = (byte)(((ulong)_SP_RAM.Sistema.DataOra.Secondidal2000 >> 16) & 255UL);
 			buffer[2] = (byte)(((ulong)_SP_RAM.Sistema.DataOra.Secondidal2000 >> 8) & 255UL);
 			buffer[3] = (byte)(((ulong)_SP_RAM.Sistema.DataOra.Secondidal2000 >> 0) & 255UL);
-			i_Result = this.a.write(ref buffer, ref num, this.MappaRam._SecondiDal2000, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
+			i_Result = this.a.write(ref buffer, ref dimDati, this.MappaRam._SecondiDal2000, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
 			// The DST block is 82 bytes: 2 header bytes plus 10 entries of 8 bytes each (2 + 10*8
 			// = 82).
-			num = 82;
+			dimDati = 82;
 			buffer[0] = _SP_RAM.Sistema.DataOra.OraLegale.oralegale;
 			buffer[1] = _SP_RAM.Sistema.DataOra.OraLegale.OraInizioFine;
-			int num2 = 0;
+			int pos = 0;
 			// Each entry holds start day, month, year and hour, then end day, month, year and
 			// hour. Entry j starts at buffer offset 2 + 8*j.
 			for (int j = 0; j < 10; j++)
 			{
-				buffer[2 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].GiornoInizio;
-				buffer[3 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].MeseInizio;
-				buffer[4 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].AnnoInizio;
-				buffer[5 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].OraInizio;
-				buffer[6 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].GiornoFine;
-				buffer[7 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].MeseFine;
-				buffer[8 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].AnnoFine;
-				buffer[9 + num2] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].OraFine;
-				num2 += 8;
+				buffer[2 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].GiornoInizio;
+				buffer[3 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].MeseInizio;
+				buffer[4 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].AnnoInizio;
+				buffer[5 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].OraInizio;
+				buffer[6 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].GiornoFine;
+				buffer[7 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].MeseFine;
+				buffer[8 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].AnnoFine;
+				buffer[9 + pos] = _SP_RAM.Sistema.DataOra.OraLegale.TabellaOraLegale[j].OraFine;
+				pos += 8;
 			}
-			i_Result = this.a.write(ref buffer, ref num, this.MappaRam._OraLegale, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
+			i_Result = this.a.write(ref buffer, ref dimDati, this.MappaRam._OraLegale, _SP_RAM.LoggerFilters[i].nodeinfo_address, _DatiSeriale.TimeOut, this.rewr_delay);
 			return 0;
 		}
 	#endregion
