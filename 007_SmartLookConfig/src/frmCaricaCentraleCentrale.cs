@@ -1868,7 +1868,6 @@ namespace SmartLookConfig
                     case "1":
                         System.Net.Sockets.TcpClient TCPSocketApp;
 
-                        TCPSocketApp = new System.Net.Sockets.TcpClient();
                         TCPSocketApp = new System.Net.Sockets.TcpClient(IP, PortaTCP);
                         blnAnswer = true;
                         TCPSocketApp.Close();

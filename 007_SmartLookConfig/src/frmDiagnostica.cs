@@ -296,11 +296,9 @@ namespace SmartLookConfig
                         }
                     case "1":
                         {
-                            System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
-                            tcpClient.Close();
                             // The constructor connects. If the connection fails it throws, and the
                             // catch returns false.
-                            tcpClient = new System.Net.Sockets.TcpClient(ip, IpPort);
+                            System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient(ip, IpPort);
                             Esito = true;
                             tcpClient.Close();
                             break;
@@ -406,8 +404,7 @@ namespace SmartLookConfig
                         }
                     case "1":
                         {
-                            System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient();
-                            tcpClient = new System.Net.Sockets.TcpClient(ip, IpPort);
+                            System.Net.Sockets.TcpClient tcpClient = new System.Net.Sockets.TcpClient(ip, IpPort);
                             Esito = true;
                             tcpClient.Close();
                             break;
