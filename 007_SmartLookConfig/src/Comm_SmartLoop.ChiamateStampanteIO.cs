@@ -105,8 +105,6 @@ namespace SmartLookConfig
         public Boolean LeggiChiamateEmergenza(ref general_SmartLoop.Tag_RAM_Globale _SP_RAM, byte _NumCentrale, byte panel)
         {
             Boolean result = true;
-            // The encoder is created here but the code below does not use it.
-            ASCIIEncoding myAsciiEncoder = new ASCIIEncoding();
             Int32 l = 128;
             Byte[] temp = new Byte[l];
             // Sets up the progress indicator for a transfer of l bytes.
@@ -150,7 +148,6 @@ namespace SmartLookConfig
         public Boolean ScriviChiamateEmergenza(ref general_SmartLoop.Tag_RAM_Globale _SP_RAM, byte _NumCentrale, byte panel)
         {
             Boolean result = true;
-            ASCIIEncoding myAsciiEncoder = new ASCIIEncoding();
             Int32 l = 128;
             Byte[] temp = new Byte[l];
             init_pb(l, 0, 0);
@@ -247,7 +244,6 @@ namespace SmartLookConfig
         {
             Boolean result = true;
             Byte[] temp = new Byte[30 * 50];
-            ASCIIEncoding myAsciiEncoder = new ASCIIEncoding();
             byte quante_azioni = 0;
             bool letturatotale = false;
 

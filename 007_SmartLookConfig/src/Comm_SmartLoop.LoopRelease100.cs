@@ -157,7 +157,6 @@ namespace SmartLookConfig
 		/// </summary>
 		public bool LoopCanRW(ref Tag_RAM_Globale _SP_RAM, byte _NumCentrale, byte panel,byte _NumLoop,byte ops)
 		{
-			ASCIIEncoding MyAscii = new ASCIIEncoding();
 			byte[] temp = new byte[1];
 			bool esito = true;
 			int tentativi = 0;
