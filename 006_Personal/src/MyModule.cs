@@ -64,6 +64,7 @@ namespace Personal
             }
             catch
             {
+                objCnn.Close();
                 return false;
             }
         }
@@ -149,6 +150,7 @@ namespace Personal
             }
             catch
             {
+                cn.Close();
                 return 0;
             }
         }

@@ -33,6 +33,7 @@ namespace SmartLookConfig
             }
             catch
             {
+                cn.Close();
                 return true;
             }
         }
@@ -77,6 +78,7 @@ namespace SmartLookConfig
             }
             catch
             {
+                cn.Close();
                 return false;
             }
         }

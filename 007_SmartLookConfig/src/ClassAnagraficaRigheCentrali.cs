@@ -83,6 +83,7 @@ namespace SmartLookConfig
 			}
 			catch
 			{
+				objCnn.Close();
 				return false;
 			}
 		}

@@ -80,6 +80,7 @@ namespace SmartLookConfig
 			}
 			catch
 			{
+				objCnn.Close();
 				return null;
 			}
 		}
@@ -128,6 +129,7 @@ namespace SmartLookConfig
 			}
 			catch
 			{
+				objCnn.Close();
 				return 0;
 			}
 		}
