@@ -680,33 +680,46 @@ namespace LorvaRa
 
             public void lockRead()
             {
-                while (writing)
+                lock (MyLock)
                 {
-                    System.Threading.Thread.Sleep(50);
+                    while (writing)
+                    {
+                        System.Threading.Monitor.Wait(MyLock);
+                    }
+
+                    readers++;
                 }
-              
-                readers++;
             }
 
             public void unlockRead()
             {
-                readers--;
+                lock (MyLock)
+                {
+                    readers--;
+                    System.Threading.Monitor.PulseAll(MyLock);
+                }
             }
 
             public void lockWrite()
             {
-                do
+                lock (MyLock)
                 {
-                    
-                }
-                while (readers > 0 || writing) ; 
+                    while (readers > 0 || writing)
+                    {
+                        System.Threading.Monitor.Wait(MyLock);
+                    }
 
-                writing = true;
+                    writing = true;
+                }
             }
 
             public void unlockWrite()
             {
-                writing = false;
+                lock (MyLock)
+                {
+                    writing = false;
+                    System.Threading.Monitor.PulseAll(MyLock);
+                }
             }
         }
 
@@ -944,8 +957,14 @@ namespace LorvaRa
                 if (CMD == "CMD")
                 {
                     MioSemaforo.lockWrite();
-                    InviaComando(IDCentrale, IDTemplate, Address, GruppoComando, Comando);
-                    MioSemaforo.unlockWrite();
+                    try
+                    {
+                        InviaComando(IDCentrale, IDTemplate, Address, GruppoComando, Comando);
+                    }
+                    finally
+                    {
+                        MioSemaforo.unlockWrite();
+                    }
                 }
             }
             else

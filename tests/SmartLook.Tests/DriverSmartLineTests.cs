@@ -44,10 +44,12 @@ namespace SmartLook.Tests
             banco.Attendi("1#7#80001#13*0");
         }
 
+        // A command that throws (zone address below the base) no longer keeps the write lock: the next one gets through.
         [Fact]
         public void UnComandoDelMonitorArrivaAlPannello()
         {
             Avvia("1 statozona 0 00 00 00 00\n");
+            banco.Invia("CMD#1#230#80000#0#0#PIN");
             banco.Invia("CMD#1#220#80001#0#3#PIN");
             for (int i = 0; i < 100 && banco.Pannello.Comandi.Count == 0; i++) Thread.Sleep(100);
             Assert.Equal(new[] { "1: 08 10 FF" }, banco.Pannello.Comandi.ToArray());
