@@ -215,10 +215,16 @@ namespace LorvaRa
                 if (gTipoConnessione == 0)
                 {
                     int rc = -1;
+                    int tentativi = 0;
 
-                    while (rc < 0)
+                    while (rc < 0 && tentativi++ < TRIES)
                     {
                         rc = Canale.open(0, gAddrConnessione, TRIES, 100, TIMEOUT_LETTURA, SLEEP_TENTATIVO);
+                    }
+
+                    if (rc < 0)
+                    {
+                        return false;
                     }
                 }
                 else

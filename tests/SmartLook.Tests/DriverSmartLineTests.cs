@@ -64,5 +64,16 @@ namespace SmartLook.Tests
             banco.Invia("LOOPBACK1");
             banco.Attendi("LOOPBACK1#2.0");
         }
+
+        // A serial port that can't be opened: the version read gives up instead of retrying forever.
+        [Fact]
+        public void SenzaPortaSerialeIlLoopback1RispondeVuoto()
+        {
+            banco = new BancoDriver("", 3, 4, 48570, 48930);
+            driver = new Driver(banco.Dir, "1", 0, "/dev/ttyNESSUNA", banco.Opzioni);
+            driver.Connetti();
+            banco.Invia("LOOPBACK1");
+            banco.Attendi("LOOPBACK1#");
+        }
     }
 }

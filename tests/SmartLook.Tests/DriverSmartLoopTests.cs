@@ -51,5 +51,15 @@ namespace SmartLook.Tests
             banco.Invia("LOOPBACK1");
             banco.Attendi("LOOPBACK1#2.00");
         }
+
+        // A serial port that can't be opened: the version read gives up instead of retrying forever.
+        [Fact]
+        public void SenzaPortaSerialeIlLoopback1RispondeVuoto()
+        {
+            banco = new BancoDriver("", 1, 1, 100101, 102001);
+            new Driver(banco.Dir, "1", 0, "/dev/ttyNESSUNA", banco.Opzioni).Connetti();
+            banco.Invia("LOOPBACK1");
+            banco.Attendi("LOOPBACK1#");
+        }
     }
 }

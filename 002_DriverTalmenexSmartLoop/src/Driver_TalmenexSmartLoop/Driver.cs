@@ -653,9 +653,15 @@ namespace Driver_TalmenexSmartLoop
                 {
                     gbBusyChannel = true;
                     int iRet = -1;
-                    while (iRet < 0)
+                    int iTentativi = 0;
+                    while (iRet < 0 && iTentativi++ < TRIES)
                     {
                         iRet = Canale.open(0, gAddrConnessione, TRIES, 100, TIMEOUT_LETTURA, SLEEP_TENTATIVO);
+                    }
+                    if (iRet < 0)
+                    {
+                        gbBusyChannel = false;
+                        return false;
                     }
                 }
                 else
