@@ -614,12 +614,14 @@ namespace LorvaRa
             bChanged = false;
             ret = false;
             string sRet = "";
+            string sPrecedente = null;
 
             //State Monitor
             if (StateMonitor.ContainsKey(sID))
             {
                 if (StateMonitor[sID] != sKey)
                 {
+                    sPrecedente = StateMonitor[sID];
                     StateMonitor[sID] = sKey;
                     bChanged = true;
                 }
@@ -656,6 +658,15 @@ namespace LorvaRa
                 catch (Exception)
                 {
                     MyMessageBox("SmartLook System Error", "Network " + IDRete + ": Error sending message", "Please reload SmartLook");
+                }
+
+                // Invio non riuscito: torna lo stato di prima, così il polling seguente lo rimanda
+                if (!ret)
+                {
+                    if (sPrecedente != null)
+                        StateMonitor[sID] = sPrecedente;
+                    else
+                        StateMonitor.Remove(sID);
                 }
             }
         }

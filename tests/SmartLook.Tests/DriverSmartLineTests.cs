@@ -44,6 +44,19 @@ namespace SmartLook.Tests
             banco.Attendi("1#7#80001#13*0");
         }
 
+        // A state that could not be sent while the Monitor was down is sent again once it listens.
+        [Fact]
+        public void UnoStatoNonInviatoArrivaQuandoIlMonitorRiparte()
+        {
+            Avvia("1 statozona 0 00 00 00 00\n");
+            driver.bWarning = true; // the "Error sending message" box was already shown
+            banco.Ascolto.StopServer();
+            File.WriteAllText(banco.FileStato, "1 statozona 0 00 00 00 00\n1 statozona 36 00 01 00 00\n");
+            Thread.Sleep(5000);
+            banco.Ascolta();
+            banco.Attendi("1#7#80135#0*1");
+        }
+
         // A command that throws (zone address below the base) no longer keeps the write lock: the next one gets through.
         [Fact]
         public void UnComandoDelMonitorArrivaAlPannello()

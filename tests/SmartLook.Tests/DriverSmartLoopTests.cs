@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Threading;
 using Driver_TalmenexSmartLoop;
 using Xunit;
 
@@ -30,6 +31,19 @@ namespace SmartLook.Tests
             banco.Attendi("1#7#2001#0*2");
             File.WriteAllText(banco.FileStato, "1 zona 1 80 00\n1 punto 2001 80 00 00 00\n");
             banco.Attendi("1#7#101#3*6");
+            banco.Attendi("1#7#2001#3*3");
+        }
+
+        // A state that could not be sent while the Monitor was down is sent again once it listens.
+        [Fact]
+        public void UnoStatoNonInviatoArrivaQuandoIlMonitorRiparte()
+        {
+            Avvia("1 punto 2001 00 00 00 00\n");
+            driver.bWarning = true; // the "Error sending message" box was already shown
+            banco.Ascolto.StopServer();
+            File.WriteAllText(banco.FileStato, "1 punto 2001 80 00 00 00\n");
+            Thread.Sleep(5000);
+            banco.Ascolta();
             banco.Attendi("1#7#2001#3*3");
         }
 

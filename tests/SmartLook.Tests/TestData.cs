@@ -117,7 +117,7 @@ namespace SmartLook.Tests
         readonly List<string> ricevuti = new List<string>();
         public readonly string FileStato, Dir;
         public readonly Pannello Pannello;
-        public readonly ServerClass Ascolto;
+        public ServerClass Ascolto;
         public readonly int Offset;
         public readonly byte Tipo;
         public readonly string Indirizzo = "", Opzioni = "";
@@ -127,6 +127,12 @@ namespace SmartLook.Tests
                 "INSERT INTO RETI (IDRete, Descrizione, Tipo, Par2) VALUES (1, 'Rete', " + tipoRete + ", '2#100#2000');" +
                 "INSERT INTO CENTRALI (IDCentrale, Descrizione, Indirizzo, IDRete, Tipo) VALUES (7, 'Centrale', 1, 1, " + tipoCentrale + ");" +
                 "INSERT INTO OGGETTI (IDOggetto, IDMappa, IDTemplate, IDRete, IDCentrale) VALUES (1, 1, " + template1 + ", 1, 7), (2, 1, " + template2 + ", 1, 7);")
+        {
+            Ascolta();
+        }
+
+        // (Re)starts the listener on the Monitor's port, after Ascolto.StopServer() for a Monitor that was down.
+        public void Ascolta()
         {
             Ascolto = new ServerClass(5020 + Offset + 1, true);
             Ascolto.IncomingMessage += a => monitor.Add(a.message);

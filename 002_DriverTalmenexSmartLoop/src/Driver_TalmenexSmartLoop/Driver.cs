@@ -724,11 +724,13 @@ namespace Driver_TalmenexSmartLoop
             bool bRet = false;
             string sRisposta = "";
             string sMonitorString;
+            string sPrecedente = null;
             if (StateMonitor.ContainsKey(sStateMonitor))
             {
 
                 if (StateMonitor[sStateMonitor] != sVal)
                 {
+                    sPrecedente = StateMonitor[sStateMonitor];
                     StateMonitor[sStateMonitor] = sVal;
                     bChanged = true;
                 }
@@ -766,6 +768,14 @@ namespace Driver_TalmenexSmartLoop
                 {
                     MyMessageBox("SmartLook System Error", "Network " + IDRete + ": Error sending message", "Please reload SmartLook");
                 }
+                // Invio non riuscito: torna lo stato di prima, così il polling seguente lo rimanda
+                if (!bRet)
+                {
+                    if (sPrecedente != null)
+                        StateMonitor[sStateMonitor] = sPrecedente;
+                    else
+                        StateMonitor.Remove(sStateMonitor);
+                }
             }
         }
 
@@ -779,11 +789,13 @@ namespace Driver_TalmenexSmartLoop
             bool bRet = false;
             string sRisposta = "";
             string sMonitorString;
+            string sPrecedente = null;
             if (StateMonitor.ContainsKey(sStateMonitor))
             {
 
                 if (StateMonitor[sStateMonitor] != sVal)
                 {
+                    sPrecedente = StateMonitor[sStateMonitor];
                     StateMonitor[sStateMonitor] = sVal;
                     bChanged = true;
                 }
@@ -820,6 +832,14 @@ namespace Driver_TalmenexSmartLoop
                 catch (Exception)
                 {
                     MyMessageBox("SmartLook System Error", "Network " + IDRete + ": Error sending message", "Please reload SmartLook");
+                }
+                // Invio non riuscito: torna lo stato di prima, così il polling seguente lo rimanda
+                if (!bRet)
+                {
+                    if (sPrecedente != null)
+                        StateMonitor[sStateMonitor] = sPrecedente;
+                    else
+                        StateMonitor.Remove(sStateMonitor);
                 }
             }
         }
