@@ -1109,9 +1109,10 @@ namespace LorvaRa
             SerialPort Porta = new SerialPort();
             byte[] PCentrale = new Byte[256];
 
+            Channel _chan = new Channel(Porta, 0);
+
             try
             {
-                Channel _chan = new Channel(Porta, 0);
                 ok = ApriCanale(ref _chan);
                 if (ok)
                 {
@@ -1142,6 +1143,12 @@ namespace LorvaRa
             }
             catch (Exception)
             {
+                if (_chan != null)
+                {
+                    _chan.close();
+                    _chan = null;
+                }
+
                 return false;
             }
         }
@@ -1538,9 +1545,10 @@ namespace LorvaRa
             SerialPort Porta = new SerialPort();
             byte[] PZona = new Byte[256];
 
+            Channel _chan = new Channel(Porta, 0);
+
             try
             {
-                Channel _chan = new Channel(Porta, 0);
                 ok = ApriCanale(ref _chan);
                 if (ok)
                 {
@@ -1571,6 +1579,12 @@ namespace LorvaRa
             }
             catch (Exception)
             {
+                if (_chan != null)
+                {
+                    _chan.close();
+                    _chan = null;
+                }
+
                 return false;
             }
         }

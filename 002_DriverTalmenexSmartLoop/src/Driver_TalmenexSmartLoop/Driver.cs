@@ -899,9 +899,10 @@ namespace Driver_TalmenexSmartLoop
             bool bOK = false;
             SerialPort myCom = new SerialPort();
             byte[] buffer = new byte[512];
+            Channel Canale = new Channel(myCom, 0);
+
             try
             {
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanaleComando(ref Canale);
                 if (bOK)
                 {
@@ -928,6 +929,11 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                if (Canale != null)
+                {
+                    Canale.close();
+                    Canale = null;
+                }
                 gbBusyChannel = false;
                 return false;
             }
@@ -938,9 +944,10 @@ namespace Driver_TalmenexSmartLoop
             bool bOK = false;
             SerialPort myCom = new SerialPort();
             byte[] buffer = new byte[512];
+            Channel Canale = new Channel(myCom, 0);
+
             try
             {
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanaleComando(ref Canale);
                 if (bOK)
                 {
@@ -967,6 +974,11 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                if (Canale != null)
+                {
+                    Canale.close();
+                    Canale = null;
+                }
                 gbBusyChannel = false;
                 return false;
             }
@@ -1860,9 +1872,10 @@ namespace Driver_TalmenexSmartLoop
             SerialPort myCom = new SerialPort();
 			byte[] buffer = new byte[256];
 			
+			Channel Canale = new Channel(myCom, 0);
+
 			try
 			{
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanale(ref Canale);
 				if (bOK)
 				{
@@ -1889,6 +1902,11 @@ namespace Driver_TalmenexSmartLoop
 			}
 			catch (Exception)
 			{
+                if (Canale != null)
+                {
+                    Canale.close();
+                    Canale = null;
+                }
                 throw;
 			}
 		}
@@ -2151,9 +2169,10 @@ namespace Driver_TalmenexSmartLoop
             SerialPort myCom = new SerialPort();
             byte[] buffer = new byte[500];
 
+            Channel Canale = new Channel(myCom, 0);
+
             try
             {
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanale(ref Canale);
 
                 if (bOK)
@@ -2189,6 +2208,11 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                if (Canale != null)
+                {
+                    Canale.close();
+                    Canale = null;
+                }
                 return false;
             }
         }
@@ -2566,9 +2590,10 @@ namespace Driver_TalmenexSmartLoop
             SerialPort myCom = new SerialPort();
             byte[] buffer = new byte[500];
 
+            Channel Canale = new Channel(myCom, 0);
+
             try
             {
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanale(ref Canale);
 
                 if (bOK)
@@ -2599,6 +2624,11 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                if (Canale != null)
+                {
+                    Canale.close();
+                    Canale = null;
+                }
                 return false;
             }
         }
@@ -2707,9 +2737,10 @@ namespace Driver_TalmenexSmartLoop
             SerialPort myCom = new SerialPort();
 			byte[] buffer = new byte[500];
 			
+			Channel Canale = new Channel(myCom, 0);
+
 			try
 			{
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanale(ref Canale);
 
 				if (bOK)
@@ -2740,6 +2771,11 @@ namespace Driver_TalmenexSmartLoop
 			}
 			catch (Exception )
 			{
+				if (Canale != null)
+				{
+					Canale.close();
+					Canale = null;
+				}
 				return false;
 			}
 		}
