@@ -990,9 +990,12 @@ namespace Driver_TalmenexSmartLoop
             bool bOK = false;
             SerialPort myCom = new SerialPort();
             byte[] buffer = new byte[512];
+            Channel Canale = new Channel(myCom, 0);
+            int iTentativi = 0;
+
+        Riprova:
             try
             {
-                Channel Canale = new Channel(myCom, 0);
                 bOK = ApriCanaleComando(ref Canale);
                 if (bOK)
                 {
@@ -1015,23 +1018,12 @@ namespace Driver_TalmenexSmartLoop
                                 UM5 = Convert.ToChar(buffer[17]);
                                 return true;
                             case 1:
-                                while (!EseguiComandoLetturaInfo(Byte0,
-                                    Byte1,
-                                    Byte2,
-                                    Byte3,
-                                    Byte4,
-                                    ref C3,
-                                    ref C2,
-                                    ref C1,
-                                    ref UM1,
-                                    ref UM2,
-                                    ref UM3,
-                                    ref UM4,
-                                    ref UM5))
-                                {
-                                    System.Threading.Thread.Sleep(1000); // Ripete fino a che la misura non è corretta
-                                }
-                                return true;
+                                // Ripete fino a che la misura non è corretta, al più TRIES volte
+                                if (++iTentativi > TRIES)
+                                    return false;
+                                System.Threading.Thread.Sleep(1000);
+                                Canale = new Channel(myCom, 0);
+                                goto Riprova;
                             default:
                             case 255:
                                 return false;
@@ -1045,6 +1037,11 @@ namespace Driver_TalmenexSmartLoop
             }
             catch (Exception)
             {
+                if (Canale != null)
+                {
+                    Canale.close();
+                    Canale = null;
+                }
                 gbBusyChannel = false;
                 return false;
             }
