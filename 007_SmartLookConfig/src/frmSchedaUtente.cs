@@ -250,8 +250,7 @@ namespace SmartLookConfig
 
     /// <summary>
     /// Returns the tri-state cell value for a map. A stored right "1" gives 1, "2" gives "", and no
-    /// record gives 0, except map "1", which gives 1. For example, a new user sees map "1" as 1 and
-    /// map "5" as 0.
+    /// record gives 0. Only a new user, who has no records yet, sees map "1" as 1 and the others as 0.
     /// </summary>
     private object CodificaDirittiMappe ( string IDMappa )
     {
@@ -289,10 +288,7 @@ namespace SmartLookConfig
             }
             else
             {
-              if ( IDMappa != "1" )
-              {
-                sReturn = 0;
-              }
+              sReturn = 0;
             }
           }
         }
@@ -462,8 +458,7 @@ namespace SmartLookConfig
                 break;
             }
                         
-            // Denied maps are not stored. A missing record reads back as 0, except for map "1",
-            // which reads back as 1.
+            // Denied maps are not stored. A missing record reads back as 0.
             if ( Diritto != "0" )
             {
               UDT = new ClassAnagraficaUtentiMappe.UDT_AnagraficaUtentiMappe();
@@ -971,7 +966,7 @@ namespace SmartLookConfig
       // 
       // frmSchedaUtente
       // 
-      this.AcceptButton = this.btnAnnulla;
+      this.AcceptButton = this.btnSalva;
       this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.ClientSize = new System.Drawing.Size(432, 362);

@@ -46,14 +46,21 @@ namespace SmartLook.Tests
             utenti.ActiveRow = utenti.Rows[0];
             Assert.False(Trova<Button>(gestione, "btnRimuovi").Visible); // ADMIN non si rimuove
             utenti.ActiveRow = utenti.Rows[1];
+            // la mappa 1 negata, e Invio in un campo salva la scheda
             ConModale(() => Premi(gestione, "btnProprieta"), "frmSchedaUtente", scheda =>
             {
                 Assert.True(Trova<TextBox>(scheda, "txtLogon").ReadOnly);
                 Trova<TextBox>(scheda, "txtNome").Text = "Mario Rossi Jr";
-                Premi(scheda, "btnSalva");
+                Trova<UltraGrid>(scheda, "ugMappe").Rows[0].Cells["Sel"].Value = 0;
+                typeof(Form).GetMethod("ProcessDialogKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(scheda, new object[] { Keys.Enter });
             });
             Assert.Equal("Mario Rossi Jr", utenti.Rows[1].Cells["Nome utente"].Value);
-            Assert.Equal(2L, Conta("SELECT Count(*) FROM UTENTIMAPPE WHERE Logon='TECNICO'"));
+            Assert.Equal(1L, Conta("SELECT Count(*) FROM UTENTIMAPPE WHERE Logon='TECNICO'"));
+            ConModale(() => Premi(gestione, "btnProprieta"), "frmSchedaUtente", scheda =>
+            {
+                Assert.Equal("0", Convert.ToString(Trova<UltraGrid>(scheda, "ugMappe").Rows[0].Cells["Sel"].Value));
+                Premi(scheda, "btnAnnulla");
+            });
 
             frmLogin login = new frmLogin(main, main.DatiGlobali);
             login.Show();
