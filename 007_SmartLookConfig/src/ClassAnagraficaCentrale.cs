@@ -327,8 +327,7 @@ namespace SmartLookConfig
 
 
 		/// <summary>
-		/// Removes only the CENTRALI row. The catch does not call CaricaErrore, so the return value
-		/// is the only sign of failure.
+		/// Removes only the CENTRALI row.
 		/// </summary>
 		public bool Elimina(int IDCentrale)
 		{
@@ -353,8 +352,11 @@ namespace SmartLookConfig
 				oleCnnLocal.Close();
 				return true;
 			}
-			catch
+			catch (Exception ex)
 			{
+				if (oleCnnLocal != null) oleCnnLocal.Close();
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
+				CaricaErrore();
 				return false;
 			}
 		}

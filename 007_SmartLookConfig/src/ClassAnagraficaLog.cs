@@ -352,11 +352,12 @@ namespace SmartLookConfig
                 cn.Close();
                 return true;
             }
-            catch
+            catch (Exception ex)
             {
-            	// This catch does not call CaricaErrore, so CodiceErrore and MessaggioErrore keep
-            	// the values AzzeraErrore set.
-            	return false;
+                if (cn != null) cn.Close();
+                Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
+                CaricaErrore();
+                return false;
             }
         	
         }
@@ -479,8 +480,7 @@ namespace SmartLookConfig
         }
 
         /// <summary>
-        /// Fills the error fields only when Err is set; otherwise they keep the values from
-        /// AzzeraErrore.
+        /// Fills the error fields from the error that the catch has just set.
         /// </summary>
         private void CaricaErrore()
         {

@@ -147,10 +147,11 @@ namespace SmartLookConfig
 				cn.Close();
 				return true;
 			}
-			catch
+			catch (System.Exception ex)
 			{
-				// This path does not call CaricaErrore, so CodiceErrore stays 0 after a failed
-				// update.
+				if (cn != null) cn.Close();
+				Microsoft.VisualBasic.CompilerServices.ProjectData.SetProjectError(ex);
+				CaricaErrore();
 				return false;
 			}
 		}
