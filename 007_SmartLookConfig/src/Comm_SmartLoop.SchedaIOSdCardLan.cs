@@ -520,11 +520,16 @@ private bool SD_Card_ispresent()
 			ini.IniWriteValue("connection","server",_SP_RAM.SchedeEthernet[panel].server);
 			ini.IniWriteValue("connection","port",_SP_RAM.SchedeEthernet[panel].port.ToString());
 			ini.IniWriteValue("connection","from",_SP_RAM.SchedeEthernet[panel].from);
-			// User and password are written only when a user name is set.
+			// User and password are written only when a user name is set; otherwise they are removed.
 			if (_SP_RAM.SchedeEthernet[panel].MailServerNomeUtente!="")
 			{
 				ini.IniWriteValue("connection","user",_SP_RAM.SchedeEthernet[panel].MailServerNomeUtente);
 				ini.IniWriteValue("connection","pass",_SP_RAM.SchedeEthernet[panel].MailServerPassword);				
+			}
+			else
+			{
+				ini.IniWriteValue("connection","user",null);
+				ini.IniWriteValue("connection","pass",null);
 			}
 			//Configuro i 20 indirizzi IP
 			for (int y=0;y<20;y++)
@@ -563,8 +568,8 @@ private bool SD_Card_ispresent()
 						indirizzi=indirizzi+_SP_RAM.SchedeEthernet[panel].AzioniPrg[y].emails[j].Trim()+", ";
 				}
 				
-				// With no address, the string is empty and no addr/file/subj keys are written for
-				// this action. The com section is still written.
+				// With no address, the string is empty and the addr/file/subj keys of this action
+				// are removed. The com section is still written.
 				if (indirizzi.Length>3)
 				{
 					// Drops the final ", ". For example, "a@b, " becomes "a@b".
@@ -573,7 +578,15 @@ private bool SD_Card_ispresent()
 					ini.IniWriteValue("email"+cont,"addr",indirizzi);
 					if (_SP_RAM.SchedeEthernet[panel].AzioniPrg[y].file.Length!=0)
 						ini.IniWriteValue("email"+cont,"file",_SP_RAM.SchedeEthernet[panel].AzioniPrg[y].file);
+					else
+						ini.IniWriteValue("email"+cont,"file",null);
 					ini.IniWriteValue("email"+cont,"subj",_SP_RAM.SchedeEthernet[panel].AzioniPrg[y].subj);
+				}
+				else
+				{
+					ini.IniWriteValue("email"+cont,"addr",null);
+					ini.IniWriteValue("email"+cont,"file",null);
+					ini.IniWriteValue("email"+cont,"subj",null);
 				}
 				
 				for (int j=0;j<20;j++)

@@ -25,15 +25,18 @@ namespace SmartLookConfig
         }
 
         /// <summary>
-        /// Sostituisce la chiave, o la aggiunge in fondo alla sezione, o aggiunge la sezione in fondo al file.
+        /// Sostituisce la chiave, o la aggiunge in fondo alla sezione, o aggiunge la sezione in fondo al file;
+        /// con Value null toglie la chiave.
         /// </summary>
         public void IniWriteValue(string Section, string Key, string Value)
         {
             List<string> righe = Leggi();
             int i = TrovaChiave(righe, Section, Key);
-            if (i >= 0)
+            if (i >= 0 && Value == null)
+                righe.RemoveAt(i);
+            else if (i >= 0)
                 righe[i] = Key + "=" + Value;
-            else
+            else if (Value != null)
             {
                 int s = righe.FindIndex(r => IsSezione(r, Section));
                 if (s < 0)
