@@ -50,10 +50,7 @@ namespace SmartLook.Tests
         {
             Avvia("1 statozona 0 00 00 00 00\n");
             driver.bWarning = true; // the "Error sending message" box was already shown
-            banco.Ascolto.StopServer();
-            File.WriteAllText(banco.FileStato, "1 statozona 0 00 00 00 00\n1 statozona 36 00 01 00 00\n");
-            Thread.Sleep(5000);
-            banco.Ascolta();
+            banco.CambiaConMonitorFermo("1 statozona 0 00 00 00 00\n1 statozona 36 00 01 00 00\n");
             banco.Attendi("1#7#80135#0*1");
         }
 

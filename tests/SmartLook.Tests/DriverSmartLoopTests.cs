@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Threading;
 using Driver_TalmenexSmartLoop;
 using Xunit;
 
@@ -40,10 +39,7 @@ namespace SmartLook.Tests
         {
             Avvia("1 punto 2001 00 00 00 00\n");
             driver.bWarning = true; // the "Error sending message" box was already shown
-            banco.Ascolto.StopServer();
-            File.WriteAllText(banco.FileStato, "1 punto 2001 80 00 00 00\n");
-            Thread.Sleep(5000);
-            banco.Ascolta();
+            banco.CambiaConMonitorFermo("1 punto 2001 80 00 00 00\n");
             banco.Attendi("1#7#2001#3*3");
         }
 

@@ -131,11 +131,19 @@ namespace SmartLook.Tests
             Ascolta();
         }
 
-        // (Re)starts the listener on the Monitor's port, after Ascolto.StopServer() for a Monitor that was down.
-        public void Ascolta()
+        void Ascolta()
         {
             Ascolto = new ServerClass(5020 + Offset + 1, true);
             Ascolto.IncomingMessage += a => monitor.Add(a.message);
+        }
+
+        // The panel takes 'stato' while the Monitor is down, long enough for the driver's send to fail; then it listens again.
+        public void CambiaConMonitorFermo(string stato)
+        {
+            Ascolto.StopServer();
+            File.WriteAllText(FileStato, stato);
+            Thread.Sleep(5000);
+            Ascolta();
         }
 
         // Network 1 of the data folder 'dir' (after running 'sql' there) pointed at the stand-in and at free ports, with no
